@@ -1,0 +1,40 @@
+using MonoTouch.Dialog;
+using WelmeBex.OBD2;
+using UIKit;
+
+namespace WelmeBex.Mobile.Applications
+{
+  /// <summary>
+  /// Base for preference pages: settings are saved whenever the page is leaving the screen.
+  /// </summary>
+  public abstract class BasePreferencesView : BaseDialogViewController
+  {
+    public override void ViewDidLoad()
+    {
+      base.ViewDidLoad();
+      configureNewRoot();
+    }
+
+    public override void ViewWillDisappear(bool animated)
+    {
+      // Saved before the base call so values are stored while the page's elements still exist.
+      SavePreferences();
+      base.ViewWillDisappear(animated);
+    }
+
+    public override void ViewDidAppear(bool animated)
+    {
+      base.ViewDidAppear(animated);
+      ScanToolConnectionAgent.AddScanToolConnectionDialog(this, true);
+    }
+
+    void configureNewRoot()
+    {
+      // The built root is swapped for a fresh RootElement that reloads the previous content with a
+      // left slide.
+      RootElement newRoot = new RootElement(RootCaption);
+      newRoot.Reload(Root, UITableViewRowAnimation.Left);
+      Root = newRoot;
+    }
+  }
+}

@@ -1,0 +1,62 @@
+using WelmeBex.OBD2;
+using WelmeBex.Utilities;
+using WelmeBex.Utilities.VehicleManagement;
+using WelmeBex.Utilities.VehicleReporting;
+using WelmeBex.WebServices.Vehicles.BLL;
+
+namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
+{
+	/// <summary>
+	/// A common location for creating and miantaining miscellanous information needed to create a
+	/// vehicle report.
+	/// </summary>
+	internal static class VehicleReportingHelper
+	{
+		/// <summary>
+		/// Backing field.
+		/// </summary>
+		private static bool isInitialized;
+
+		/// <summary>
+		/// The vehicle reporter instance to use for all vehicle reporting information needed by the app.
+		/// </summary>
+		private static VehicleReporter vehicleReporter;
+
+		/// <summary>
+		/// Initializes the resources required to support vehicle data reporting.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void Initialize()
+		{
+		}
+
+		/// <summary>
+		/// Notifies the vehicle data reporter that one or more characteristics on a vehicle have
+		/// changed.
+		/// </summary>
+		/// <param name="vehicle">The vehicle that changed.</param>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void NotifyVehicleBuildChanged(Vehicle vehicle)
+		{
+		}
+
+		/// <summary>
+		/// Synchronizes the vehicle data.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void SynchronizeVehicleData()
+		{
+		}
+
+		/// <summary>
+		/// When an interface is connected, notifies the <c>VehicleReporter</c> of the
+		/// discovered vehicle information.
+		/// </summary>
+		/// <param name="sender">The object the event is attached to.</param>
+		/// <param name="e">The connection state event arguments.</param>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void Status_AfterConnectionChanged(object sender, ConnectionStateEventArgs e)
+		{
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using Foundation;
+using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.Resources.General;
+using UIKit;
+
+namespace WelmeBex.Mobile.Applications.Controllers
+{
+	/// <summary>
+	/// Tab bar grouping the monitor tests, oxygen sensors, onboard tests and vehicle information
+	/// screens.
+	/// </summary>
+	public class MonitorsViewController : UITabBarController, IShowContentsButton
+	{
+		private UIViewController monitorTests;
+		private UIViewController oxygenSensors;
+		private UIViewController onboardTests;
+		private UIViewController vehicleInformation;
+
+		/// <summary>
+		/// Child tabs are created here and attached in ViewDidLoad.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public MonitorsViewController()
+		{
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void ViewDidLoad()
+		{
+		}
+
+		/// <summary>
+		/// Implements IShowContentsButton so a parent can place a contents button on this
+		/// container's navigation bar.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void AddContentsButton(UIBarButtonItem button)
+		{
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void RemoveContentsButton()
+		{
+		}
+	}
+}

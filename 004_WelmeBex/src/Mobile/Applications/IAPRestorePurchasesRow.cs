@@ -1,0 +1,57 @@
+using System;
+using UIKit;
+using Foundation;
+using CoreGraphics;
+using WelmeBex.Mobile.Common;
+
+namespace WelmeBex.Mobile.Applications
+{
+	[Foundation.Register("IAPRestorePurchasesRow")]
+	public class IAPRestorePurchasesRow : UITableViewCell
+	{
+		public static readonly string CellReuseIdentifier;
+		public static readonly UINib Nib;
+		public static readonly NSString Key;
+		bool isEnabled;
+
+		[Outlet]
+		UILabel restorePurchasesLabel { get; set; }
+
+		public IAPRestorePurchasesRow(nint handle) : base((IntPtr)handle)
+		{
+		}
+
+		public override void LayoutSubviews()
+		{
+			base.LayoutSubviews();
+			SelectionStyle = UITableViewCellSelectionStyle.None;
+
+			setupUIStyles();
+		}
+
+		/// <summary>
+		/// Stores the flag and enables or disables the label at once. The matching text colour is
+		/// applied on the next LayoutSubviews.
+		/// </summary>
+		public void SetIsEnabled(bool isEnabled)
+		{
+			this.isEnabled = isEnabled;
+			restorePurchasesLabel.Enabled = this.isEnabled;
+		}
+		
+		void setupUIStyles()
+		{
+			// Enabled rows use the shared border colour, and disabled rows use gray.
+			restorePurchasesLabel.TextColor = isEnabled ? WelmeBex.Mobile.Common.StandardColors.BorderColor : UIColor.Gray;
+		}
+
+		void ReleaseDesignerOutlets()
+		{
+			if (restorePurchasesLabel != null)
+			{
+				restorePurchasesLabel.Dispose();
+				restorePurchasesLabel = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,63 @@
+using System.Resources;
+
+using UIKit;
+using MonoTouch.Dialog;
+using WelmeBex.Utilities;
+
+
+namespace WelmeBex.Mobile.Applications
+{
+	using Extensions;
+
+	using WelmeBex.OBD2;
+	using WelmeBex.Utilities.VehicleManagement;
+	
+	using Foundation;
+
+	public partial class LoggableItemTableHelper
+	{
+		/// <summary>
+		/// Section that keeps the subview helper it was built for, so a selection can be passed
+		/// back to it.
+		/// </summary>
+		private class SubviewSection : Section
+		{
+			public SubviewSection(LoggableItemSubviewTableHelper tableHelper)
+			{
+				TableHelper = tableHelper;
+			}
+
+			public LoggableItemSubviewTableHelper TableHelper { get; private set; }
+		}
+		/// <summary>
+		/// Radio row tied to one loggable item.
+		/// </summary>
+		private class LoggableItemRadioElement : StyledRadioElement
+		{
+			public LoggableItem LoggableItem { get; private set; }
+		}
+
+		/// <summary>
+		/// Both properties are write-only from outside and read only inside the element.
+		/// </summary>
+		private class LoggableItemRootElement : StyledRootElementSubtitle
+		{
+			public LoggableItem SelectedLoggableItem { set; private get; }
+			public bool IsSelectedLoggableItemAvailable { set; private get; }
+			
+			
+			
+		}
+		/// <summary>
+		/// Adds a grouping name on top of the radio group that the base section carries.
+		/// </summary>
+		private class VersionAwareSectionWithGroupAndGrouping : VersionAwareSectionWithGroup
+		{
+			public string GroupingName { get; private set; }
+		}
+		private class VersionAwareSectionWithGroup : VersionAwareSection
+		{
+			public RadioGroup Group { get; private set; }
+		}
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Device reachability states.
+/// </summary>
+public enum NetworkStatus
+{
+	NotReachable,
+	ReachableViaCarrierDataNetwork,
+	ReachableViaWiFiNetwork
+}
