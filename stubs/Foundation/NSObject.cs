@@ -7,7 +7,7 @@ namespace Foundation
 {
 	public class NSObjectFlag { public static readonly NSObjectFlag Empty = null; }
 
-	public class NSObject : IDisposable
+	public partial class NSObject : IDisposable
 	{
 		public NSObject() { }
 		public NSObject(IntPtr handle) { Handle = handle; }
