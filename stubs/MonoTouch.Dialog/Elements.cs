@@ -136,15 +136,6 @@ namespace MonoTouch.Dialog
 		public BooleanElement(string caption, bool value, string key) : base(caption, value) { }
 	}
 
-	public class CheckboxElement : StringElement
-	{
-		public bool Value;
-		public CheckboxElement(string caption) : base(caption) { }
-		public CheckboxElement(string caption, bool value) : base(caption) { Value = value; }
-		public override string Summary() => Value ? "✓" : "";
-		public override void Selected(DialogViewController dvc, UITableView tableView, NSIndexPath path) { Value = !Value; base.Selected(dvc, tableView, path); }
-	}
-
 	public class Group
 	{
 		public string Key;
@@ -203,7 +194,7 @@ namespace MonoTouch.Dialog
 		public event EventHandler Changed;
 		public event EventHandler EntryStarted;
 		public event EventHandler EntryEnded;
-		public Func<bool> ShouldReturn;
+		public Func<UITextField, bool> ShouldReturn;
 		public void FetchValue() { }
 		public override string Summary() => IsPassword && !string.IsNullOrEmpty(Value) ? "••••" : Value;
 		/// <summary>Typed text replaces the value, then editing ends as if Return was pressed.</summary>
@@ -212,7 +203,7 @@ namespace MonoTouch.Dialog
 			EntryStarted?.Invoke(this, EventArgs.Empty);
 			Value = text;
 			Changed?.Invoke(this, EventArgs.Empty);
-			ShouldReturn?.Invoke();
+			ShouldReturn?.Invoke(new UITextField { Text = text });
 			EntryEnded?.Invoke(this, EventArgs.Empty);
 		}
 		internal override void Render(Screen s, DialogViewController dvc) => s.Entry((Caption ?? "") + ": " + (Shown ?? "") + (string.IsNullOrEmpty(Value) && Placeholder != null ? "(" + Placeholder + ")" : ""), Type);
@@ -233,8 +224,7 @@ namespace MonoTouch.Dialog
 		public Element this[int idx] => Elements[idx];
 		public void Add(Element element) { if (element == null) return; element.Parent = this; Elements.Add(element); }
 		public void Add(UIView view) { }
-		public void Add(IEnumerable<Element> elements) { foreach (var e in elements) Add(e); }
-		public void AddAll(IEnumerable<Element> elements) => Add(elements);
+		public void AddAll(IEnumerable<Element> elements) { foreach (var e in elements) Add(e); }
 		public void Insert(int idx, params Element[] newElements) => Insert(idx, UITableViewRowAnimation.None, newElements);
 		public void Insert(int idx, UITableViewRowAnimation anim, params Element[] newElements)
 		{

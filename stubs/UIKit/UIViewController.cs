@@ -318,7 +318,7 @@ namespace UIKit
 		internal override IEnumerable<UIViewController> VisibleChildren => controllers;
 		internal override void Render(Screen s)
 		{
-			for (int i = 0; i < controllers.Length; i++)
+			for (int i = PreferredDisplayMode == UISplitViewControllerDisplayMode.PrimaryHidden ? 1 : 0; i < controllers.Length; i++)
 			{
 				s.Line(i == 0 ? "[[ master ]]" : "[[ detail ]]");
 				var c = controllers[i];

@@ -1,5 +1,4 @@
 using UIKit;
-using WelmeBex.Mobile.Applications.iOS.Resources;
 
 namespace WelmeBex.Mobile.Applications
 {

@@ -4,15 +4,11 @@ using WelmeBex.Mobile.Applications.Extensions;
 using WelmeBex.Mobile.Applications.Logs;
 using WelmeBex.OBD2;
 using WelmeBex.Utilities;
-using WelmeBex.Utilities.Dropbox;
 using WelmeBex.Utilities.Logging;
 
 using CoreAnimation;
 
 using WelmeBex.Utilities.VehicleManagement;
-using WelmeBex.Utilities.VehicleManagement.Extensions;
-using WelmeBex.WebServices.iOS;
-using Melsavik.JaldeVel.iOS.OBD2;
 using System.IO;
 using CoreGraphics;
 using System;
@@ -60,6 +56,9 @@ namespace WelmeBex.Mobile.Applications
 			
 			private class HighlightStyledImageStringElement : StyledImageStringElement
 			{
+				public HighlightStyledImageStringElement(string caption, UIImage image, Action tapped, int size)
+					: base(caption, image, tapped, size) { }
+				
 				/// <summary>
 				/// Setter only: true draws a tinted circle in place of the icon, false reloads the
 				/// bundle image at the override size if one is set.
@@ -361,7 +360,7 @@ namespace WelmeBex.Mobile.Applications
 							} while (OBD2Device.Current.State != ConnectionStatus.Disconnected);
 						}
 						
-						var dvc = new ConfigurationViewController();
+						var dvc = new SettingsViewController();
 						dvc.ConnectClicked += (_, o) => this.connect();
 						dvc.NavigationItem.LeftBarButtonItem = new UIBarButtonItem { CustomView = new ConnectDisconnectUIButton(instance.ConnectionState == ConnectionStatus.Connecting) };
 						dvc.Toolbar.SetItems(new[] { 

@@ -8,11 +8,23 @@ using WelmeBex.Mobile.Applications.Dictionary;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.BluetoothLE;
+using CommunicationTypes = WelmeBex.OBD2.InterfaceCommunicationType;
 
 namespace WelmeBex.Mobile.Applications
 {
+ 
     public class SettingsViewController : BaseDialogViewController, IShowContentsButton
-    { 
+    {
+        /// <summary>
+        /// Raised when the user asks to connect from the settings.
+        /// </summary>
+        public event EventHandler ConnectClicked;
+
+        internal void OnConnectClicked()
+        {
+            if (ConnectClicked != null) ConnectClicked(this, EventArgs.Empty);
+        }
+
         public override void ViewDidLoad ()
         {
             base.ViewDidLoad ();
@@ -32,6 +44,7 @@ namespace WelmeBex.Mobile.Applications
             // This dialog is kept in settingsRoot and rebuilt whenever the interface, mode or
             // imported preferences change.
             this.settingsRoot = this.MainPopover.CurrentSettings.GetSettingsDialogFor(this.MainPopover.Context);
+            this.Root = this.settingsRoot;
 
             // Handle picking on alternate interface
             ApplicationMain.SettingsManager.Current.InterfaceCommunicationTypeChanged += this.HandleInterfaceCommunicationTypeChanged;
@@ -113,7 +126,7 @@ namespace WelmeBex.Mobile.Applications
         }
 
         private void HandleConnectionModeChanged(object sender, ConnectionModeEventArgs e) {
-            PeripheralTypes newConnectionMode = e.ConnectionMode;
+            ConnectionMode newConnectionMode = e.NewConnectionMode;
 
             // So we don't have stale data hanging around.
             UIApplication.SharedApplication.InvokeOnMainThread(delegate {

@@ -5,7 +5,6 @@ using CoreGraphics;
 using WelmeBex.Utilities.VehicleManagement;
 using WelmeBex.Utilities;
 using WelmeBex.Mobile.Applications.Constants;
-using WelmeBex.Utilities.BackwardsCompatibility;
 using WelmeBex.Mobile.Applications.Extensions;
 using WelmeBex.OBD2.Commands.Codes;
 using ModuleDictionaryEntry = MonoTouch.Dialog.Section;

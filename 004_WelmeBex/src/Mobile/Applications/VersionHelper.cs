@@ -1,7 +1,6 @@
 using Foundation;
 using UIKit;
 
-using WelmeBex.Mobile.Applications.Shared;
 
 namespace WelmeBex.Mobile.Applications
 {

@@ -245,6 +245,12 @@ namespace WelmeBex.Mobile.Applications.Components
 	/// </summary>
 	internal class SettingsImportOptions
 	{
+		internal bool ReplaceExistingVehicles { get; set; }
+
+		internal bool ReplaceExistingPreferences { get; set; }
+
+		internal bool ReplaceExistingModules { get; set; }
+
 		/// <summary>
 		/// Backing field.
 		/// </summary>

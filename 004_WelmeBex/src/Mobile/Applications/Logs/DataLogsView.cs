@@ -131,6 +131,12 @@ namespace WelmeBex.Mobile.Applications.Logs
 		/// </summary>
 		private class DataLogElement : CellStyledStringElement, IDeletable
 		{
+			public DataLogElement(CSVLogFile csvLogFile)
+			{
+				CSVLogFile = csvLogFile;
+				Caption = csvLogFile.FileName;
+			}
+			
 			public CSVLogFile CSVLogFile { get; private set; }
 			
 			public string Details { get; private set; }

@@ -1,0 +1,19 @@
+namespace WelmeBex.Mobile.Applications
+{
+	/// <summary>
+	/// Named preferences of the app.
+	/// </summary>
+	public static class AppPreferences
+	{
+		public const string Defaults_UnitSystemPreference = "UnitSystem";
+
+		/// <summary>
+		/// Whether an import replaces the preferences that are already set.
+		/// </summary>
+		public static bool OverwriteExistingSettings
+		{
+			get { return Preferences.GetPreference("OverwriteExistingSettings", "False") == "True"; }
+			set { Preferences.SetPreference("OverwriteExistingSettings", value.ToString()); }
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using System;
+using CoreGraphics;
+using MonoTouch.Dialog;
+using UIKit;
+
+namespace WelmeBex.Mobile.Applications
+{
+	/// <summary>
+	/// The dialog screens' base: a table with a hidden toolbar under it. The toolbar lives in the
+	/// view, so reading it loads the view (and the screen builds its Root then).
+	/// </summary>
+	public class BaseDialogViewController : DialogViewController
+	{
+		private UIToolbar toolbar;
+
+		public BaseDialogViewController() : base(UITableViewStyle.Grouped, null) { }
+
+		public BaseDialogViewController(RootElement root) : base(UITableViewStyle.Grouped, root) { }
+
+		public UIToolbar Toolbar
+		{
+			get
+			{
+				if (!IsViewLoaded) { var view = View; }
+				return toolbar;
+			}
+			set { toolbar = value; }
+		}
+
+		/// <summary>
+		/// True when the screen is shown with a search bar and a Done button.
+		/// </summary>
+		public bool Searchable { get; protected set; }
+
+		internal MainPopover MainPopover => mainPopover ?? (mainPopover = new MainPopover(this));
+		private MainPopover mainPopover;
+
+		protected RootElement settingsRoot;
+
+		protected UINavigationBar navigationBarView => NavigationController?.NavigationBar ?? new UINavigationBar();
+
+		/// <summary>
+		/// The main split view, which shows the menu.
+		/// </summary>
+		protected MainViewControlleriPad RootViewController => UIApplication.SharedApplication.KeyWindow?.RootViewController as MainViewControlleriPad;
+
+		/// <summary>
+		/// Titles the screen and gives it a Menu button.
+		/// </summary>
+		protected void createMenu(string title, EventHandler menuClicked)
+		{
+			Title = title;
+			NavigationItem.LeftBarButtonItem = new UIBarButtonItem("Menu", UIBarButtonItemStyle.Plain, menuClicked);
+		}
+
+		/// <summary>
+		/// Stores what the screen shows; preference pages save when they leave the screen.
+		/// </summary>
+		public virtual void SavePreferences() { }
+
+		/// <summary>
+		/// The table fills the view above the toolbar.
+		/// </summary>
+		public override void LoadView()
+		{
+			var bounds = UIScreen.MainScreen.Bounds;
+			View = new UIView(bounds);
+			TableView.Frame = new CGRect(0, 0, bounds.Width, bounds.Height - 44);
+			View.AddSubview(TableView);
+			toolbar = new UIToolbar(new CGRect(0, bounds.Height - 44, bounds.Width, 44)) { Hidden = true };
+			View.AddSubview(toolbar);
+		}
+	}
+}

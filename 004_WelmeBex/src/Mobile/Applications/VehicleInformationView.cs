@@ -1,0 +1,14 @@
+using MonoTouch.Dialog;
+using WelmeBex.Mobile.Applications.Constants;
+
+namespace WelmeBex.Mobile.Applications
+{
+	public class VehicleInformationView : BaseDialogViewController
+	{
+		public override void ViewDidLoad()
+		{
+			base.ViewDidLoad();
+			Root = new RootElement(Strings.VehicleInformation);
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UIKit;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WelmeBex.Tests
+{
+	/// <summary>
+	/// Starts the app delegate in a fresh home folder, and taps through the screen as a user would.
+	/// </summary>
+	public abstract class ScreenTest : IDisposable
+	{
+		protected readonly string Home = Path.Combine(Path.GetTempPath(), "welmebex-test-" + Guid.NewGuid().ToString("N"));
+
+		protected ScreenTest()
+		{
+			Directory.CreateDirectory(Home);
+			Environment.SetEnvironmentVariable("HOME", Home);
+		}
+
+		/// <summary>
+		/// Starts the app as UIApplication.Main does, from the delegate registered as AppDelegate.
+		/// </summary>
+		protected void Start()
+		{
+			var app = typeof(WelmeBex.Mobile.Applications.AppDelegate).Assembly;
+			UIApplication.Launch();
+		}
+
+		/// <summary>
+		/// The number the screen gives the first touchable line that starts with the text.
+		/// </summary>
+		protected static int Number(string text)
+		{
+			var screen = Screen.Text;
+			var match = Regex.Matches(screen, @"\[(\d+)\] (.*)").Cast<Match>().FirstOrDefault(m => m.Groups[2].Value.StartsWith(text));
+			Assert.True(match != null, "no '" + text + "' to touch on the screen:\n" + screen);
+			return int.Parse(match.Groups[1].Value);
+		}
+
+		protected static string Tap(string text) => Screen.Do("tap " + Number(text));
+
+		protected static string Type(string text, string value) => Screen.Do("type " + Number(text) + " " + value);
+
+		public virtual void Dispose()
+		{
+			UIApplication.Terminate();
+			try { Directory.Delete(Home, true); } catch (IOException) { }
+		}
+	}
+}
