@@ -40,6 +40,14 @@ namespace WelmeBex.WebServices
 			
 			serializer.Serialize(writer, data);
 		}
+
+		/// <summary>
+		/// Reads back what SerializeToXml writes, by the same Xml* attributes.
+		/// </summary>
+		public static T DeserializeFromXml<T> (Stream stream)
+		{
+			return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+		}
 	}
 }
 
@@ -97,42 +105,49 @@ namespace WelmeBex.WebServices.OBDLink
 		[XmlElement("Authentication")]
 		public string Authentication
 		{
+			get	{ return this.mAuthentication; }
 			set	{ this.mAuthentication = value; }
 		}
 
 		[XmlElement("DeviceName")]
 		public string DeviceName
 		{
+			get	{ return this.mDeviceName; }
 			set	{ this.mDeviceName = value; }
 		}
 
 		[XmlElement("Vendor")]
 		public string Vendor
 		{
+			get	{ return this.mVendor; }
 			set	{ this.mVendor = value; }
 		}
 
 		[XmlElement("FirmwareId")]
 		public string FirmwareId
 		{
+			get	{ return this.mFirmewareId; }
 			set	{ this.mFirmewareId = value; }
 		}
 
 		[XmlElement("HardwareId")]
 		public string HardwareId
 		{
+			get	{ return this.mHardwareId; }
 			set	{ this.mHardwareId = value; }
 		}
 
 		[XmlElement("SerialNumber")]
 		public string SerialNumber
 		{
+			get	{ return this.mSerialNumber; }
 			set	{ this.mSerialNumber = value; }
 		}
 
 		[XmlElement("DeviceSummary")]
 		public string DeviceSummary
 		{
+			get	{ return this.mDeviceSummary; }
 			set	{ this.mDeviceSummary = value; }
 		}
 
@@ -147,8 +162,11 @@ namespace WelmeBex.WebServices.OBDLink
 	/// attributes on the model classes control the wire format.
 	/// </summary>
 	[XmlSerializerFormat()]
+	[ServiceContract]
 	public interface IOBDLinkRegistrationService 
 	{
+		// The service takes a call by its SOAP action: the method's name in the service's namespace.
+		[OperationContract(Action = "http://tempuri.org/RegisterDeviceiOS")]
 		void RegisterDeviceiOS(OBDLinkiOSRegistration registrationInformation);
 	}
 
@@ -182,6 +200,32 @@ namespace WelmeBex.WebServices.OBDLink
 		{
 			set { registerMethod = value; }
 		}
+
+		/// <summary>
+		/// Registers an adapter, with this device's build information, with the registration
+		/// service. The setting RegistrationServiceUrl, where present, names the service instead
+		/// of WebServiceUrl. A failed call throws.
+		/// </summary>
+		public static void RegisterDevice(string deviceName, string vendor, string firmwareId, string hardwareId, string serialNumber, string deviceSummary)
+		{
+			UIKit.UIDevice device = UIKit.UIDevice.CurrentDevice;
+			OBDLinkiOSRegistration registration = new OBDLinkiOSRegistration {
+				DeviceName = deviceName, Vendor = vendor, FirmwareId = firmwareId, HardwareId = hardwareId, SerialNumber = serialNumber, DeviceSummary = deviceSummary,
+				Build = new iOSBuildInformation { DeviceId = device.IdentifierForVendor.AsString(), Model = device.Model, SystemVersion = device.SystemVersion, SystemName = device.SystemName }
+			};
+			string url = Foundation.NSUserDefaults.StandardUserDefaults.StringForKey("RegistrationServiceUrl") ?? webserviceUrl;
+			ChannelFactory<IOBDLinkRegistrationService> factory = new ChannelFactory<IOBDLinkRegistrationService>(new BasicHttpBinding(), new EndpointAddress(url));
+			try
+			{
+				factory.CreateChannel().RegisterDeviceiOS(registration);
+				factory.Close();
+			}
+			catch
+			{
+				factory.Abort();
+				throw;
+			}
+		}
 	}
 	
 	#region iOS Registration Model Classes
@@ -195,21 +239,25 @@ namespace WelmeBex.WebServices.OBDLink
 		
 		public string DeviceId
 		{
+			get { return this.mDeviceId; }
 			set { this.mDeviceId = value; }
 		}
 
 		public string Model
 		{
+			get { return this.mModel; }
 			set { this.mModel = value; }
 		}
 
 		public string SystemVersion
 		{
+			get { return this.mSystemVersion; }
 			set { this.mSystemVersion = value; }
 		}
 
 		public string SystemName
 		{
+			get { return this.mSystemName; }
 			set { this.mSystemName = value; }
 		}
 	}
@@ -220,6 +268,7 @@ namespace WelmeBex.WebServices.OBDLink
 
 		public iOSBuildInformation Build
 		{
+			get { return this.mBuild; }
 			set { this.mBuild = value; }
 		}
 	}
@@ -242,11 +291,13 @@ namespace WelmeBex.WebServices.EnhancedDiagnostics
 		[XmlElement("FeatureIdentifier")]
 		public string FeatureIdentifier 
 		{ 
+			get { return this.mFeatureIdentifier; }
 			set { this.mFeatureIdentifier = value; }
 		}
 		[XmlElement("Version")]
 		public string Version
 		{ 
+			get { return this.mVersion; }
 			set { this.mVersion = value; }
 		}
 	}
@@ -271,6 +322,7 @@ namespace WelmeBex.WebServices.EnhancedDiagnostics
 		[XmlArrayItem("Versions")]
 		public List<FeatureVersion> Versions 
 		{
+			get { return this.mVersions; }
 			set { this.mVersions = value; }
 		}
 	}
@@ -308,6 +360,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Fingerprint")]
 		public string Fingerprint
 		{
+			get { return this.mFingerprint; }
 			set { this.mFingerprint = value; }
 		}
 		
@@ -315,6 +368,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Version")]
 		public int Version 
 		{
+			get { return this.mVersion; }
 			set { this.mVersion = value; }
 		}
 
@@ -322,6 +376,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("ApplicationVersion")]
 		public string ApplicationVersion 
 		{
+			get { return this.mApplicationVersion; }
 			set { this.mApplicationVersion = value; }
 		}
 
@@ -329,6 +384,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("ReportingApplication")]
 		public string ReportingApplication
 		{
+			get { return this.mReportingApplication; }
 			set { this.mReportingApplication = value; }
 		}
 
@@ -336,6 +392,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("ReportingPlatform")]
 		public string ReportingPlatform
 		{
+			get { return this.mReportingPlatform; }
 			set { this.mReportingPlatform = value; }
 		}
 
@@ -343,6 +400,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("ReportingAdapter")]
 		public string ReportingAdapter
 		{
+			get { return this.mReportingAdapter; }
 			set { this.mReportingAdapter = value; }
 		}
 	}
@@ -390,6 +448,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Id")]
 		public int Id
 		{
+			get { return this.mId; }
 			set { this.mId = value; }
 		}
 		
@@ -397,6 +456,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Key")]
 		public string Key
 		{
+			get { return this.mKey; }
 			set { this.mKey = value; }
 		}
 		
@@ -404,6 +464,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Fingerprint")]
 		public string Fingerprint
 		{
+			get { return this.mFingerprint; }
 			set { this.mFingerprint = value; }
 		}
 		
@@ -411,6 +472,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Ecu")]
 		public string Ecu
 		{
+			get { return this.mEcu; }
 			set { this.mEcu = value; }
 		}
 		
@@ -418,6 +480,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("SupportedItemsRequest")]
 		public int SupportedItemsRequest 
 		{
+			get { return this.mSupportedItemsRequest; }
 			set { this.mSupportedItemsRequest = value; }
 		}
 		
@@ -425,6 +488,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("SupportedItems")]
 		public uint SupportedItems 
 		{
+			get { return this.mSupportedItems; }
 			set { this.mSupportedItems = value; }
 		}
 	}
@@ -469,6 +533,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("SynchronizationState")]
 		public SynchronizationState SynchronizationState
 		{
+			get { return this.mSynchronizationState; }
 			set { this.mSynchronizationState = value; }
 		}
 		
@@ -481,6 +546,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Fingerprint")]
 		public string Fingerprint 
 		{
+			get { return this.mFingerprint; }
 			set { this.mFingerprint = value; }
 		}
 
@@ -488,6 +554,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Vin")]
 		public string Vin
 		{
+			get { return this.mVin; }
 			set { this.mVin = value; }
 		}
 		
@@ -495,6 +562,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("VinSource")]
 		public int VinSource 
 		{
+			get { return this.mVinSource; }
 			set { this.mVinSource = value; }
 		}
 		
@@ -502,6 +570,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Year")]
 		public int Year 
 		{
+			get { return this.mYear; }
 			set { this.mYear = value; }
 		}
 
@@ -509,6 +578,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Make")]
 		public string Make
 		{
+			get { return this.mMake; }
 			set { this.mMake = value; }
 		}
 		
@@ -516,6 +586,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Model")]
 		public string Model
 		{
+			get { return this.mModel; }
 			set { this.mModel = value; }
 		}
 
@@ -523,6 +594,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("Option")]
 		public string Option
 		{
+			get { return this.mOption; }
 			set { this.mOption = value; }
 		}
 
@@ -530,6 +602,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("OBDProtocol")]
 		public int OBDProtocol
 		{
+			get { return this.mObdProtocol; }
 			set { this.mObdProtocol = value; }
 		}
 
@@ -537,6 +610,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[SQLite.Column("OBDStandard")]
 		public int OBDStandard
 		{
+			get { return this.mObdStandard; }
 			set { this.mObdStandard = value; }
 		}
 	}
@@ -561,12 +635,14 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[XmlElement("ReportInformation")]
 		public ReportInformation ReportInformation
 		{
+			get { return this.mReportInformation; }
 			set { this.mReportInformation = value; }
 		}
 		
 		[XmlElement("Vehicle")]
 		public Vehicle Vehicle
 		{
+			get { return this.mVehicle; }
 			set { this.mVehicle = value; }
 		}
 		
@@ -577,6 +653,7 @@ namespace WelmeBex.WebServices.VehicleReportingv2
 		[XmlArrayItem("SupportedItems")]
 		public List<SupportedItemBitmap> SupportedItems
 		{
+			get { return this.mSupportedItems; }
 			set { this.mSupportedItems = value; }
 		}
 	}

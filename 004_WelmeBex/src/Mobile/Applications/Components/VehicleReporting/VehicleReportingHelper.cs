@@ -1,3 +1,8 @@
+using System.IO;
+using System.Threading;
+
+using Foundation;
+
 using WelmeBex.OBD2;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.VehicleManagement;
@@ -28,6 +33,23 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void Initialize()
 		{
+			if (isInitialized)
+			{
+				return;
+			}
+			// The database's password is made once and kept with the settings; the setting
+			// VehicleReportingServiceUrl names the reporting service.
+			NSUserDefaults defaults = NSUserDefaults.StandardUserDefaults;
+			string password = defaults.StringForKey("VehicleReportingDatabasePassword");
+			if (password == null)
+			{
+				password = System.Guid.NewGuid().ToString("N");
+				defaults.SetString(password, "VehicleReportingDatabasePassword");
+			}
+			string library = NSFileManager.DefaultManager.GetUrls(NSSearchPathDirectory.LibraryDirectory, NSSearchPathDomain.User)[0].Path;
+			vehicleReporter = new VehicleReporter(Path.Combine(library, "VehicleReports.db3"), password, defaults.StringForKey("VehicleReportingServiceUrl"));
+			isInitialized = true;
+			SynchronizeVehicleData();
 		}
 
 		/// <summary>
@@ -46,6 +68,7 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void SynchronizeVehicleData()
 		{
+			ThreadPool.QueueUserWorkItem(state => vehicleReporter.Synchronize());
 		}
 
 		/// <summary>
@@ -57,6 +80,7 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void Status_AfterConnectionChanged(object sender, ConnectionStateEventArgs e)
 		{
+			SynchronizeVehicleData();
 		}
 	}
 }
