@@ -1,3 +1,7 @@
+// The code calls the application delegate App as well.
+global using App = WelmeBex.Mobile.Applications.AppDelegate;
+using System;
+using System.Threading.Tasks;
 using Foundation;
 using UIKit;
 using WelmeBex.Utilities.VehicleManagement;
@@ -17,8 +21,25 @@ namespace WelmeBex.Mobile.Applications
 
 		public override UIWindow Window { get; set; }
 
+		public static AppDelegate Instance { get; private set; }
+
+		public static AppDelegate Singleton => Instance;
+
+		/// <summary>
+		/// The navigation controller of the detail pane, which screens present from.
+		/// </summary>
+		public UINavigationController NavigationController => ((UISplitViewController)Window.RootViewController).ViewControllers[1] as UINavigationController;
+
+		public static void InvokeOnMainThread(Action action) => MainThread.Invoke(action);
+
+		public static void InvokeOnMainThreadDelayed(int milliseconds, Action action)
+		{
+			Task.Delay(milliseconds).ContinueWith(t => MainThread.Post(action));
+		}
+
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
+			Instance = this;
 			new VehicleManagementBase();
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
