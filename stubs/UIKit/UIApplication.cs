@@ -144,5 +144,6 @@ namespace Foundation
 	{
 		public NSSet(params NSObject[] objs) { Objects = objs; }
 		public NSObject[] Objects { get; }
+		public static NSSet MakeNSObjectSet<T>(T[] objs) where T : NSObject => new NSSet(objs);
 	}
 }

@@ -19,7 +19,7 @@ namespace WelmeBex.Mobile.Applications
     {
         #region Fields
 
-        readonly IInAppPurchase appIAP;
+        readonly InAppPurchaseManager appIAP;
         readonly ReceiptRequestManager receiptRequestManager;
 
         #endregion
@@ -31,7 +31,7 @@ namespace WelmeBex.Mobile.Applications
         {
             // The purchase service is resolved once per controller; every handler below uses this
             // same instance.
-            appIAP = ServicesContainer.GetService<IInAppPurchase>();
+            appIAP = InAppPurchaseManager.Current;
             receiptRequestManager = new ReceiptRequestManager();
         }
 
@@ -110,7 +110,7 @@ namespace WelmeBex.Mobile.Applications
 
 			// Restore only starts the request; its result arrives through the purchase service,
 			// not through this row.
-			helpSection.Add(new UIButtonBackgroundColorStringElement("Restore Purchases", () => appIAP.RestoreCompletedTransactions(), CommonUIColors.DefaultTextColor, true, true));
+			helpSection.Add(new UIButtonBackgroundColorStringElement("Restore Purchases", () => appIAP.RestorePreviousPurchases(), CommonUIColors.DefaultTextColor, true, true));
             helpSection.Add(new UIButtonBackgroundColorStringElement("Submit Feedback", () => App.SendSupportRequest(), CommonUIColors.DefaultTextColor, true, true));
             menu.Add(helpSection);
 

@@ -167,8 +167,8 @@ namespace WelmeBex.Mobile.Applications
 				downloadProgressBar.Hidden = false;
 				downloadStatusLabel.Hidden = false;
 				downloadActionButtonWidth.Constant = 31;
-				downloadProgressBar.Progress = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductId]).Progress;
-				downloadStatusLabel.Text = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductId]).UIFileSize;
+				downloadProgressBar.Progress = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).Progress;
+				downloadStatusLabel.Text = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).UIFileSize;
 				break;
 
 			case IAPProductState.Waiting:

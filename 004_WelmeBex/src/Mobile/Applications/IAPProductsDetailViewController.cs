@@ -18,6 +18,11 @@ namespace WelmeBex.Mobile.Applications
 		WelmeBex.Shared.InAppPurchasing.InAppProductViewModel productViewModel;
 		ButtonState buttonState;
 		/// <summary>
+		/// The app's purchase manager, under the name that this screen's code gives it.
+		/// </summary>
+		static InAppPurchaseManager InAppPurchaseManager { get { return InAppPurchaseManager.Current; } }
+
+		/// <summary>
 		/// The purchase/download state of this product. determineButtonState only sets this field.
 		/// updateUIForButtonState turns it into the button's title, colour and enabled flag.
 		/// </summary>
@@ -51,10 +56,11 @@ namespace WelmeBex.Mobile.Applications
 			InAppPurchaseManager.WaitingOnContentDownload += HandleWaitingOnContentDownload;
 			InAppPurchaseManager.ProductPurchasedOrRestored += HandleProductPurchasedOrRestored;
 			InAppPurchaseManager.PurchaseDeferred += HandlePurchaseDeferred;
-			InAppPurchaseManager.ContentDownloadUpdated += HandleContentDownloadUpdated;
-			InAppPurchaseManager.ContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
+			InAppPurchaseManager.ProductContentDownloadUpdated += HandleContentDownloadUpdated;
+			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
 			InAppPurchaseManager.PurchaseFailedOrUserCanceled += HandlePurchaseFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreFailedOrUserCanceled += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreFailed += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreUserCancelled += HandleRestoreFailedOrUserCanceled;
 			InAppPurchaseManager.UnableToDownloadContent += HandleUnableToDownloadContent;
 			InAppPurchaseManager.UnableToSaveDownloadedContent += HandleUnableToSaveDownloadedContent;
 
@@ -100,10 +106,11 @@ namespace WelmeBex.Mobile.Applications
 			InAppPurchaseManager.WaitingOnContentDownload -= HandleWaitingOnContentDownload;
 			InAppPurchaseManager.ProductPurchasedOrRestored -= HandleProductPurchasedOrRestored;
 			InAppPurchaseManager.PurchaseDeferred -= HandlePurchaseDeferred;
-			InAppPurchaseManager.ContentDownloadUpdated -= HandleContentDownloadUpdated;
-			InAppPurchaseManager.ContentDownloadRequiresRestoreOfAllProducts -= HandleContentDownloadRequiresRestoreOfAllProducts;
+			InAppPurchaseManager.ProductContentDownloadUpdated -= HandleContentDownloadUpdated;
+			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts -= HandleContentDownloadRequiresRestoreOfAllProducts;
 			InAppPurchaseManager.PurchaseFailedOrUserCanceled -= HandlePurchaseFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreFailedOrUserCanceled -= HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreFailed -= HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreUserCancelled -= HandleRestoreFailedOrUserCanceled;
 			InAppPurchaseManager.UnableToDownloadContent -= HandleUnableToDownloadContent;
 			InAppPurchaseManager.UnableToSaveDownloadedContent -= HandleUnableToSaveDownloadedContent;
 
@@ -160,7 +167,7 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		void HandleContentDownloadUpdated(object sender, InAppPurchaseDownloadEventArgs e)
 		{
-			if (productViewModel.ProductIdentifier == e.Download.Product.ProductIdentifier)
+			if (productViewModel.ProductIdentifier == e.ProductIdentifier)
 			{
 				determineButtonState();
 				this.InvokeOnMainThread(() =>
@@ -182,8 +189,8 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// This has no product filter and no check of UserCanceled, so an alert appears here for
-		/// every failure event. A null or blank error description falls back to the generic text.
+		/// This has no product filter, so an alert appears here for every failure event that the
+		/// user did not cancel. A null or blank error description falls back to the generic text.
 		/// </summary>
 		void HandlePurchaseFailedOrUserCanceled(object sender, InAppPurchaseFailedOrUserCanceledEventArgs e)
 		{
@@ -192,7 +199,8 @@ namespace WelmeBex.Mobile.Applications
 			{
 				message = e.Error.LocalizedDescription;
 			}
-			showMsg(NSBundle.MainBundle.LocalizedString("Purchase Error", ""), message, null, null, null, null);
+			if (!e.UserCanceled)
+				showMsg(NSBundle.MainBundle.LocalizedString("Purchase Error", ""), message, null, null, null, null);
 			determineButtonState();
 			UpdateUIAnimated(updateUIForButtonState);
 		}
@@ -206,9 +214,9 @@ namespace WelmeBex.Mobile.Applications
 			if (e != null && e.Error != null)
 			{
 				string message = NSBundle.MainBundle.LocalizedString("Restore could not be completed.", "");
-				if (!string.IsNullOrWhiteSpace(e.Error.LocalizedDescription))
+				if (!string.IsNullOrWhiteSpace(e.Error.Message))
 				{
-					message = e.Error.LocalizedDescription;
+					message = e.Error.Message;
 				}
 				showMsg(NSBundle.MainBundle.LocalizedString("Restore Error", ""), message, null, null, null, null);
 			}
@@ -310,9 +318,9 @@ namespace WelmeBex.Mobile.Applications
 				}
 				else
 				{
-					switch (productViewModel.DownloadInfo.Status)
+					switch (productViewModel.DownloadInfo.State)
 					{
-						case WelmeBex.Shared.InAppPurchasing.DownloadStatus.DownloadWaitingForCatalogService:
+						case WelmeBex.Shared.InAppPurchasing.DownloadState.Waiting:
 							buttonState = ButtonState.Downloading;
 							break;
 

@@ -16,6 +16,11 @@ namespace WelmeBex.Mobile.Applications
 	public partial class IAPTableView : UITableViewController
 	{
 		InAppProductCategoryViewModel productCategoryViewModel;
+		/// <summary>
+		/// The app's purchase manager, under the name that this screen's code gives it.
+		/// </summary>
+		static InAppPurchaseManager InAppPurchaseManager { get { return InAppPurchaseManager.Current; } }
+
 		internal IAPTableView(InAppProductCategoryViewModel productCategoryViewModel)
 		{
 			this.productCategoryViewModel = productCategoryViewModel;
@@ -30,16 +35,17 @@ namespace WelmeBex.Mobile.Applications
 			InAppPurchaseManager.WaitingOnContentDownload += HandleWaitingOnContentDownload;
 			InAppPurchaseManager.ProductPurchasedOrRestored += HandleProductPurchasedOrRestored;
 			InAppPurchaseManager.PurchaseDeferred += HandlePurchaseDeferred;
-			InAppPurchaseManager.ContentDownloadUpdated += HandleContentDownloadUpdated;
+			InAppPurchaseManager.ProductContentDownloadUpdated += HandleContentDownloadUpdated;
 			InAppPurchaseManager.PurchaseFailedOrUserCanceled += HandlePurchaseFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreFailedOrUserCanceled += HandleRestoreFailedOrUserCanceled;
-			InAppPurchaseManager.ContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
+			InAppPurchaseManager.RestoreFailed += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreUserCancelled += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
 			InAppPurchaseManager.UnableToDownloadContent += HandleUnableToDownloadContent;
 			InAppPurchaseManager.UnableToSaveDownloadedContent += HandleUnableToSaveDownloadedContent;
 			// This screen also listens for removed transactions and receipt verification. The
-			// ViewWillDisappear list must remove the same eleven handlers.
+			// ViewWillDisappear list must remove the same handlers.
 			InAppPurchaseManager.RemovedPaymentTransactions += HandleRemovedPaymentTransactions;
-			InAppPurchaseManager.ReceiptVerified += HandleReceiptVerified;
+			InAppPurchaseReceiptHelper.Instance.ReceiptVerified += HandleReceiptVerified;
 		}
 
 		public override void ViewWillAppear(bool animated)
@@ -84,14 +90,15 @@ namespace WelmeBex.Mobile.Applications
 			InAppPurchaseManager.WaitingOnContentDownload -= HandleWaitingOnContentDownload;
 			InAppPurchaseManager.ProductPurchasedOrRestored -= HandleProductPurchasedOrRestored;
 			InAppPurchaseManager.PurchaseDeferred -= HandlePurchaseDeferred;
-			InAppPurchaseManager.ContentDownloadUpdated -= HandleContentDownloadUpdated;
+			InAppPurchaseManager.ProductContentDownloadUpdated -= HandleContentDownloadUpdated;
 			InAppPurchaseManager.PurchaseFailedOrUserCanceled -= HandlePurchaseFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreFailedOrUserCanceled -= HandleRestoreFailedOrUserCanceled;
-			InAppPurchaseManager.ContentDownloadRequiresRestoreOfAllProducts -= HandleContentDownloadRequiresRestoreOfAllProducts;
+			InAppPurchaseManager.RestoreFailed -= HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreUserCancelled -= HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts -= HandleContentDownloadRequiresRestoreOfAllProducts;
 			InAppPurchaseManager.UnableToDownloadContent -= HandleUnableToDownloadContent;
 			InAppPurchaseManager.UnableToSaveDownloadedContent -= HandleUnableToSaveDownloadedContent;
 			InAppPurchaseManager.RemovedPaymentTransactions -= HandleRemovedPaymentTransactions;
-			InAppPurchaseManager.ReceiptVerified -= HandleReceiptVerified;
+			InAppPurchaseReceiptHelper.Instance.ReceiptVerified -= HandleReceiptVerified;
 		}
 
 		public override void ViewDidDisappear(bool animated)
@@ -133,7 +140,7 @@ namespace WelmeBex.Mobile.Applications
 		void HandleContentDownloadUpdated(object sender, InAppPurchaseDownloadEventArgs e)
 		{
 			determineIfRestoreEnabled();
-			InvokeOnMainThread(() => updateTableSourceForProductIdentifier(e.Download.Product.ProductIdentifier));
+			InvokeOnMainThread(() => updateTableSourceForProductIdentifier(e.ProductIdentifier));
 		}
 
 		void HandleContentDownloadRequiresRestoreOfAllProducts(object sender, InAppPurchaseProductEventArgs e)
@@ -185,9 +192,9 @@ namespace WelmeBex.Mobile.Applications
 			if (e != null && e.Error != null)
 			{
 				string message = NSBundle.MainBundle.LocalizedString("Restore could not be completed.", "");
-				if (!string.IsNullOrWhiteSpace(e.Error.LocalizedDescription))
+				if (!string.IsNullOrWhiteSpace(e.Error.Message))
 				{
-					message = e.Error.LocalizedDescription;
+					message = e.Error.Message;
 				}
 				showMsg(NSBundle.MainBundle.LocalizedString("Restore Error", ""), message, null, null, null, null);
 			}

@@ -27,6 +27,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 
 		public string ProductIdentifier
 		{
+			get { return this.m_productIdentifier; }
 			set { this.m_productIdentifier = value; }
 		}
 
@@ -53,8 +54,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 
 		public string ErrorMessage
 		{
-			// The error text has no getter here. Each assignment writes one line to the status
-			// log, so setting it twice logs twice.
+			// Each assignment writes one line to the status log, so setting it twice logs twice.
+			get { return this.m_errorMessage; }
 			set
 			{
 				this.m_errorMessage = value;
@@ -84,9 +85,9 @@ namespace WelmeBex.Shared.InAppPurchasing
 		public void StopDownload()
 		{
 			this.SupportsPause = false;
-			// The state is set to Cancelled before the cancel action runs, so the action sees it
-			// already cancelled. If no action was set, only the state and SupportsPause change.
-			this.State = DownloadState.Cancelled;
+			// The state is set to Canceled before the cancel action runs, so the action sees it
+			// already canceled. If no action was set, only the state and SupportsPause change.
+			this.State = DownloadState.Canceled;
 
 			if (this.CancelDownloadAction != null)
 			{
@@ -102,10 +103,6 @@ namespace WelmeBex.Shared.InAppPurchasing
 		{
 			if (this.Progress != null)
 			{
-				// The handler is notified before Progress is updated, so it reads the percentage
-				// from the previous report.
-				this.DownloadUpdatesHandler.ProductDownloadUpdated(featureIdentifier, this);
-
 				// The percentage only moves forward. A report that is equal or lower is dropped
 				// along with its byte counts. For example, 40 followed by 35 keeps 40.
 				if (percentage > this.Progress.Percentage)
@@ -114,6 +111,9 @@ namespace WelmeBex.Shared.InAppPurchasing
 					this.Progress.BytesReceived = bytesReceived;
 					this.Progress.TotalBytesToReceive = totalBytesToReceive;
 				}
+
+				// The handler is notified after Progress is updated, so it reads this report.
+				this.DownloadUpdatesHandler.OnDownloadUpdated(this);
 			}
 		}
 
@@ -145,12 +145,12 @@ namespace WelmeBex.Shared.InAppPurchasing
 
 		internal long BytesReceived
 		{
-			set { this.bytesReceived = value; }
+			set { this.bytesReceived = value; this.FormattedBytesReceived = this.FormatBytes(value); }
 		}
 
 		internal long TotalBytesToReceive
 		{
-			set { this.totalBytesToReceive = value; }
+			set { this.totalBytesToReceive = value; this.FormattedTotalBytesToReceive = this.FormatBytes(value); }
 		}
 
 		internal string FormattedBytesReceived
@@ -177,8 +177,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 			this.percentage = percentage;
 			this.bytesReceived = bytesReceived;
 			this.totalBytesToReceive = totalBytesToReceive;
-			// The formatted strings are computed once, from the constructor arguments. The
-			// BytesReceived and TotalBytesToReceive setters do not recompute them.
+			// The formatted strings are computed here and again by the BytesReceived and
+			// TotalBytesToReceive setters.
 			this.FormattedBytesReceived = this.FormatBytes(bytesReceived);
 			this.FormattedTotalBytesToReceive = this.FormatBytes(totalBytesToReceive);
 		}

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using WelmeBex.Shared.OBD2;
-
-using WelmeBex.OBD2.ELMInterface;
 using System.Runtime.CompilerServices;
 
 namespace WelmeBex.Shared.InAppPurchasing
@@ -62,7 +59,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 		/// base metadata type, while the other brands use their own subclasses. The second category
 		/// argument is its description.
 		/// </summary>
-		internal static void InitializeInAppProductIdentifiers(InAppPurchaseHelper helper)
+		internal static void InitializeInAppProductIdentifiers(InAppPurchaseManager helper)
 		{
 			// Each call replaces the previous list, so calling this again rebuilds every category
 			// from scratch.
@@ -140,27 +137,26 @@ namespace WelmeBex.Shared.InAppPurchasing
 						})
 				};
 
+			List<InAppProductIdentifierCategory> identifierCategories = new List<InAppProductIdentifierCategory>();
 			foreach (InAppProductMetadataCategory metadataCategory in ProductMetadataCategories)
 			{
 				// Only the "metric" status attaches restriction text. Otherwise Restrictions keeps
 				// the null set by the three-argument constructor.
-				if (helper.Controller.LockedFeatures.InAppPurchaseStatus == "metric")
+				if (Ham.Shared.InstanceOf.Controller.LockedFeatures.InAppPurchaseStatus == "metric")
 				{
 					// The controller's count of free enhanced-diagnostic categories is substituted
 					// into the format string.
-					metadataCategory.Restrictions = string.Format(Ham.Shared.iOS.ID_168, helper.Controller.NumberOfFreeEnhancedDiagnosticCategories);
+					metadataCategory.Restrictions = string.Format(Ham.Shared.iOS.ID_168, Ham.Shared.InstanceOf.Controller.NumberOfFreeEnhancedDiagnosticCategories);
 				}
 
-				List<InAppProductIdentifierCategory> identifierCategories = new List<InAppProductIdentifierCategory>();
 				// Identifiers keep list order, so a category's 2007 product comes first and its
 				// 2016 product last.
 				identifierCategories.Add(new InAppProductIdentifierCategory(metadataCategory.Name, metadataCategory.Description,
 					metadataCategory.Products.Select(metadata => metadata.Identifier).ToList<string>(),
 					metadataCategory.Restrictions));
-				// SetProductIdentifiers is called once for each category, each time with a list
-				// that holds just that one category.
-				helper.SetProductIdentifiers(identifierCategories);
 			}
+			// The store is asked once, for all the categories together.
+			helper.QueryInventory(identifierCategories);
 		}
 
 		/// <summary>
@@ -172,8 +168,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 		}
 
 		/// <summary>
-		/// Rebuilds the same per-category lists as initialization, using whatever Restrictions each
-		/// category currently holds. Each category is passed to RefreshData on its own.
+		/// Rebuilds the same category list as initialization, using whatever Restrictions each
+		/// category currently holds, and asks the store for all of it again.
 		/// </summary>
 		static void UpdateInAppPurchaseContentWithNoCheck()
 		{
@@ -181,14 +177,14 @@ namespace WelmeBex.Shared.InAppPurchasing
 			{
 				return;
 			}
+			List<InAppProductIdentifierCategory> identifierCategories = new List<InAppProductIdentifierCategory>();
 			foreach (InAppProductMetadataCategory metadataCategory in ProductMetadataCategories)
 			{
-				List<InAppProductIdentifierCategory> identifierCategories = new List<InAppProductIdentifierCategory>();
 				identifierCategories.Add(new InAppProductIdentifierCategory(metadataCategory.Name, metadataCategory.Description, 
 					metadataCategory.Products.Select(metadata => metadata.Identifier).ToList<string>(),
 					metadataCategory.Restrictions));
-				Ham.Shared.InstanceOf.Controller.InAppPurchaseHelperForModule.RefreshData(identifierCategories);
 			}
+			InAppPurchaseManager.Current.QueryInventory(identifierCategories);
 		}
 
 		internal static void UpdateInAppPurchaseContentOrNotifyUser()
@@ -206,6 +202,18 @@ namespace WelmeBex.Shared.InAppPurchasing
 				EnhancedDiagnosticProductHelper.LastWarnedConnectionId = Ham.Shared.iOS.Instance.BluetoothObdController.ConnectionId;
 				EnhancedDiagnosticProductHelper.UpdateInAppPurchaseContentWithNoCheck();
 			}
+		}
+
+		/// <summary>
+		/// True when the enhanced diagnostics of this make and model year are purchased. Nothing is
+		/// unlocked before the catalogue is initialised, nor until the store completes a purchase
+		/// or restore of the product.
+		/// </summary>
+		internal static bool IsEnhancedDiagnosticPurchased(string manufacturer, int year)
+		{
+			return ProductMetadataCategories != null && InAppPurchaseManager.Current != null
+				&& ProductMetadataCategories.SelectMany(category => category.Products).Any(metadata => metadata.Year == year
+					&& metadata.Manufacturers.Contains(manufacturer) && InAppPurchaseManager.Current.IsProductPurchased(metadata.Identifier));
 		}
 
 		#endregion

@@ -22,5 +22,7 @@ namespace WelmeBex.Shared.InAppPurchasing
         /// Returns the product for this identifier, creating one if it does not exist yet.
         /// </summary>
         InAppProduct FindOrCreateNewProduct(string productIdentifier);
+        void CompleteTransactionWithoutDownload(StoreKit.SKPaymentTransaction transaction);
+        StoreKit.SKPaymentQueue DefaultQueue { get; }
     }
 }

@@ -12,15 +12,21 @@ namespace WelmeBex.Shared.InAppPurchasing
         /// </summary>
         /// <value>The product identifier.</value>
         internal string ProductIdentifier { get; private set; }
+
+        /// <summary>
+        /// Gets the purchase that was completed, if any.
+        /// </summary>
+        internal InAppPurchase Purchase { get; private set; }
         
         /// <summary>
         /// Initializes this instance.
         /// </summary>
         /// <param name="productIdentifier">Product identifier.</param>
-        internal InAppPurchaseProductIdentifierEventArgs(string productIdentifier)
+        internal InAppPurchaseProductIdentifierEventArgs(string productIdentifier, InAppPurchase purchase = null)
         {
             // The setter is private, so the identifier is fixed once the args are built.
             this.ProductIdentifier = productIdentifier;
+            this.Purchase = purchase;
         }           
     }
 
@@ -30,20 +36,24 @@ namespace WelmeBex.Shared.InAppPurchasing
     internal class InAppPurchaseDownloadEventArgs : EventArgs
     {
         /// <summary>
-        /// Gets the download info.
+        /// Gets the identifier of the product whose content is downloaded.
         /// </summary>
-        /// <value>The download info.</value>
-        internal IDownloadInfo DownloadInfo { get; set; }
+        internal string ProductIdentifier { get; set; }
+
+        /// <summary>
+        /// Gets the download.
+        /// </summary>
+        internal InAppDownload Download { get; set; }
         
         /// <summary>
         /// Initializes a new instance of the <see cref="WelmeBex.Shared.InAppPurchasing.InAppPurchaseDownloadEventArgs"/> class.
         /// </summary>
-        /// <param name="downloadInfo">Download info.</param>
-        internal InAppPurchaseDownloadEventArgs(IDownloadInfo downloadInfo)
+        internal InAppPurchaseDownloadEventArgs(string productIdentifier, InAppDownload download)
         {
-            // The setter is public here, so handlers may replace the download info after
+            // The setters are internal here, so handlers may replace the values after
             // construction.
-            this.DownloadInfo = downloadInfo;
+            this.ProductIdentifier = productIdentifier;
+            this.Download = download;
         }
     }
 }

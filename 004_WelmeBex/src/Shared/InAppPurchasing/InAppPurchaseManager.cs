@@ -6,9 +6,6 @@ using Foundation;
 using System.Collections;
 using System.Threading;
 using WelmeBex.Utilities;
-using WelmeBex.Shared.Shared;
-using WelmeBex.Shared.Backup;
-using WelmeBex.Shared.Reporting;
 
 namespace WelmeBex.Shared.InAppPurchasing {
 	public class InAppProduct 
@@ -123,6 +120,8 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// <value><c>true</c> if was purchased; otherwise, <c>false</c>.</value>
         public bool WasPurchased { get; private set; }
 
+        internal IDownloadInfo DownloadInfo { get; set; }
+
         public InAppProduct(SKProduct product) {
             Product = product;
             ProductIdentifier = product.ProductIdentifier;
@@ -199,6 +198,21 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// </summary>
         /// <value>The cancellation date.</value>
         public DateTime? CancellationDate { get; internal set; }
+
+        public DateTime? ExpiresDate { get; internal set; }
+        public string AppItemId { get; internal set; }
+        public string ExternalVersionId { get; internal set; }
+        public string WebOrderLineItemId { get; internal set; }
+        public bool IsTrialPeriod { get; internal set; }
+        public bool IsInIntroOfferPeriod { get; internal set; }
+        public string SubscriptionExpirationIntent { get; internal set; }
+
+        /// <summary>
+        /// The version of the assembly that holds this class.
+        /// </summary>
+        public string AssemblyVersion {
+            get { return GetType().Assembly.GetName().Version.ToString(); }
+        }
         #endregion
     }
 
@@ -238,11 +252,9 @@ namespace WelmeBex.Shared.InAppPurchasing {
             var completedDownloads = downloads.Where(d => d.DownloadState == SKDownloadState.Finished);
             foreach (var download in completedDownloads) {
                 inAppPurchaseManager.OnDownloadUpdated(new InAppDownload(download.ContentIdentifier, download.ContentVersion, download.ContentUrl, download.ContentLength, download.Progress));
-                // Matches on reference equality between the pending transaction's
-                // OriginalTransaction and the download's transaction. Transactions whose
-                // OriginalTransaction is null never match here. SingleOrDefault throws if two
-                // pending entries share the same original transaction.
-                var pendingDownload = this.pendingDownloadTransactions.SingleOrDefault(t => t.OriginalTransaction == download.Transaction);
+                // Matches the pending transaction that owns the download. SingleOrDefault throws if
+                // the same transaction is pending twice.
+                var pendingDownload = this.pendingDownloadTransactions.SingleOrDefault(t => t == download.Transaction);
                 if (pendingDownload == null) {
                     statusLog.TrackException(new Exception("Tried to complete download but couldn't match it up to the master transaction. Download state: " + download.DownloadState.ToString() + " for " + download.Transaction.Payment.ProductIdentifier), "Purchases");
                 }
@@ -263,7 +275,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
                     // path. Any other state goes through OnTransactionCompleted. Both paths end in
                     // finishTransaction and raise the purchased-or-restored event.
                     if (pendingDownload.TransactionState == SKPaymentTransactionState.Deferred) {
-                        inAppPurchaseManager.OnCompleteTransactionWithoutDownload(pendingDownload);
+                        inAppPurchaseManager.CompleteTransactionWithoutDownload(pendingDownload);
                     }
                     else {
                         inAppPurchaseManager.OnTransactionCompleted(pendingDownload);
@@ -318,8 +330,12 @@ namespace WelmeBex.Shared.InAppPurchasing {
         
         void handlePurchasedTransaction(SKPaymentTransaction transaction) {
             statusLog.LogInfo(String.Format("Handling {0} IAP item", transaction.Payment.ProductIdentifier));
-            // Downloads.First() throws when the transaction has no downloads, so a purchased
-            // product without hosted content fails at this line before it is tracked.
+            // A product without hosted content has no download to wait for, so its purchase is
+            // finished now.
+            if (transaction.Downloads == null || transaction.Downloads.Length == 0) {
+                inAppPurchaseManager.CompleteTransactionWithoutDownload(transaction);
+                return;
+            }
             statusLog.TrackException(new Exception("download state pre-onTransactionWaitingOnContent is " + transaction.Downloads.First().DownloadState), "Purchases");
             // The transaction is held here until its download reports Finished. This is why the
             // purchase is not finished straight away: finishing a transaction with hosted content
@@ -342,9 +358,8 @@ namespace WelmeBex.Shared.InAppPurchasing {
 
             if (pendingDownload == null) {
                 pendingDownloadTransactions.Add(transaction);
-                // As in the purchased path, First() throws when the restored transaction has no
-                // downloads.
-                statusLog.TrackException(new Exception("download state pre-onTransactionWaitingOnContent for restored is " + transaction.Downloads.First().DownloadState), "Purchases");
+                // A restored transaction without downloads is finished when the restore completes.
+                statusLog.TrackException(new Exception("download state pre-onTransactionWaitingOnContent for restored is " + (transaction.Downloads == null ? null : transaction.Downloads.FirstOrDefault())?.DownloadState), "Purchases");
                 inAppPurchaseManager.OnTransactionWaitingOnContent(transaction, !inAppPurchaseManager.DefaultQueue.Transactions.Where(t => t.Downloads != null).SelectMany(t => t.Downloads).Any(d => d.DownloadState == SKDownloadState.Active));
             }
             else {
@@ -395,7 +410,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
         }
 
         public virtual IReceiptVerifier ReceiptVerifier {
-            get { return new AppleReceiptVerifier(); }
+            get { return InAppPurchaseReceiptHelper.Instance; }
         }
 
         /// <summary>
@@ -421,6 +436,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
 
         public InAppPurchaseManager(IStatusLog statusLog) {
             this.statusLog = statusLog;
+            Current = this;
         }
 
         /// <summary>
@@ -610,6 +626,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
                     InAppPurchaseErrorType.CouldNotCheckoutProduct);
             }
 
+            purchasedProductIdentifiers.Add(purchase.ProductID);
             //It appears (in Apple TestFlight anyway) that this event can be raised multiple times!
             OnProductPurchasedOrRestored(new InAppPurchaseProductIdentifierEventArgs(transaction.Payment.ProductIdentifier, purchase));
 
@@ -697,8 +714,8 @@ namespace WelmeBex.Shared.InAppPurchasing {
                             " Restore will not proceed until further notice (you can try to restore again later).",
                             InAppPurchaseErrorType.UserCancelled);
                         this.OnRestoreUserCancelled(new InAppPurchaseErrorEventArgs(error.ErrorType, error));
-                        this.restorePurchasesInProgress = false;
                     }
+                    restorePurchasesInProgress = false;
                     return;
                 }
 
@@ -710,16 +727,13 @@ namespace WelmeBex.Shared.InAppPurchasing {
                     (t.Downloads.FirstOrDefault() == null || t.Downloads.FirstOrDefault().DownloadState == SKDownloadState.Finished)).ToList();
 
                 transactionsReadyForDownload.ForEach(t => finishTransaction(t));
+                restorePurchasesInProgress = false;
             }, ex => {
+                restorePurchasesInProgress = false;
                 var exception = new InAppPurchaseException("Unable to restore the previous transactions. Please check internet settings and try again later.", InAppPurchaseErrorType.CouldNotReloadPurchases, new Exception(ex.GetInvalidOperationMessageWithInnerExceptionMessagesIfAny()));
                 this.OnRestoreFailed(new InAppPurchaseErrorEventArgs(exception.ErrorType, exception));
             }
             );
-
-            // This runs right after DownloadReceipt is called. If the receipt callback runs later,
-            // it sees the flag as false, finds no purchases and returns without finishing anything
-            // or raising the cancellation event.
-            restorePurchasesInProgress = false;
         }
 
         /// <summary>
@@ -729,8 +743,14 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// <param name="response">Response.</param>
         public override void ReceivedResponse(SKProductsRequest request, SKProductsResponse response) {
             const string SKProductsResponseKey = "SKProductsResponse";
-            // The response's product list is not read. Subscribers receive the same category list
-            // that was passed to QueryInventory, under a single fixed key.
+            productsRequest = null;
+            // Each category gets the store's products in the catalogue's order; identifiers that the
+            // store does not sell are left out.
+            availableProductCategories = orderedProductCategories.Select(category => new InAppProductCategory(category,
+                category.Products.Select(id => response.Products.FirstOrDefault(p => p.ProductIdentifier == id))
+                    .Where(p => p != null).Select(p => new InAppProduct(p)).ToList())).ToList();
+            // Subscribers receive the category list that was passed to QueryInventory, under a
+            // single fixed key.
             var dataDict = new Dictionary<string, List<InAppProductIdentifierCategory>>(1);
             dataDict.Add(SKProductsResponseKey, this.orderedProductCategories);
             OnQueryInventoryResponseReceived(new InAppPurchaseQueryInventoryEventArgs(dataDict));
@@ -742,6 +762,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// <param name="request">Request.</param>
         /// <param name="error">Error.</param>
         public override void RequestFailed(SKRequest request, NSError error) {
+            productsRequest = null;
             OnQueryInventoryFailed(new InAppPurchaseErrorEventArgs(InAppPurchaseErrorType.Unknown, new Exception(error.ToString())));
         }
 
@@ -766,8 +787,8 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// <summary>
         /// Occurs when end user cancels an attempt to restore purchases.
         /// </summary>
-        public event EventHandler RestoreUserCancelled;
-        protected void OnRestoreUserCancelled(EventArgs e) {
+        public event EventHandler<InAppPurchaseErrorEventArgs> RestoreUserCancelled;
+        protected void OnRestoreUserCancelled(InAppPurchaseErrorEventArgs e) {
             var handler = RestoreUserCancelled;
             if (handler != null)
                 handler(this, e);
@@ -875,9 +896,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
         /// </summary>
         public event EventHandler<InAppPurchaseProductErrorEventArgs> UnableToSaveDownloadedContent;
         protected void OnUnableToSaveDownloadedContent(InAppPurchaseProductErrorEventArgs e) {
-            // This logs the same message as the restore-all event, so log entries from the two
-            // events cannot be told apart by their text.
-            statusLog.TrackException(new Exception("Product Content Download Requires Restore Of All Products"), "Purchases");
+            statusLog.TrackException(new Exception("Unable to save downloaded content"), "Purchases");
             var handler = UnableToSaveDownloadedContent;
             if (handler != null)
                 handler(this, e);

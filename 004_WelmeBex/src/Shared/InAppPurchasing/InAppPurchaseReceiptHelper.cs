@@ -4,11 +4,8 @@ using Foundation;
 using InAppReceiptVerification;
 using StoreKit;
 using UIKit;
-using WelmeBex.OBD2;
 using WelmeBex.Shared;
-using Google.Analytics;
 using System.Security.Cryptography;
-using Microsoft.AppCenter;
 
 namespace WelmeBex.Shared.InAppPurchasing
 {
@@ -67,9 +64,9 @@ namespace WelmeBex.Shared.InAppPurchasing
         {
             get
             {
-                // Only Verified counts as valid; RefreshSucceeded, RefreshFailed and
-                // VerificationFailed all give false.
-                return ReceiptStatus == InAppPurchaseReceiptStatus.Verified;
+                // Only a receipt that passed every check, the last being the SHA-1 hash, counts as
+                // valid; RefreshSucceeded, RefreshFailed and VerificationFailed all give false.
+                return ReceiptStatus == InAppPurchaseReceiptStatus.Sha1HashValid;
             }
         }
 
@@ -138,7 +135,7 @@ namespace WelmeBex.Shared.InAppPurchasing
                 inAppReceiverVerifierAndParser.Verify();
                 // Stored before the purchases are read, so a device hash mismatch below can still
                 // replace it with VerificationFailed.
-                ReceiptStatus = inAppReceiverVerifierAndParser.Status;
+                ReceiptStatus = (InAppPurchaseReceiptStatus)inAppReceiverVerifierAndParser.Status;
 
                 retrieveInAppPurchasesFromParser(inAppReceiverVerifierAndParser);
             }
@@ -206,14 +203,14 @@ namespace WelmeBex.Shared.InAppPurchasing
                 {
                     receiptPurchases.Add(new InAppPurchase
                     {
-                        ProductIdentifier = purchase.ProductIdentifier,
+                        ProductID = purchase.ProductIdentifier,
                         PurchaseDate = purchase.PurchaseDate,
-                        TransactionIdentifier = purchase.TransactionIdentifier,
-                        OriginalTransactionIdentifier = purchase.OriginalTransactionIdentifier,
+                        TransactionID = purchase.TransactionIdentifier,
+                        OriginalTransactionID = purchase.OriginalTransactionIdentifier,
                         OriginalPurchaseDate = purchase.OriginalPurchaseDate,
                         ExpiresDate = purchase.ExpiresDate,
                         AppItemId = purchase.AppItemId,
-                        QuantityPurchased = purchase.QuantityPurchased,
+                        Quantity = purchase.QuantityPurchased,
                         ExternalVersionId = purchase.ExternalVersionId,
                         WebOrderLineItemId = purchase.WebOrderLineItemId,
                         IsTrialPeriod = purchase.IsTrialPeriod,

@@ -13,6 +13,13 @@ namespace WelmeBex.Shared.InAppPurchasing
         SignatureValid = 2,
         BundleIdentifierValid = 3,
         BundleVersionValid = 4,
-        Sha1HashValid = 5
+        Sha1HashValid = 5,
+
+        /// <summary>
+        /// Outcomes beside the checks: the receipt failed verification, or a refresh failed or succeeded.
+        /// </summary>
+        VerificationFailed = 6,
+        RefreshFailed = 7,
+        RefreshSucceeded = 8
     }
 }

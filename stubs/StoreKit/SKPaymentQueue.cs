@@ -1,0 +1,120 @@
+// Stand-in for StoreKit's payment queue: it takes no payment (a payment ends Failed, restore finds nothing, downloads never come); only a test may set another answer.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Foundation;
+
+namespace StoreKit
+{
+	public enum SKPaymentTransactionState { Purchasing, Purchased, Failed, Restored, Deferred }
+	public enum SKDownloadState { Waiting, Active, Paused, Finished, Failed, Cancelled }
+
+	public class SKPayment : NSObject
+	{
+		public string ProductIdentifier { get; private set; }
+		public nint Quantity { get; private set; }
+		public static SKPayment CreateFrom(SKProduct product) => new SKPayment { ProductIdentifier = product.ProductIdentifier, Quantity = 1 };
+	}
+
+	public class SKPaymentTransaction : NSObject
+	{
+		public SKPayment Payment { get; internal set; }
+		public SKPaymentTransactionState TransactionState { get; internal set; }
+		public SKPaymentTransaction OriginalTransaction { get; internal set; }
+		public SKDownload[] Downloads { get; internal set; } = new SKDownload[0];
+		public NSError Error { get; internal set; }
+		public string TransactionIdentifier { get; internal set; }
+		public NSDate TransactionDate { get; internal set; }
+	}
+
+	public class SKDownload : NSObject
+	{
+		public SKDownloadState DownloadState { get; internal set; }
+		public SKPaymentTransaction Transaction { get; internal set; }
+		public string ContentIdentifier { get; internal set; }
+		public string ContentVersion { get; internal set; }
+		public NSUrl ContentUrl { get; internal set; }
+		public long ContentLength { get; internal set; }
+		public float Progress { get; internal set; }
+	}
+
+	public class SKPaymentTransactionObserver : NSObject
+	{
+		public virtual void UpdatedTransactions(SKPaymentQueue queue, SKPaymentTransaction[] transactions) { }
+		public virtual void RemovedTransactions(SKPaymentQueue queue, SKPaymentTransaction[] transactions) { }
+		public virtual void UpdatedDownloads(SKPaymentQueue queue, SKDownload[] downloads) { }
+		public virtual void RestoreCompletedTransactionsFinished(SKPaymentQueue queue) { }
+		public virtual void RestoreCompletedTransactionsFailedWithError(SKPaymentQueue queue, NSError error) { }
+	}
+
+	/// <summary>Keeps the transactions and tells its observers of each change through the main thread's queue.</summary>
+	public class SKPaymentQueue : NSObject
+	{
+		public static SKPaymentQueue DefaultQueue { get; } = new SKPaymentQueue();
+		public static bool CanMakePayments => true;
+
+		/// <summary>How the store ends a payment: Failed, as the store is unpaid. Only tests set another state, or the
+		/// error code 2 of a user's own cancel.</summary>
+		public static SKPaymentTransactionState Answer = SKPaymentTransactionState.Failed;
+		public static nint AnswerErrorCode = 0;
+
+		readonly List<SKPaymentTransactionObserver> observers = new List<SKPaymentTransactionObserver>();
+		readonly List<SKPaymentTransaction> transactions = new List<SKPaymentTransaction>();
+
+		public SKPaymentTransaction[] Transactions { get { lock (transactions) return transactions.ToArray(); } }
+
+		public void AddTransactionObserver(SKPaymentTransactionObserver observer) { lock (observers) observers.Add(observer); }
+		public void RemoveTransactionObserver(SKPaymentTransactionObserver observer) { lock (observers) observers.Remove(observer); }
+
+		void notify(Action<SKPaymentTransactionObserver> call, Action before = null)
+		{
+			MainThread.Post(() =>
+			{
+				before?.Invoke();
+				SKPaymentTransactionObserver[] all;
+				lock (observers) all = observers.ToArray();
+				foreach (var o in all) call(o);
+			});
+		}
+
+		public void AddPayment(SKPayment payment)
+		{
+			var transaction = new SKPaymentTransaction { Payment = payment, TransactionState = SKPaymentTransactionState.Purchasing };
+			lock (transactions) transactions.Add(transaction);
+			var state = Answer;
+			var code = AnswerErrorCode;
+			notify(o => o.UpdatedTransactions(this, new[] { transaction }), () =>
+			{
+				transaction.TransactionState = state;
+				if (state == SKPaymentTransactionState.Failed)
+					transaction.Error = new NSError(new NSString("SKErrorDomain"), code) { LocalizedDescription = code == 2 ? "The payment was cancelled." : "The store took no payment." };
+				if (state == SKPaymentTransactionState.Purchased)
+				{
+					transaction.TransactionIdentifier = Guid.NewGuid().ToString();
+					transaction.TransactionDate = NSDate.Now;
+				}
+			});
+		}
+
+		public void FinishTransaction(SKPaymentTransaction transaction)
+		{
+			if (transaction.TransactionState == SKPaymentTransactionState.Purchasing)
+				throw new InvalidOperationException("Cannot finish a purchasing transaction");
+			lock (transactions) transactions.Remove(transaction);
+			notify(o => o.RemovedTransactions(this, new[] { transaction }));
+		}
+
+		/// <summary>The store holds no purchase to restore, so a restore only ends.</summary>
+		public void RestoreCompletedTransactions() => notify(o => o.RestoreCompletedTransactionsFinished(this));
+
+		public void StartDownloads(SKDownload[] downloads) => setDownloads(downloads, SKDownloadState.Active);
+		public void ResumeDownloads(SKDownload[] downloads) => setDownloads(downloads, SKDownloadState.Active);
+		public void PauseDownloads(SKDownload[] downloads) => setDownloads(downloads, SKDownloadState.Paused);
+
+		void setDownloads(SKDownload[] downloads, SKDownloadState state)
+		{
+			foreach (var d in downloads) d.DownloadState = state;
+			notify(o => o.UpdatedDownloads(this, downloads));
+		}
+	}
+}
