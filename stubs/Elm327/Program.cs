@@ -6,13 +6,41 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 
-static class Program
+public class Elm327Adapter
 {
-    static string vehiclePath;
-    static DateTime loadedAt = DateTime.MinValue;
-    static Dictionary<string, string[]> vehicle = new Dictionary<string, string[]>();
-    static bool codesCleared;
+    readonly string vehiclePath;
+    readonly TextWriter log;
+    readonly TcpListener listener;
+    DateTime loadedAt = DateTime.MinValue;
+    Dictionary<string, string[]> vehicle = new Dictionary<string, string[]>();
+    bool codesCleared;
+    TcpClient current;
+
+    /// <summary>Every request received, in order.</summary>
+    public readonly List<string> Requests = new List<string>();
+
+    public Elm327Adapter(int port, string vehicleFile, TextWriter log)
+    {
+        vehiclePath = Path.GetFullPath(vehicleFile);
+        this.log = log;
+        listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        Log("listening on 127.0.0.1:" + Port);
+        Reload();
+        new Thread(Accept) { IsBackground = true }.Start();
+    }
+
+    public int Port { get; }
+
+    /// <summary>The adapter goes away: it stops listening and drops its client.</summary>
+    public void Stop()
+    {
+        listener.Stop();
+        current?.Close();
+    }
 
     static int Main(string[] args)
     {
@@ -21,23 +49,26 @@ static class Program
             Console.Error.WriteLine("usage: Elm327 <port> <vehicle.json>");
             return 2;
         }
-        vehiclePath = Path.GetFullPath(args[1]);
-        var listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
-        Log("listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-        Reload();
+        new Elm327Adapter(port, args[1], Console.Out);
+        Thread.Sleep(Timeout.Infinite);
+        return 0;
+    }
+
+    void Accept()
+    {
         while (true)
         {
-            using (TcpClient client = listener.AcceptTcpClient())
+            try { current = listener.AcceptTcpClient(); }
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException) { return; }
+            using (current)
             {
-                try { Serve(client.GetStream()); }
-                catch (IOException) { }
-                catch (SocketException) { }
+                try { Serve(current.GetStream()); }
+                catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException) { }
             }
         }
     }
 
-    static void Serve(NetworkStream stream)
+    void Serve(NetworkStream stream)
     {
         var line = new StringBuilder();
         var buffer = new byte[1024];
@@ -51,6 +82,7 @@ static class Program
                 string request = Normalise(line.ToString());
                 line.Clear();
                 if (request.Length == 0) continue;
+                lock (Requests) Requests.Add(request);
                 Log("> " + request);
                 string[] answer = Answer(request);
                 foreach (string a in answer) Log("< " + a);
@@ -60,7 +92,7 @@ static class Program
         }
     }
 
-    static string[] Answer(string request)
+    string[] Answer(string request)
     {
         if (request == "ATZ" || request == "ATI") return new[] { "ELM327 v1.5" };
         if (request == "AT@1") return new[] { "OBDII to RS232 Interpreter" };
@@ -76,7 +108,7 @@ static class Program
         return vehicle.TryGetValue(request, out string[] lines) ? lines : new[] { "NO DATA" };
     }
 
-    static void Reload()
+    void Reload()
     {
         try
         {
@@ -110,9 +142,12 @@ static class Program
         return s.Trim().Replace(" ", "").ToUpperInvariant();
     }
 
-    static void Log(string text)
+    void Log(string text)
     {
-        Console.Out.WriteLine(text);
-        Console.Out.Flush();
+        lock (log)
+        {
+            log.WriteLine(text);
+            log.Flush();
+        }
     }
 }

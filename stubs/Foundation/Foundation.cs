@@ -205,3 +205,17 @@ namespace Foundation
 		}
 	}
 }
+
+namespace Foundation
+{
+	public class NSData : NSObject
+	{
+		readonly byte[] bytes;
+		NSData(byte[] bytes) { this.bytes = bytes; }
+		public static NSData FromFile(string path) => System.IO.File.Exists(path) ? new NSData(System.IO.File.ReadAllBytes(path)) : null;
+		public static NSData FromArray(byte[] buffer) => new NSData(buffer);
+		public static NSData FromString(string s) => new NSData(System.Text.Encoding.UTF8.GetBytes(s));
+		public nuint Length => (nuint)bytes.Length;
+		public byte[] ToArray() => (byte[])bytes.Clone();
+	}
+}

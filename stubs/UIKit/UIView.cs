@@ -141,7 +141,7 @@ namespace UIKit
 		public void SetBackgroundImage(UIImage image, UIControlState forState) => images[forState] = image;
 		public UIImage ImageForState(UIControlState state) => images.TryGetValue(state, out var i) ? i : null;
 		internal string Label => Title(UIControlState.Normal) ?? ImageForState(UIControlState.Normal)?.Name ?? "button";
-		internal override void Render(Screen s) => s.Touch(Label, Enabled ? Tap : (Action)null);
+		internal override void Render(Screen s) => s.Touch(Label, Enabled && HasTouchHandlers ? Tap : (Action)null);
 	}
 
 	public class UILabel : UIView

@@ -1,23 +1,56 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Foundation;
 
 namespace WelmeBex.OBD2
 {
 	/// <summary>
-	/// The connection to the vehicle through the current interface.
+	/// The connection to the vehicle through the current interface: it opens the interface, sets
+	/// the adapter up, finds the PIDs the vehicle supports and then polls the PIDs the open
+	/// screens need. Its events are raised on the main thread.
 	/// </summary>
 	public class OBD2Device
 	{
+		private const int Timeout = 5000;
+
+		private readonly object line = new object();
+		private readonly Dictionary<object, PID[]> required = new Dictionary<object, PID[]>();
 		private ConnectionStatus state;
+		private int session;
 
 		public static OBD2Device Current { get; } = new OBD2Device();
 
 		public event EventHandler<ConnectionStateEventArgs> StateChanged;
 
 		/// <summary>
+		/// A connection could not be made, or was lost; the state is Disconnected again.
+		/// </summary>
+		public event EventHandler<ConnectionFailedEventArgs> ConnectionFailed;
+
+		public event EventHandler<PIDFrameCompletedEventArgs> PIDFrameCompleted;
+
+		/// <summary>
 		/// The interface the connection goes through.
 		/// </summary>
 		public VehicleInterface Interface { get; set; }
 
+		/// <summary>
+		/// Asked, on the connection's thread, to choose when several ECUs answer; it returns when
+		/// the choice is made.
+		/// </summary>
+		public Action<SelectedECUEventArgs> SelectEcu { get; set; }
+
+		public EcuId SelectedEcu { get; private set; }
+
+		public PID[] SupportedPIDs { get; private set; } = new PID[0];
+
+		public string AdapterIdentity { get; private set; }
+
+		/// <summary>
+		/// Setting Disconnected ends the connection, or cancels one being made.
+		/// </summary>
 		public ConnectionStatus State
 		{
 			get { return state; }
@@ -25,7 +58,12 @@ namespace WelmeBex.OBD2
 			{
 				var previous = state;
 				state = value;
-				if (previous != value && StateChanged != null) StateChanged(this, new ConnectionStateEventArgs(previous, value));
+				if (value == ConnectionStatus.Disconnected)
+				{
+					Interlocked.Increment(ref session);
+					Interface?.Disconnect();
+				}
+				if (previous != value) Raise(StateChanged, new ConnectionStateEventArgs(previous, value));
 			}
 		}
 
@@ -36,7 +74,160 @@ namespace WelmeBex.OBD2
 
 		public static void BeginReceivingData()
 		{
-			Current.State = ConnectionStatus.Connecting;
+			var device = Current;
+			device.State = ConnectionStatus.Connecting;
+			var mySession = device.session;
+			new Thread(() => device.Run(mySession)) { IsBackground = true, Name = "OBD2" }.Start();
 		}
+
+		/// <summary>
+		/// The PIDs an owner (a screen) needs polled, until it releases them.
+		/// </summary>
+		public void RequirePIDs(object owner, params PID[] pids)
+		{
+			lock (required) required[owner] = pids;
+		}
+
+		public void ReleasePIDs(object owner)
+		{
+			lock (required) required.Remove(owner);
+		}
+
+		/// <summary>
+		/// Sends one request to the vehicle and returns the answer lines of the selected ECU (or of
+		/// all ECUs when none is selected).
+		/// </summary>
+		public List<ObdAnswerLine> Query(string request)
+		{
+			if (State != ConnectionStatus.Connected) throw new InvalidOperationException("Not connected to a vehicle.");
+			return FromSelectedEcu(ObdAnswer.Parse(Send(request)));
+		}
+
+		private List<ObdAnswerLine> FromSelectedEcu(List<ObdAnswerLine> lines)
+		{
+			return SelectedEcu == null ? lines : lines.Where(l => l.Ecu.Equals(SelectedEcu)).ToList();
+		}
+
+		private string Send(string request)
+		{
+			var vehicleInterface = Interface;
+			if (vehicleInterface == null) throw new InvalidOperationException("No vehicle interface is chosen.");
+			lock (line) return vehicleInterface.SendCommand(request, Timeout);
+		}
+
+		private void Run(int mySession)
+		{
+			var vehicleInterface = Interface;
+			try
+			{
+				if (vehicleInterface == null) throw new InvalidOperationException("No vehicle interface is chosen.");
+				vehicleInterface.Connect();
+				SetUp();
+				if (mySession != session)
+				{
+					if (State == ConnectionStatus.Disconnected) vehicleInterface.Disconnect();
+					return;
+				}
+				State = ConnectionStatus.Connected;
+			}
+			catch (Exception e)
+			{
+				if (mySession != session) return;
+				State = ConnectionStatus.Disconnected;
+				Raise(ConnectionFailed, new ConnectionFailedEventArgs(e, false));
+				return;
+			}
+			try
+			{
+				while (mySession == session) Poll();
+			}
+			catch (Exception e)
+			{
+				if (mySession != session) return;
+				State = ConnectionStatus.Disconnected;
+				Raise(ConnectionFailed, new ConnectionFailedEventArgs(e, true));
+			}
+		}
+
+		/// <summary>
+		/// Resets the adapter, turns echo off and headers on, lets it find the protocol, and reads
+		/// which PIDs the vehicle supports.
+		/// </summary>
+		private void SetUp()
+		{
+			AdapterIdentity = Send("ATZ");
+			foreach (var command in new[] { "ATE0", "ATL0", "ATH1", "ATSP0" }) Send(command);
+			SelectedEcu = null;
+			var answers = ObdAnswer.Parse(Send("0100")).Where(l => l.Bytes.Length >= 6 && l.Bytes[0] == 0x41 && l.Bytes[1] == 0).ToList();
+			if (answers.Count == 0) throw new ObdAnswerException("no supported PIDs");
+			if (answers.Count > 1 && SelectEcu != null)
+			{
+				var args = new SelectedECUEventArgs("Engine", answers.Select(a => a.Ecu).ToArray());
+				SelectEcu(args);
+				SelectedEcu = args.SelectedECU;
+			}
+			SupportedPIDs = ReadSupportedPIDs(FromSelectedEcu(answers).FirstOrDefault() ?? answers[0]);
+		}
+
+		private PID[] ReadSupportedPIDs(ObdAnswerLine first)
+		{
+			var supported = new List<int>();
+			var answer = first;
+			for (var range = 0; answer != null; range += 0x20)
+			{
+				for (var bit = 0; bit < 32; bit++)
+					if ((answer.Bytes[2 + bit / 8] & (0x80 >> (bit % 8))) != 0) supported.Add(range + bit + 1);
+				answer = null;
+				if (supported.Contains(range + 0x20) && range + 0x20 < 0xE0)
+					answer = FromSelectedEcu(ObdAnswer.Parse(Send(string.Format("01{0:X2}", range + 0x20)))).FirstOrDefault(l => l.Bytes.Length >= 6);
+			}
+			return PIDs.All.Where(p => supported.Contains(p.Code)).ToArray();
+		}
+
+		/// <summary>
+		/// One round: each needed PID the vehicle supports is read and decoded.
+		/// </summary>
+		private void Poll()
+		{
+			PID[] wanted;
+			lock (required) wanted = required.Values.SelectMany(p => p).Distinct().Where(SupportedPIDs.Contains).ToArray();
+			if (wanted.Length == 0)
+			{
+				Thread.Sleep(200);
+				return;
+			}
+			var items = new List<PIDDataItem>();
+			foreach (var pid in wanted)
+			{
+				List<ObdAnswerLine> lines;
+				try { lines = FromSelectedEcu(ObdAnswer.Parse(Send(pid.Request))); }
+				catch (ObdAnswerException) { continue; }
+				var answer = lines.FirstOrDefault(l => l.Bytes.Length >= 2 + pid.DataBytes && l.Bytes[0] == 0x40 + pid.Mode && l.Bytes[1] == pid.Code);
+				if (answer != null) items.Add(new PIDDataItem(pid, pid.Decode(answer.Bytes.Skip(2).ToArray()), DateTime.Now));
+			}
+			Raise(PIDFrameCompleted, new PIDFrameCompletedEventArgs(items.ToArray()));
+			Thread.Sleep(100);
+		}
+
+		private void Raise<T>(EventHandler<T> handler, T args)
+		{
+			if (handler != null) MainThread.Post(() => handler(this, args));
+		}
+	}
+
+	public class ConnectionFailedEventArgs : EventArgs
+	{
+		public ConnectionFailedEventArgs(Exception error, bool connectionLost)
+		{
+			Error = error;
+			ConnectionLost = connectionLost;
+		}
+
+		public Exception Error { get; private set; }
+
+		/// <summary>
+		/// True when a connection that was made broke off.
+		/// </summary>
+		public bool ConnectionLost { get; private set; }
 	}
 }

@@ -4,6 +4,9 @@ using System;
 using System.Threading.Tasks;
 using Foundation;
 using UIKit;
+using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
+using WelmeBex.Mobile.Applications.Utilities;
+using WelmeBex.OBD2;
 using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications
@@ -44,7 +47,28 @@ namespace WelmeBex.Mobile.Applications
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
 			Window.MakeKeyAndVisible();
+			startConnectionLayer();
 			return true;
+		}
+
+		/// <summary>
+		/// The connection goes through the interface the settings name, asks the user to choose when
+		/// several ECUs answer, and reports a failure.
+		/// </summary>
+		private void startConnectionLayer()
+		{
+			var settings = ApplicationMain.SettingsManager.Current;
+			var device = OBD2Device.Current;
+			device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
+			settings.InterfaceCommunicationTypeChanged += (sender, e) => device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
+			device.SelectEcu = args => new EcuSelectionHelper(args).ShowSelectorAndWaitForResult(Util.GetIndependentVisibleViewController, () => Util.GetIndependentVisibleViewController().View);
+			device.ConnectionFailed += (sender, e) =>
+			{
+				var alert = UIAlertController.Create(e.ConnectionLost ? "Connection Lost" : "Connection Failed", e.Error.Message, UIAlertControllerStyle.Alert);
+				alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
+				Util.GetIndependentVisibleViewController().PresentViewController(alert, true, null);
+			};
+			if (settings.ConnectOnStart) OBD2Device.BeginReceivingData();
 		}
 	}
 }

@@ -28,11 +28,15 @@ namespace WelmeBex.Mobile.Applications
       ScanToolConnectionAgent.AddScanToolConnectionDialog(this, true);
     }
 
+    /// <summary>
+    /// The page's preferences, as its handlers build them.
+    /// </summary>
+    protected abstract RootElement CreatePreferencesRoot();
+
     void configureNewRoot()
     {
-      // The built root is swapped for a fresh RootElement that reloads the previous content with a
-      // left slide.
-      RootElement newRoot = new RootElement(RootCaption);
+      // The built root is swapped for the page's preferences root, reloaded with a left slide.
+      RootElement newRoot = CreatePreferencesRoot();
       newRoot.Reload(Root, UITableViewRowAnimation.Left);
       Root = newRoot;
     }

@@ -46,6 +46,11 @@ namespace WelmeBex.Mobile.Applications
       CommunicationPreferencesHandlers.Save();
     }
 
+    protected override RootElement CreatePreferencesRoot()
+    {
+      return CommunicationPreferencesHandlers.CreateRoot();
+    }
+
     void HandleMenuButtonClicked(object sender, EventArgs e)
     {
       SchedulePushRootControllerForTopPresentedController(new MainMenuView());

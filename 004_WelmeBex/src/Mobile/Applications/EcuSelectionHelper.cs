@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Timers;
 using WelmeBex.OBD2;
+using WelmeBex.Mobile.Applications.Shared;
 using UIKit;
 using CoreGraphics;
 using Foundation;

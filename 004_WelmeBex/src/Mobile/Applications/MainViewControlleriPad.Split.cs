@@ -22,6 +22,7 @@ namespace WelmeBex.Mobile.Applications
 			master.ActiveControllerChanged += (sender, e) => ViewControllers = new UIViewController[] { ViewControllers[0], master.activeController };
 			ViewControllers = new UIViewController[] { new UINavigationController(master), new UINavigationController(new UIViewController()) };
 			master.ShowDefaultScreen();
+			OBD2Device.Current.StateChanged += (sender, e) => master.SetConnectionState(e.CurrentStatus);
 		}
 
 		public ConnectionStatus ConnectionState
@@ -45,9 +46,13 @@ namespace WelmeBex.Mobile.Applications
 
 			internal UIRootedNavigationController activeController;
 
+			private readonly ConnectUIButton connectButton = new ConnectUIButton();
+
 			public MasterDialogViewController() : base(UITableViewStyle.Plain, null)
 			{
 				DataLogsView.DataLogsViewActivated += dataLogsActivated;
+				connectButton.SetConnectedState(false);
+				NavigationItem.RightBarButtonItem = new UIBarButtonItem(connectButton);
 			}
 
 			/// <summary>

@@ -482,6 +482,11 @@ namespace WelmeBex.Mobile.Applications
 			
 			public void SetConnectionState(ConnectionStatus connectionStatus)
 			{
+				// The connect row names the state; the bar button turns green once connected.
+				var connectElement = (StyledStringElement)((Section)Root[0])[0];
+				connectElement.Caption = connectionStatus == ConnectionStatus.Connected ? Strings.Connected :
+					connectionStatus == ConnectionStatus.Connecting ? Strings.Connecting : Strings.Connect;
+				connectButton.SetConnectedState(connectionStatus == ConnectionStatus.Connected);
 			}
 			
 			public event EventHandler ActiveControllerChanged;

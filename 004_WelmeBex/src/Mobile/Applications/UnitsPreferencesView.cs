@@ -39,6 +39,11 @@ namespace WelmeBex.Mobile.Applications
         selected == 1 ? UnitSystem.Metric : UnitSystem.Auto);
     }
 
+    protected override RootElement CreatePreferencesRoot()
+    {
+      return UnitsPreferencesHandlers.CreateRoot();
+    }
+
     void selectUnitRadioGroupIndex(UnitSystem unitSystem)
     {
       RadioSelectionGroupRoot root = Root as RadioSelectionGroupRoot;
