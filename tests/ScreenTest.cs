@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UIKit;
+using WelmeBex.Mobile.Applications;
+using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.OBD2;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,8 +49,31 @@ namespace WelmeBex.Tests
 
 		protected static string Type(string text, string value) => Screen.Do("type " + Number(text) + " " + value);
 
+		/// <summary>
+		/// The adapter stand-in on a free port of this machine, answering from the vehicle file.
+		/// </summary>
+		protected Elm327Adapter Adapter;
+
+		protected void StartAdapter(string vehicleFile = "vehicle.json")
+		{
+			Adapter = new Elm327Adapter(0, vehicleFile, TextWriter.Null);
+		}
+
+		/// <summary>
+		/// Points the Wi-Fi interface at the adapter stand-in and taps Connect until connected.
+		/// </summary>
+		protected void Connect()
+		{
+			Preferences.SetPreference(TcpIpVehicleInterface.HostPreference, "127.0.0.1");
+			Preferences.SetPreference(TcpIpVehicleInterface.PortPreference, Adapter.Port.ToString());
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+		}
+
 		public virtual void Dispose()
 		{
+			OBD2Device.Disconnect();
+			Adapter?.Stop();
 			UIApplication.Terminate();
 			try { Directory.Delete(Home, true); } catch (IOException) { }
 		}

@@ -17,6 +17,7 @@ namespace WelmeBex.OBD2
 
 		private readonly object line = new object();
 		private readonly Dictionary<object, PID[]> required = new Dictionary<object, PID[]>();
+		private readonly Dictionary<PID, double> latest = new Dictionary<PID, double>();
 		private ConnectionStatus state;
 		private int session;
 
@@ -94,6 +95,15 @@ namespace WelmeBex.OBD2
 		}
 
 		/// <summary>
+		/// The last value read of a PID in this connection, if any.
+		/// </summary>
+		public double? LatestValue(PID pid)
+		{
+			double value;
+			lock (latest) return latest.TryGetValue(pid, out value) ? value : (double?)null;
+		}
+
+		/// <summary>
 		/// Sends one request to the vehicle and returns the answer lines of the selected ECU (or of
 		/// all ECUs when none is selected).
 		/// </summary>
@@ -158,6 +168,7 @@ namespace WelmeBex.OBD2
 			AdapterIdentity = Send("ATZ");
 			foreach (var command in new[] { "ATE0", "ATL0", "ATH1", "ATSP0" }) Send(command);
 			SelectedEcu = null;
+			lock (latest) latest.Clear();
 			var answers = ObdAnswer.Parse(Send("0100")).Where(l => l.Bytes.Length >= 6 && l.Bytes[0] == 0x41 && l.Bytes[1] == 0).ToList();
 			if (answers.Count == 0) throw new ObdAnswerException("no supported PIDs");
 			if (answers.Count > 1 && SelectEcu != null)
@@ -205,6 +216,7 @@ namespace WelmeBex.OBD2
 				var answer = lines.FirstOrDefault(l => l.Bytes.Length >= 2 + pid.DataBytes && l.Bytes[0] == 0x40 + pid.Mode && l.Bytes[1] == pid.Code);
 				if (answer != null) items.Add(new PIDDataItem(pid, pid.Decode(answer.Bytes.Skip(2).ToArray()), DateTime.Now));
 			}
+			lock (latest) foreach (var item in items) latest[item.PID] = item.Value;
 			Raise(PIDFrameCompleted, new PIDFrameCompletedEventArgs(items.ToArray()));
 			Thread.Sleep(100);
 		}
