@@ -97,18 +97,20 @@ namespace UIKit
 				for (var vc = this; vc != null && target == null; vc = vc.ParentViewController)
 					if (window.Presented.Contains(vc)) target = vc;
 			var at = target == null ? -1 : window.Presented.IndexOf(target);
+			var gone = new List<UIViewController>();
 			if (at >= 0)
 			{
-				var gone = window.Presented.Skip(at).Reverse().ToList();
+				gone = window.Presented.Skip(at).Reverse().ToList();
 				window.Presented.RemoveRange(at, window.Presented.Count - at);
 				foreach (var vc in gone)
 				{
-					vc.Disappear();
 					if (vc.PresentingViewController != null) vc.PresentingViewController.PresentedViewController = null;
 					vc.PresentingViewController = null;
 				}
 			}
-			completionHandler?.Invoke();
+			// An animated dismissal ends after the code that asked for it has run.
+			Action end = () => { foreach (var vc in gone) vc.Disappear(); completionHandler?.Invoke(); };
+			if (animated) MainThread.Post(end); else end();
 		}
 
 		public void DismissModalViewController(bool animated) => DismissViewController(animated, null);

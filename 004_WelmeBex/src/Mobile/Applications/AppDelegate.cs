@@ -4,6 +4,7 @@ using System;
 using System.Threading.Tasks;
 using Foundation;
 using UIKit;
+using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
@@ -67,6 +68,13 @@ namespace WelmeBex.Mobile.Applications
 				var alert = UIAlertController.Create(e.ConnectionLost ? "Connection Lost" : "Connection Failed", e.Error.Message, UIAlertControllerStyle.Alert);
 				alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
 				Util.GetIndependentVisibleViewController().PresentViewController(alert, true, null);
+			};
+			// In automatic mode, joining another Wi-Fi network (the adapter's) connects.
+			WifiHelper.SSIDChanged += (sender, e) =>
+			{
+				if (settings.ConnectionMode == ConnectionMode.Automatic && settings.InterfaceCommunicationType == InterfaceCommunicationType.TcpIp
+					&& WifiHelper.CurrentSSID != null && device.State == ConnectionStatus.Disconnected)
+					MainThread.Post(OBD2Device.BeginReceivingData);
 			};
 			if (settings.ConnectOnStart) OBD2Device.BeginReceivingData();
 		}

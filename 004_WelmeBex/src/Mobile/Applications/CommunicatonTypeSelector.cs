@@ -3,6 +3,8 @@ using System;
 using MonoTouch.Dialog;
 
 using WelmeBex.OBD2;
+using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.Mobile.Applications.Utilities;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -33,10 +35,29 @@ namespace WelmeBex.Mobile.Applications
 
         #region Methods
 
+        public CommunicatonTypeSelector()
+        {
+            CreateRoot();
+        }
+
         void CreateRoot()
         {
-            var section = new Section("Button 1") { 
-                new UIButtonStringElement("String Element 1", ConnectButton_TouchUpInside)
+            // The current type is selected; choosing another one is the selection to apply.
+            var types = SupportedCommunicationTypesHelper.CommunicationTypes;
+            SelectedCommunicationType = ApplicationMain.SettingsManager.Current.InterfaceCommunicationType;
+            Root = new RootElement("Interface", new RadioGroup(Array.IndexOf(types, SelectedCommunicationType))) { PopOnRadioSelection = false };
+            var typeSection = new Section("Interface");
+            foreach (var type in types)
+            {
+                var radio = new RadioElement(type.ToString());
+                radio.OnSelected += (sender, e) => SelectedCommunicationType = type;
+                typeSection.Add(radio);
+            }
+            Root.Add(typeSection);
+            var section = new Section { 
+                new UIButtonStringElement(Constants.Strings.Connect, ConnectButton_TouchUpInside),
+                new UIButtonStringElement(Constants.Strings.Cancel, CancelButton_TouchUpInside),
+                new UIButtonStringElement(Constants.Strings.Help, HelpButton_TouchUpInside)
             };
 
             Root.Add(section);

@@ -36,17 +36,35 @@ namespace WelmeBex.Mobile.Applications
 		public InterfaceCommunicationTypeChooser(MainViewControlleriPad owner)
 		{
 			this.owner = owner;
+			var settings = Utilities.ApplicationMain.SettingsManager.Current;
 			var button = new UIButton();
-			button.SetTitle(Utilities.ApplicationMain.SettingsManager.Current.InterfaceCommunicationType.ToString(), UIControlState.Normal);
+			button.SetTitle(settings.InterfaceCommunicationType.ToString(), UIControlState.Normal);
+			settings.InterfaceCommunicationTypeChanged += (sender, e) => button.SetTitle(e.NewInterfaceCommunicationType.ToString(), UIControlState.Normal);
 			button.TouchUpInside += (sender, e) => Prompt(Util.GetIndependentVisibleViewController());
 			UIControl = button;
 		}
 
 		public UIControl UIControl { get; private set; }
 
+		/// <summary>
+		/// Asks for the interface type; once the dialog closes the choice is stored, then the app
+		/// connects or shows the user's guide if the user asked for it.
+		/// </summary>
 		public void Prompt(UIViewController controller)
 		{
-			throw new System.NotImplementedException();
+			var selector = new CommunicatonTypeSelector();
+			selector.Closed += (sender, e) =>
+			{
+				if (!selector.ShouldConnectOnClosing && !selector.ShouldShowHelpOnClosing) return;
+				var settings = Utilities.ApplicationMain.SettingsManager.Current;
+				if (settings.InterfaceCommunicationType != selector.SelectedCommunicationType)
+					settings.InterfaceCommunicationType = selector.SelectedCommunicationType;
+				if (selector.ShouldShowHelpOnClosing)
+					UIApplication.SharedApplication.OpenUrl(new Foundation.NSUrl(Constants.ApplicationConstants.UsersGuide));
+				else if (owner.ConnectionState == ConnectionStatus.Disconnected)
+					OBD2Device.BeginReceivingData();
+			};
+			controller.PresentViewController(new UINavigationController(selector), true, null);
 		}
 	}
 }

@@ -53,6 +53,7 @@ namespace WelmeBex.Mobile.Applications
 				DataLogsView.DataLogsViewActivated += dataLogsActivated;
 				connectButton.SetConnectedState(false);
 				NavigationItem.RightBarButtonItem = new UIBarButtonItem(connectButton);
+				NavigationItem.LeftBarButtonItem = new UIBarButtonItem(new InterfaceCommunicationTypeChooser(instance).UIControl);
 			}
 
 			/// <summary>

@@ -17,6 +17,6 @@ namespace WelmeBex.Mobile.Applications.Components
 			// adapter.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get;
-		}
+		} = { InterfaceCommunicationType.TcpIp, InterfaceCommunicationType.ExternalAccessory, InterfaceCommunicationType.Bluetooth, InterfaceCommunicationType.Vinli };
 	}
 }

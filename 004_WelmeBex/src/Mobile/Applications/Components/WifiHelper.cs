@@ -1,6 +1,8 @@
 using System;
 
 using CoreFoundation;
+using Foundation;
+using SystemConfiguration;
 
 namespace WelmeBex.Mobile.Applications.Components
 {
@@ -10,7 +12,7 @@ namespace WelmeBex.Mobile.Applications.Components
 	internal static class WifiHelper
 	{
 		/// <summary>
-		/// <c>true</c> when <c>DefaultWifiDevice</c> has been subscribed to.
+		/// <c>true</c> when the network change has been subscribed to.
 		/// </summary>
 		private static bool isRegistered;
 
@@ -20,13 +22,27 @@ namespace WelmeBex.Mobile.Applications.Components
 		private static event EventHandler<EventArgs> ssidChanged;
 
 		/// <summary>
-		/// Gets the instance of <c>WifiDevice</c> representing the WiFi interface on the current device.
+		/// Gets the Wi-Fi adapter model the app assumes when none is chosen.
 		/// </summary>
-		/// <value>The default <c>WifiDevice</c> instance.</value>
+		/// <value>The default <c>WifiDevice</c>.</value>
 		public static WifiDevice DefaultWifiDevice
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get;
+		} = WifiDevice.Elm327Generic;
+
+		/// <summary>
+		/// The SSID of the network the device is on, or null.
+		/// </summary>
+		private static string ssid = CurrentSSID;
+
+		public static string CurrentSSID
+		{
+			get
+			{
+				NSDictionary info;
+				return CaptiveNetwork.TryCopyCurrentNetworkInfo("en0", out info) == StatusCode.OK ? info[(NSObject)CaptiveNetwork.NetworkInfoKeySSID]?.ToString() : null;
+			}
 		}
 
 		/// <summary>
@@ -34,11 +50,21 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// </summary>
 		public static event EventHandler<EventArgs> SSIDChanged
 		{
-			// Tracked with isRegistered so DefaultWifiDevice is subscribed to once, on behalf of
-			// all handlers of this event.
+			// Tracked with isRegistered so the system's network change is subscribed to once, on
+			// behalf of all handlers of this event.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			add
 			{
+				ssidChanged += value;
+				if (isRegistered) return;
+				isRegistered = true;
+				CFNotificationCenter.Darwin.AddObserver("com.apple.system.config.network_change", null, (name, info) =>
+				{
+					var current = CurrentSSID;
+					if (current == ssid) return;
+					ssid = current;
+					ssidChanged?.Invoke(null, EventArgs.Empty);
+				});
 			}
 
 			// Handlers are removed from the private ssidChanged event, which is what is raised
@@ -46,6 +72,7 @@ namespace WelmeBex.Mobile.Applications.Components
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			remove
 			{
+				ssidChanged -= value;
 			}
 		}
 	}

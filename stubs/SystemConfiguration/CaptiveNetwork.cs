@@ -1,0 +1,31 @@
+// Stand-in for SystemConfiguration's Wi-Fi network information: the network this device is joined to, which a test may change as a user would.
+using CoreFoundation;
+using Foundation;
+
+namespace SystemConfiguration
+{
+	public enum StatusCode { OK = 0, NoKey = 1004 }
+
+	public static class CaptiveNetwork
+	{
+		static string ssid;
+
+		public static NSString NetworkInfoKeySSID { get; } = new NSString("SSID");
+
+		public static StatusCode TryCopyCurrentNetworkInfo(string interfaceName, out NSDictionary currentNetworkInfo)
+		{
+			currentNetworkInfo = null;
+			if (ssid == null) return StatusCode.NoKey;
+			currentNetworkInfo = new NSDictionary();
+			currentNetworkInfo[(NSObject)NetworkInfoKeySSID] = new NSString(ssid);
+			return StatusCode.OK;
+		}
+
+		/// <summary>The device joins a Wi-Fi network (null: leaves it); the system tells of the change.</summary>
+		public static void Join(string networkSsid)
+		{
+			ssid = networkSsid;
+			CFNotificationCenter.Darwin.PostNotification("com.apple.system.config.network_change", null, null, true, false);
+		}
+	}
+}
