@@ -1,10 +1,14 @@
+using System;
+using Foundation;
+using ObjCRuntime;
+
 namespace JaldeVel {
 	/// <summary>
 	/// Registers the managed class under the Objective-C name VLService; the flag marks it as a
 	/// wrapper for an existing native class, so renaming either side breaks the runtime lookup.
 	/// </summary>
 	[Foundation.Register ("VLService", true)]
-	public sealed class VLService : Foundation.NSObject {
+	public sealed unsafe class VLService : Foundation.NSObject {
 		/// <summary>
 		/// NoInlining keeps every bound member a real call target, so the binding layer can
 		/// intercept it; removing the attribute lets the JIT fold the call away.
@@ -13,6 +17,27 @@ namespace JaldeVel {
 		[Foundation.Export ("createOdometer:unit:vehicleId:OnSuccess:onFailure:")]
 		public void CreateOdometer (VLOdometer odometer, string unit, string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V1))] System.Action<VLOdometer, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V1.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __unit = NSString.CreateNative (unit);
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_IntPtr_NSString_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("createOdometer:unit:vehicleId:OnSuccess:onFailure:"), odometer == null ? IntPtr.Zero : odometer.Handle, __unit, __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__unit);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -23,6 +48,27 @@ namespace JaldeVel {
 		[Foundation.Export ("createOdometerTrigger:unit:vehicleId:OnSuccess:onFailure:")]
 		public void CreateOdometerTrigger (VLOdometerTrigger odometerTrigger, string unit, string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V2))] System.Action<VLOdometerTrigger, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V2.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __unit = NSString.CreateNative (unit);
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_IntPtr_NSString_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("createOdometerTrigger:unit:vehicleId:OnSuccess:onFailure:"), odometerTrigger == null ? IntPtr.Zero : odometerTrigger.Handle, __unit, __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__unit);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -33,6 +79,25 @@ namespace JaldeVel {
 		[Foundation.Export ("createRule:forDevice:onSuccess:onFailure:")]
 		public void CreateRule (VLRule rule, string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V3))] System.Action<VLRule, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V3.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("createRule:forDevice:onSuccess:onFailure:"), rule == null ? IntPtr.Zero : rule.Handle, __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -43,6 +108,25 @@ namespace JaldeVel {
 		[Foundation.Export ("createSubscription:forDevice:onSuccess:onFailure:")]
 		public void CreateSubscription (VLSubscription subscription, string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V4))] System.Action<VLSubscription, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V4.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("createSubscription:forDevice:onSuccess:onFailure:"), subscription == null ? IntPtr.Zero : subscription.Handle, __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -53,6 +137,25 @@ namespace JaldeVel {
 		[Foundation.Export ("deleteOdometerTriggerWithId:onSuccess:onFailure:")]
 		public void DeleteOdometerTriggerWithId (string odometerTriggerId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity1V0))] System.Action<Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity1V0.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __odometerTriggerId = NSString.CreateNative (odometerTriggerId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("deleteOdometerTriggerWithId:onSuccess:onFailure:"), __odometerTriggerId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__odometerTriggerId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -62,6 +165,25 @@ namespace JaldeVel {
 		[Foundation.Export ("deleteOdometerWithId:onSuccess:onFailure:")]
 		public void DeleteOdometerWithId (string odometerId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity1V0))] System.Action<Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity1V0.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __odometerId = NSString.CreateNative (odometerId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("deleteOdometerWithId:onSuccess:onFailure:"), __odometerId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__odometerId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -71,6 +193,25 @@ namespace JaldeVel {
 		[Foundation.Export ("deleteRuleWithId:onSuccess:onFailure:")]
 		public void DeleteRuleWithId (string ruleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity1V0))] System.Action<Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity1V0.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __ruleId = NSString.CreateNative (ruleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("deleteRuleWithId:onSuccess:onFailure:"), __ruleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__ruleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -81,6 +222,25 @@ namespace JaldeVel {
 		[Foundation.Export ("deleteSubscriptionWithId:onSuccess:onFailure:")]
 		public void DeleteSubscriptionWithId (string subscriptionID, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity1V0))] System.Action<Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity1V0.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __subscriptionID = NSString.CreateNative (subscriptionID);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("deleteSubscriptionWithId:onSuccess:onFailure:"), __subscriptionID, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__subscriptionID);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -91,6 +251,23 @@ namespace JaldeVel {
 		[Foundation.Export ("editSubscription:onSuccess:onFailure:")]
 		public void EditSubscription (VLSubscription subscription, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V4))] System.Action<VLSubscription, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V4.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			Messaging.void_objc_msgSend_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("editSubscription:onSuccess:onFailure:"), subscription == null ? IntPtr.Zero : subscription.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -101,6 +278,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getDeviceCapabilitiesWithId:onSuccess:onFailure:")]
 		public void GetDeviceCapabilitiesWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V5))] System.Action<Foundation.NSDictionary, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V5.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDeviceCapabilitiesWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -111,6 +307,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getDeviceWithId:onSuccess:onFailure:")]
 		public void GetDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V6))] System.Action<VLDevice, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V6.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -121,6 +336,23 @@ namespace JaldeVel {
 		[Foundation.Export ("getDevicesOnSuccess:onFailure:")]
 		public void GetDevicesOnSuccess ([ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V7))] System.Action<VLDevicePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V7.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDevicesOnSuccess:onFailure:"), (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -131,6 +363,23 @@ namespace JaldeVel {
 		[Foundation.Export ("getDevicesWithLimit:offset:onSuccess:onFailure:")]
 		public void GetDevicesWithLimit (Foundation.NSNumber limit, Foundation.NSNumber offset, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V7))] System.Action<VLDevicePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V7.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			Messaging.void_objc_msgSend_IntPtr_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDevicesWithLimit:offset:onSuccess:onFailure:"), limit == null ? IntPtr.Zero : limit.Handle, offset == null ? IntPtr.Zero : offset.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -140,6 +389,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getDistancesForVehicleWithId:onSuccess:onFailure:")]
 		public void GetDistancesForVehicleWithId (string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V8))] System.Action<VLDistancePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V8.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDistancesForVehicleWithId:onSuccess:onFailure:"), __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -149,6 +417,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getDistancesForVehicleWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetDistancesForVehicleWithId (string vehicleId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V8))] System.Action<VLDistancePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V8.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getDistancesForVehicleWithId:timeSeries:onSuccess:onFailure:"), __vehicleId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -159,6 +446,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getEventWithId:onSuccess:onFailure:")]
 		public void GetEventWithId (string eventId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V9))] System.Action<VLEvent, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V9.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __eventId = NSString.CreateNative (eventId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getEventWithId:onSuccess:onFailure:"), __eventId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__eventId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -168,6 +474,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getEventsForDeviceWithId:onSuccess:onFailure:")]
 		public void GetEventsForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V10))] System.Action<VLEventPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V10.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getEventsForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -178,6 +503,27 @@ namespace JaldeVel {
 		[Foundation.Export ("getEventsForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:")]
 		public void GetEventsForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSDate until, Foundation.NSDate since, string sortDirection, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V10))] System.Action<VLEventPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V10.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __sortDirection = NSString.CreateNative (sortDirection);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getEventsForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, until == null ? IntPtr.Zero : until.Handle, since == null ? IntPtr.Zero : since.Handle, __sortDirection, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__sortDirection);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -187,6 +533,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getLatestVehicleForDeviceWithId:onSuccess:onFailure:")]
 		public void GetLatestVehicleForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V11))] System.Action<VLVehicle, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V11.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getLatestVehicleForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -197,6 +562,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getLocationsForDeviceWithId:onSuccess:onFailure:")]
 		public void GetLocationsForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V12))] System.Action<VLLocationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V12.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getLocationsForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -206,6 +590,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getLocationsForDeviceWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetLocationsForDeviceWithId (string deviceId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V12))] System.Action<VLLocationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V12.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getLocationsForDeviceWithId:timeSeries:onSuccess:onFailure:"), __deviceId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -215,6 +618,27 @@ namespace JaldeVel {
 		[Foundation.Export ("getLocationsForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:")]
 		public void GetLocationsForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSDate until, Foundation.NSDate since, string sortDirection, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V12))] System.Action<VLLocationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V12.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __sortDirection = NSString.CreateNative (sortDirection);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getLocationsForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, until == null ? IntPtr.Zero : until.Handle, since == null ? IntPtr.Zero : since.Handle, __sortDirection, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__sortDirection);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -224,6 +648,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getNotificationWithId:onSuccess:onFailure:")]
 		public void GetNotificationWithId (string notificationId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V13))] System.Action<VLNotification, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V13.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __notificationId = NSString.CreateNative (notificationId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getNotificationWithId:onSuccess:onFailure:"), __notificationId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__notificationId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -234,6 +677,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getNotificationsForEventWithId:onSuccess:onFailure:")]
 		public void GetNotificationsForEventWithId (string eventId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V14))] System.Action<VLNotificationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V14.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __eventId = NSString.CreateNative (eventId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getNotificationsForEventWithId:onSuccess:onFailure:"), __eventId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__eventId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -243,6 +705,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getNotificationsForEventWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetNotificationsForEventWithId (string eventId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V14))] System.Action<VLNotificationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V14.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __eventId = NSString.CreateNative (eventId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getNotificationsForEventWithId:timeSeries:onSuccess:onFailure:"), __eventId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__eventId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -252,6 +733,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getNotificationsForSubscriptionWithId:onSuccess:onFailure:")]
 		public void GetNotificationsForSubscriptionWithId (string subscriptionId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V14))] System.Action<VLNotificationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V14.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __subscriptionId = NSString.CreateNative (subscriptionId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getNotificationsForSubscriptionWithId:onSuccess:onFailure:"), __subscriptionId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__subscriptionId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -261,6 +761,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getNotificationsForSubscriptionWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetNotificationsForSubscriptionWithId (string subscriptionId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V14))] System.Action<VLNotificationPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V14.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __subscriptionId = NSString.CreateNative (subscriptionId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getNotificationsForSubscriptionWithId:timeSeries:onSuccess:onFailure:"), __subscriptionId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__subscriptionId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -271,6 +790,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometerTriggerWithId:onSuccess:onFailure:")]
 		public void GetOdometerTriggerWithId (string odometerTriggerId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V2))] System.Action<VLOdometerTrigger, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V2.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __odometerTriggerId = NSString.CreateNative (odometerTriggerId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometerTriggerWithId:onSuccess:onFailure:"), __odometerTriggerId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__odometerTriggerId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -281,6 +819,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometerTriggersForVehicleWithId:timeSeries:onSucess:onFailure:")]
 		public void GetOdometerTriggersForVehicleWithId (string vehicleId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V15))] System.Action<VLOdometerTriggerPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V15.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometerTriggersForVehicleWithId:timeSeries:onSucess:onFailure:"), __vehicleId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -291,6 +848,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometerTriggersForVehicleWithId:onSucess:onFailure:")]
 		public void GetOdometerTriggersForVehicleWithId (string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V15))] System.Action<VLOdometerTriggerPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V15.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometerTriggersForVehicleWithId:onSucess:onFailure:"), __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -300,6 +876,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometerWithId:onSuccess:onFailure:")]
 		public void GetOdometerWithId (string odometerId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V1))] System.Action<VLOdometer, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V1.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __odometerId = NSString.CreateNative (odometerId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometerWithId:onSuccess:onFailure:"), __odometerId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__odometerId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -310,6 +905,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometersForVehicleWithId:timeSeries:onSucess:onFailure:")]
 		public void GetOdometersForVehicleWithId (string vehicleId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V16))] System.Action<VLOdometerPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V16.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometersForVehicleWithId:timeSeries:onSucess:onFailure:"), __vehicleId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -319,6 +933,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getOdometersForVehicleWithId:onSuccess:onFailure:")]
 		public void GetOdometersForVehicleWithId (string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V16))] System.Action<VLOdometerPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V16.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getOdometersForVehicleWithId:onSuccess:onFailure:"), __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -328,6 +961,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getRuleWithId:onSuccess:onFailure:")]
 		public void GetRuleWithId (string ruleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V3))] System.Action<VLRule, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V3.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __ruleId = NSString.CreateNative (ruleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getRuleWithId:onSuccess:onFailure:"), __ruleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__ruleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -337,6 +989,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getRulesForDeviceWithId:onSuccess:onFailure:")]
 		public void GetRulesForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V17))] System.Action<VLRulePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V17.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getRulesForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -346,6 +1017,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getRulesForDeviceWithId:limit:offset:onSuccess:onFailure:")]
 		public void GetRulesForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSNumber offset, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V17))] System.Action<VLRulePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V17.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getRulesForDeviceWithId:limit:offset:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, offset == null ? IntPtr.Zero : offset.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -355,6 +1045,27 @@ namespace JaldeVel {
 		[Foundation.Export ("getSnapshotsForDeviceWithId:fields:onSuccess:onFailure:")]
 		public void GetSnapshotsForDeviceWithId (string deviceId, string fields, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V18))] System.Action<VLSnapshotPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V18.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __fields = NSString.CreateNative (fields);
+			Messaging.void_objc_msgSend_NSString_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSnapshotsForDeviceWithId:fields:onSuccess:onFailure:"), __deviceId, __fields, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__fields);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -364,6 +1075,27 @@ namespace JaldeVel {
 		[Foundation.Export ("getSnapshotsForDeviceWithId:fields:timeSeries:onSuccess:onFailure:")]
 		public void GetSnapshotsForDeviceWithId (string deviceId, string fields, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V18))] System.Action<VLSnapshotPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V18.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __fields = NSString.CreateNative (fields);
+			Messaging.void_objc_msgSend_NSString_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSnapshotsForDeviceWithId:fields:timeSeries:onSuccess:onFailure:"), __deviceId, __fields, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__fields);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -373,6 +1105,29 @@ namespace JaldeVel {
 		[Foundation.Export ("getSnapshotsForDeviceWithId:fields:limit:until:since:sortDirection:onSuccess:onFailure:")]
 		public void GetSnapshotsForDeviceWithId (string deviceId, string fields, Foundation.NSNumber limit, Foundation.NSDate until, Foundation.NSDate since, string sortDirection, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V18))] System.Action<VLSnapshotPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V18.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __fields = NSString.CreateNative (fields);
+			var __sortDirection = NSString.CreateNative (sortDirection);
+			Messaging.void_objc_msgSend_NSString_NSString_IntPtr_IntPtr_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSnapshotsForDeviceWithId:fields:limit:until:since:sortDirection:onSuccess:onFailure:"), __deviceId, __fields, limit == null ? IntPtr.Zero : limit.Handle, until == null ? IntPtr.Zero : until.Handle, since == null ? IntPtr.Zero : since.Handle, __sortDirection, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__fields);
+			NSString.ReleaseNative (__sortDirection);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -382,6 +1137,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getSubscriptionWithId:onSuccess:onFailure:")]
 		public void GetSubscriptionWithId (string subscriptionId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V4))] System.Action<VLSubscription, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V4.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __subscriptionId = NSString.CreateNative (subscriptionId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSubscriptionWithId:onSuccess:onFailure:"), __subscriptionId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__subscriptionId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -391,6 +1165,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getSubscriptionsForDeviceWithId:onSuccess:onFailure:")]
 		public void GetSubscriptionsForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V19))] System.Action<VLSubscriptionPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V19.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSubscriptionsForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -400,6 +1193,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getSubscriptionsForDeviceWithId:limit:offset:onSuccess:onFailure:")]
 		public void GetSubscriptionsForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSNumber offset, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V19))] System.Action<VLSubscriptionPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V19.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getSubscriptionsForDeviceWithId:limit:offset:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, offset == null ? IntPtr.Zero : offset.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -409,6 +1221,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTelemetryMessageWithId:onSuccess:onFailure:")]
 		public void GetTelemetryMessageWithId (string messageId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V20))] System.Action<VLTelemetryMessage, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V20.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __messageId = NSString.CreateNative (messageId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTelemetryMessageWithId:onSuccess:onFailure:"), __messageId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__messageId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -418,6 +1249,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTelemetryMessagesForDeviceWithId:onSuccess:onFailure:")]
 		public void GetTelemetryMessagesForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V21))] System.Action<VLTelemetryMessagePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V21.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTelemetryMessagesForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -427,6 +1277,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTelemetryMessagesForDeviceWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetTelemetryMessagesForDeviceWithId (string deviceId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V21))] System.Action<VLTelemetryMessagePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V21.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTelemetryMessagesForDeviceWithId:timeSeries:onSuccess:onFailure:"), __deviceId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -436,6 +1305,27 @@ namespace JaldeVel {
 		[Foundation.Export ("getTelemetryMessagesForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:")]
 		public void GetTelemetryMessagesForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSDate until, Foundation.NSDate since, string sortDirection, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V21))] System.Action<VLTelemetryMessagePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V21.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			var __sortDirection = NSString.CreateNative (sortDirection);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTelemetryMessagesForDeviceWithId:limit:until:since:sortDirection:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, until == null ? IntPtr.Zero : until.Handle, since == null ? IntPtr.Zero : since.Handle, __sortDirection, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			NSString.ReleaseNative (__sortDirection);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -446,6 +1336,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTripWithId:onSuccess:onFailure:")]
 		public void GetTripWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V22))] System.Action<VLTrip, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V22.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTripWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -456,6 +1365,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTripsForDeviceWithId:onSuccess:onFailure:")]
 		public void GetTripsForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V23))] System.Action<VLTripPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V23.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTripsForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -465,6 +1393,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTripsForDeviceWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetTripsForDeviceWithId (string deviceId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V23))] System.Action<VLTripPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V23.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTripsForDeviceWithId:timeSeries:onSuccess:onFailure:"), __deviceId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -474,6 +1421,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTripsForVehicleWithId:onSuccess:onFailure:")]
 		public void GetTripsForVehicleWithId (string vehicleId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V23))] System.Action<VLTripPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V23.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTripsForVehicleWithId:onSuccess:onFailure:"), __vehicleId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -483,6 +1449,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getTripsForVehicleWithId:timeSeries:onSuccess:onFailure:")]
 		public void GetTripsForVehicleWithId (string vehicleId, VLTimeSeries timeSeries, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V23))] System.Action<VLTripPager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V23.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __vehicleId = NSString.CreateNative (vehicleId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getTripsForVehicleWithId:timeSeries:onSuccess:onFailure:"), __vehicleId, timeSeries == null ? IntPtr.Zero : timeSeries.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__vehicleId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -492,6 +1477,23 @@ namespace JaldeVel {
 		[Foundation.Export ("getUserOnSuccess:onFailure:")]
 		public void GetUserOnSuccess ([ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V24))] System.Action<VLUser, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V24.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getUserOnSuccess:onFailure:"), (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -501,6 +1503,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getVehiclesForDeviceWithId:onSuccess:onFailure:")]
 		public void GetVehiclesForDeviceWithId (string deviceId, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V25))] System.Action<VLVehiclePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V25.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getVehiclesForDeviceWithId:onSuccess:onFailure:"), __deviceId, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -510,6 +1531,25 @@ namespace JaldeVel {
 		[Foundation.Export ("getVehiclesForDeviceWithId:limit:offset:onSuccess:onFailure:")]
 		public void GetVehiclesForDeviceWithId (string deviceId, Foundation.NSNumber limit, Foundation.NSNumber offset, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V25))] System.Action<VLVehiclePager, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V25.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __deviceId = NSString.CreateNative (deviceId);
+			Messaging.void_objc_msgSend_NSString_IntPtr_IntPtr_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("getVehiclesForDeviceWithId:limit:offset:onSuccess:onFailure:"), __deviceId, limit == null ? IntPtr.Zero : limit.Handle, offset == null ? IntPtr.Zero : offset.Handle, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__deviceId);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -520,6 +1560,15 @@ namespace JaldeVel {
 		[Foundation.Export ("setAccessTokenExpirationHandler:")]
 		public void SetAccessTokenExpirationHandler ([ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V26))] System.Action<VLService, Foundation.NSError> handler)
 		{
+			var block_handler = new BlockLiteral ();
+			BlockLiteral* block_ptr_handler = null;
+			if (handler != null) {
+				block_handler.SetupBlock (Trampolines.SDActionArity2V26.Handler, handler);
+				block_ptr_handler = &block_handler;
+			}
+			Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setAccessTokenExpirationHandler:"), (IntPtr) block_ptr_handler);
+			if (block_ptr_handler != null)
+				block_ptr_handler->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -531,6 +1580,9 @@ namespace JaldeVel {
 			[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[Foundation.Export ("setHost:", ObjCRuntime.ArgumentSemantic.Weak)]
 			set {
+				var __value = NSString.CreateNative (value);
+				Messaging.void_objc_msgSend_NSString (this.Handle, Selector.GetHandle ("setHost:"), __value);
+				NSString.ReleaseNative (__value);
 			}
 		}
 
@@ -542,6 +1594,25 @@ namespace JaldeVel {
 		[Foundation.Export ("startConnectionWithRequest:method:onSuccess:onFailure:")]
 		public void StartConnectionWithRequest (Foundation.NSUrlRequest request, string method, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V5))] System.Action<Foundation.NSDictionary, Foundation.NSHttpUrlResponse> onSuccessfulBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessfulBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessfulBlock = null;
+			if (onSuccessfulBlock != null) {
+				block_onSuccessfulBlock.SetupBlock (Trampolines.SDActionArity2V5.Handler, onSuccessfulBlock);
+				block_ptr_onSuccessfulBlock = &block_onSuccessfulBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __method = NSString.CreateNative (method);
+			Messaging.void_objc_msgSend_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("startConnectionWithRequest:method:onSuccess:onFailure:"), request == null ? IntPtr.Zero : request.Handle, __method, (IntPtr) block_ptr_onSuccessfulBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__method);
+			if (block_ptr_onSuccessfulBlock != null)
+				block_ptr_onSuccessfulBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -552,6 +1623,31 @@ namespace JaldeVel {
 		[Foundation.Export ("startWithHost:path:queries:HTTPMethod:parameters:token:onSuccess:onFailure:")]
 		public void StartWithHost (string host, string path, Foundation.NSDictionary queries, string method, Foundation.NSDictionary dictParams, string token, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V5))] System.Action<Foundation.NSDictionary, Foundation.NSHttpUrlResponse> onSuccessfulBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessfulBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessfulBlock = null;
+			if (onSuccessfulBlock != null) {
+				block_onSuccessfulBlock.SetupBlock (Trampolines.SDActionArity2V5.Handler, onSuccessfulBlock);
+				block_ptr_onSuccessfulBlock = &block_onSuccessfulBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __host = NSString.CreateNative (host);
+			var __path = NSString.CreateNative (path);
+			var __method = NSString.CreateNative (method);
+			var __token = NSString.CreateNative (token);
+			Messaging.void_objc_msgSend_NSString_NSString_IntPtr_NSString_IntPtr_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("startWithHost:path:queries:HTTPMethod:parameters:token:onSuccess:onFailure:"), __host, __path, queries == null ? IntPtr.Zero : queries.Handle, __method, dictParams == null ? IntPtr.Zero : dictParams.Handle, __token, (IntPtr) block_ptr_onSuccessfulBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__host);
+			NSString.ReleaseNative (__path);
+			NSString.ReleaseNative (__method);
+			NSString.ReleaseNative (__token);
+			if (block_ptr_onSuccessfulBlock != null)
+				block_ptr_onSuccessfulBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -562,6 +1658,27 @@ namespace JaldeVel {
 		[Foundation.Export ("startWithHost:requestUri:onSuccess:onFailure:")]
 		public void StartWithHost (string token, string requestUri, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity2V5))] System.Action<Foundation.NSDictionary, Foundation.NSHttpUrlResponse> onSuccessBlock, [ObjCRuntime.BlockProxy (typeof (ObjCRuntime.Trampolines.NIDActionArity3V0))] System.Action<Foundation.NSError, Foundation.NSHttpUrlResponse, Foundation.NSString> onFailureBlock)
 		{
+			var block_onSuccessBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onSuccessBlock = null;
+			if (onSuccessBlock != null) {
+				block_onSuccessBlock.SetupBlock (Trampolines.SDActionArity2V5.Handler, onSuccessBlock);
+				block_ptr_onSuccessBlock = &block_onSuccessBlock;
+			}
+			var block_onFailureBlock = new BlockLiteral ();
+			BlockLiteral* block_ptr_onFailureBlock = null;
+			if (onFailureBlock != null) {
+				block_onFailureBlock.SetupBlock (Trampolines.SDActionArity3V0.Handler, onFailureBlock);
+				block_ptr_onFailureBlock = &block_onFailureBlock;
+			}
+			var __token = NSString.CreateNative (token);
+			var __requestUri = NSString.CreateNative (requestUri);
+			Messaging.void_objc_msgSend_NSString_NSString_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("startWithHost:requestUri:onSuccess:onFailure:"), __token, __requestUri, (IntPtr) block_ptr_onSuccessBlock, (IntPtr) block_ptr_onFailureBlock);
+			NSString.ReleaseNative (__token);
+			NSString.ReleaseNative (__requestUri);
+			if (block_ptr_onSuccessBlock != null)
+				block_ptr_onSuccessBlock->CleanupBlock ();
+			if (block_ptr_onFailureBlock != null)
+				block_ptr_onFailureBlock->CleanupBlock ();
 		}
 
 		/// <summary>
@@ -571,6 +1688,7 @@ namespace JaldeVel {
 		[Foundation.Export ("useSession:")]
 		public void UseSession (VLSession session)
 		{
+			Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("useSession:"), session == null ? IntPtr.Zero : session.Handle);
 		}
 
 		/// <summary>
@@ -580,6 +1698,8 @@ namespace JaldeVel {
 		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static VLService ()
 		{
+			NativeHandle = Class.GetHandle ("VLService");
 		}
+		static IntPtr NativeHandle;
 	}
 }

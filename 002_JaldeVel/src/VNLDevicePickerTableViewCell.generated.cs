@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using System;
 
 using Foundation;
 using ObjCRuntime;
@@ -14,6 +15,7 @@ namespace JaldeVel
 		[Export ("showBluetoothView:")]
 		public void ShowBluetoothView (bool show)
 		{
+			Messaging.void_objc_msgSend_bool (this.Handle, Selector.GetHandle ("showBluetoothView:"), show);
 		}
 
 		// @property (nonatomic, weak) UIView *bluetoothView;
@@ -23,6 +25,7 @@ namespace JaldeVel
 			// null.
 			[Export ("setBluetoothView:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setBluetoothView:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -32,6 +35,7 @@ namespace JaldeVel
 			// reachable.
 			[Export ("setNameLabel:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setNameLabel:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -41,6 +45,7 @@ namespace JaldeVel
 			// this property null.
 			[Export ("setThumbnail:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setThumbnail:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 

@@ -17,6 +17,7 @@ namespace JaldeVel
 		[Export ("onContinueButton:")]
 		public void OnContinueButton (NSObject sender)
 		{
+			Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("onContinueButton:"), sender == null ? IntPtr.Zero : sender.Handle);
 		}
 
 		// @property (nonatomic, weak) UIView *contentView;
@@ -25,6 +26,7 @@ namespace JaldeVel
 			// alive.
 			[Export ("setContentView:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setContentView:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -33,6 +35,7 @@ namespace JaldeVel
 			// Weak reference; the constraint survives only while it stays installed on a view.
 			[Export ("setContentViewHeightConstraint:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setContentViewHeightConstraint:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -42,6 +45,7 @@ namespace JaldeVel
 			// can call it by selector.
 			[Export ("setContinueButton:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setContinueButton:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -51,6 +55,7 @@ namespace JaldeVel
 			// code by itself; the selector is registered only on WeakDelegate, and both properties
 			// map to the same native delegate.
 			set {
+				WeakDelegate = value;
 			}
 		}
 
@@ -58,6 +63,7 @@ namespace JaldeVel
 		public UILabel DetailTextLabel {
 			[Export ("setDetailTextLabel:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setDetailTextLabel:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -67,6 +73,10 @@ namespace JaldeVel
 			// are typed NSObject and are not checked to be devices here.
 			[Export ("setDevices:", ArgumentSemantic.Strong)]
 			set {
+				var nsa_value = value == null ? null : NSArray.FromNSObjects (value);
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setDevices:"), nsa_value == null ? IntPtr.Zero : nsa_value.Handle);
+				if (nsa_value != null)
+					nsa_value.Dispose ();
 			}
 		}
 
@@ -74,6 +84,7 @@ namespace JaldeVel
 		public UITableView TableView {
 			[Export ("setTableView:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setTableView:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -81,6 +92,7 @@ namespace JaldeVel
 		public UILabel TitleLabel {
 			[Export ("setTitleLabel:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setTitleLabel:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -90,6 +102,7 @@ namespace JaldeVel
 			// once it is collected.
 			[Export ("setDelegate:", ArgumentSemantic.Weak)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setDelegate:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -117,6 +130,7 @@ namespace JaldeVel
 		[Export ("devicePicker:didSelectDevice:")]
 		public void DidSelectDevice (VNLDevicePickerViewController devicePicker, VNLDevice device)
 		{
+			Messaging.void_objc_msgSend_IntPtr_IntPtr (this.Handle, Selector.GetHandle ("devicePicker:didSelectDevice:"), devicePicker == null ? IntPtr.Zero : devicePicker.Handle, device == null ? IntPtr.Zero : device.Handle);
 		}
 	}
 }

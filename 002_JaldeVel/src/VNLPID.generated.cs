@@ -10,10 +10,13 @@ namespace JaldeVel
 	[Register ("VNLPID", true)]
 	public sealed class VNLPID : NSObject
 	{
+		static readonly IntPtr class_ptr = Class.GetHandle ("VNLPID");
+
 		// +(void)setPIDInfo:(NSDictionary *)pidInfo;
 		[Export ("setPIDInfo:")]
 		public static void SetPIDInfo (NSDictionary pidInfo)
 		{
+			Messaging.void_objc_msgSend_IntPtr (class_ptr, Selector.GetHandle ("setPIDInfo:"), pidInfo == null ? IntPtr.Zero : pidInfo.Handle);
 		}
 
 		// @property (strong, nonatomic) id convertedValue;
@@ -22,6 +25,7 @@ namespace JaldeVel
 			// type before casting.
 			[Export ("setConvertedValue:", ArgumentSemantic.Strong)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setConvertedValue:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -31,6 +35,9 @@ namespace JaldeVel
 			// digits.
 			[Export ("setDataHexString:", ArgumentSemantic.Strong)]
 			set {
+				var __value = NSString.CreateNative (value);
+				Messaging.void_objc_msgSend_NSString (this.Handle, Selector.GetHandle ("setDataHexString:"), __value);
+				NSString.ReleaseNative (__value);
 			}
 		}
 
@@ -38,6 +45,7 @@ namespace JaldeVel
 		public NSDictionary Metadata {
 			[Export ("setMetadata:", ArgumentSemantic.Strong)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setMetadata:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -45,6 +53,7 @@ namespace JaldeVel
 		public NSObject RawValue {
 			[Export ("setRawValue:", ArgumentSemantic.Strong)]
 			set {
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, Selector.GetHandle ("setRawValue:"), value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 
@@ -53,6 +62,7 @@ namespace JaldeVel
 			// Assign fits the value-type enum; no retain is involved.
 			[Export ("setType:", ArgumentSemantic.Assign)]
 			set {
+				Messaging.void_objc_msgSend_nint (this.Handle, Selector.GetHandle ("setType:"), (nint) (long) value);
 			}
 		}
 	}

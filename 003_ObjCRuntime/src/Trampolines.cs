@@ -12,7 +12,7 @@ namespace ObjCRuntime {
 	/// raw C signature, a static class whose handler native code calls, and a sealed class that
 	/// wraps a native block so managed code can call it.
 	/// </summary>
-	static class Trampolines {
+	static partial class Trampolines {
 		/// <summary>
 		/// _Block_copy is the Blocks runtime call that copies a block to the heap, so a block
 		/// handed in for one call can be stored and invoked after that call has returned.
@@ -45,6 +45,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAccessoryOnAppAuthenticated))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALAccessoryOnAppAuthenticated) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<EASession> (arg0), NSString.FromHandle (arg1));
 			}
 		}
 		/// <summary>
@@ -58,11 +62,21 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAccessoryOnAppAuthenticated (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAccessoryOnAppAuthenticated> ();
+			}
+
+			public unsafe static ALAccessoryOnAppAuthenticated Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAccessoryOnAppAuthenticated ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (EASession arg0, string arg1)
 			{
+				var nsarg1 = NSString.CreateNative (arg1);
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, nsarg1);
+				NSString.ReleaseNative (nsarg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -75,6 +89,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAccessoryOnAuthorizationStatus))]
 			static unsafe void Invoke (IntPtr block, ALAuthStatus arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALAccessoryOnAuthorizationStatus) (descriptor->Target);
+				if (del != null)
+					del (arg0, Runtime.GetNSObject<NSError> (arg1));
 			}
 		}
 		internal sealed class NIDALAccessoryOnAuthorizationStatus {
@@ -84,11 +102,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAccessoryOnAuthorizationStatus (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAccessoryOnAuthorizationStatus> ();
+			}
+
+			public unsafe static ALAccessoryOnAuthorizationStatus Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAccessoryOnAuthorizationStatus ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALAuthStatus arg0, NSError arg1)
 			{
+				invoker (blockPtr, arg0, arg1 == null ? IntPtr.Zero : arg1.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -101,6 +127,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAdapterDetectorOnPINDetected))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALAdapterDetectorOnPINDetected) (descriptor->Target);
+				if (del != null)
+					del (NSArray.ArrayFromHandle<NSObject> (arg0));
 			}
 		}
 		internal sealed class NIDALAdapterDetectorOnPINDetected {
@@ -110,11 +140,22 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAdapterDetectorOnPINDetected (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAdapterDetectorOnPINDetected> ();
+			}
+
+			public unsafe static ALAdapterDetectorOnPINDetected Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAdapterDetectorOnPINDetected ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSObject [] arg0)
 			{
+				var nsa_arg0 = arg0 == null ? null : NSArray.FromNSObjects (arg0);
+				invoker (blockPtr, nsa_arg0 == null ? IntPtr.Zero : nsa_arg0.Handle);
+				if (nsa_arg0 != null)
+					nsa_arg0.Dispose ();
 			}
 		}
 		/// <summary>
@@ -130,6 +171,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAuthorizationOnAuthorized))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1, IntPtr arg2)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (global::System.Action<ALGarleLor, string, ALAuthorizationOnStatus>) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<ALGarleLor> (arg0), NSString.FromHandle (arg1), NIDALAuthorizationOnStatus.Create (arg2));
 			}
 		}
 		internal sealed class NIDALAuthorizationOnAuthorized {
@@ -139,6 +184,13 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAuthorizationOnAuthorized (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAuthorizationOnAuthorized> ();
+			}
+
+			public unsafe static global::System.Action<ALGarleLor, string, ALAuthorizationOnStatus> Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAuthorizationOnAuthorized ((BlockLiteral *) block).Invoke;
 			}
 
 			/// <summary>
@@ -149,6 +201,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALGarleLor arg0, string arg1, [BlockProxy (typeof (ObjCRuntime.Trampolines.NIDALAuthorizationOnStatus))] ALAuthorizationOnStatus arg2)
 			{
+				unsafe {
+					var nsarg1 = NSString.CreateNative (arg1);
+					var block_arg2 = new BlockLiteral ();
+					BlockLiteral *block_ptr_arg2 = null;
+					if (arg2 != null) {
+						block_arg2.SetupBlock (SDALAuthorizationOnStatus.Handler, arg2);
+						block_ptr_arg2 = &block_arg2;
+					}
+					invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, nsarg1, (IntPtr) block_ptr_arg2);
+					NSString.ReleaseNative (nsarg1);
+					if (block_ptr_arg2 != null)
+						block_ptr_arg2->CleanupBlock ();
+				}
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -161,6 +226,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAuthorizationOnStatus))]
 			static unsafe void Invoke (IntPtr block, ALAuthStatus arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALAuthorizationOnStatus) (descriptor->Target);
+				if (del != null)
+					del (arg0, Runtime.GetNSObject<NSError> (arg1));
 			}
 		}
 		internal sealed class NIDALAuthorizationOnStatus {
@@ -170,11 +239,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAuthorizationOnStatus (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAuthorizationOnStatus> ();
+			}
+
+			public unsafe static ALAuthorizationOnStatus Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAuthorizationOnStatus ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALAuthStatus arg0, NSError arg1)
 			{
+				invoker (blockPtr, arg0, arg1 == null ? IntPtr.Zero : arg1.Handle);
 			}
 		}
 		/// <summary>
@@ -190,6 +267,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALAuthorizationOnWaitVerdict))]
 			static unsafe void Invoke (IntPtr block, ALAuthStatus arg0, IntPtr arg1, IntPtr arg2)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (global::System.Action<ALAuthStatus, ALAuthorization, NSError>) (descriptor->Target);
+				if (del != null)
+					del (arg0, Runtime.GetNSObject<ALAuthorization> (arg1), Runtime.GetNSObject<NSError> (arg2));
 			}
 		}
 		internal sealed class NIDALAuthorizationOnWaitVerdict {
@@ -199,11 +280,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALAuthorizationOnWaitVerdict (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALAuthorizationOnWaitVerdict> ();
+			}
+
+			public unsafe static global::System.Action<ALAuthStatus, ALAuthorization, NSError> Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALAuthorizationOnWaitVerdict ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALAuthStatus arg0, ALAuthorization arg1, NSError arg2)
 			{
+				invoker (blockPtr, arg0, arg1 == null ? IntPtr.Zero : arg1.Handle, arg2 == null ? IntPtr.Zero : arg2.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -215,6 +304,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALGarleLorOnAdapterAuthorized))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1, IntPtr arg2)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (global::System.Action<ALGarleLor, string, ALGarleLorOnAuthorizationStatus>) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<ALGarleLor> (arg0), NSString.FromHandle (arg1), NIDALGarleLorOnAuthorizationStatus.Create (arg2));
 			}
 		}
 		internal sealed class NIDALGarleLorOnAdapterAuthorized {
@@ -224,6 +317,13 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALGarleLorOnAdapterAuthorized (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALGarleLorOnAdapterAuthorized> ();
+			}
+
+			public unsafe static global::System.Action<ALGarleLor, string, ALGarleLorOnAuthorizationStatus> Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALGarleLorOnAdapterAuthorized ((BlockLiteral *) block).Invoke;
 			}
 
 			/// <summary>
@@ -233,6 +333,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALGarleLor arg0, string arg1, [BlockProxy (typeof (ObjCRuntime.Trampolines.NIDALGarleLorOnAuthorizationStatus))] ALGarleLorOnAuthorizationStatus arg2)
 			{
+				unsafe {
+					var nsarg1 = NSString.CreateNative (arg1);
+					var block_arg2 = new BlockLiteral ();
+					BlockLiteral *block_ptr_arg2 = null;
+					if (arg2 != null) {
+						block_arg2.SetupBlock (SDALGarleLorOnAuthorizationStatus.Handler, arg2);
+						block_ptr_arg2 = &block_arg2;
+					}
+					invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, nsarg1, (IntPtr) block_ptr_arg2);
+					NSString.ReleaseNative (nsarg1);
+					if (block_ptr_arg2 != null)
+						block_ptr_arg2->CleanupBlock ();
+				}
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -244,6 +357,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALGarleLorOnAppAuthenticated))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (global::System.Action<ALELM327Session, string>) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<ALELM327Session> (arg0), NSString.FromHandle (arg1));
 			}
 		}
 		internal sealed class NIDALGarleLorOnAppAuthenticated {
@@ -253,6 +370,13 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALGarleLorOnAppAuthenticated (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALGarleLorOnAppAuthenticated> ();
+			}
+
+			public unsafe static global::System.Action<ALELM327Session, string> Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALGarleLorOnAppAuthenticated ((BlockLiteral *) block).Invoke;
 			}
 
 			/// <summary>
@@ -263,6 +387,9 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALELM327Session arg0, string arg1)
 			{
+				var nsarg1 = NSString.CreateNative (arg1);
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, nsarg1);
+				NSString.ReleaseNative (nsarg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -275,6 +402,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALGarleLorOnAuthorizationStatus))]
 			static unsafe void Invoke (IntPtr block, ALAuthStatus arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALGarleLorOnAuthorizationStatus) (descriptor->Target);
+				if (del != null)
+					del (arg0, Runtime.GetNSObject<NSError> (arg1));
 			}
 		}
 		internal sealed class NIDALGarleLorOnAuthorizationStatus {
@@ -284,11 +415,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALGarleLorOnAuthorizationStatus (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALGarleLorOnAuthorizationStatus> ();
+			}
+
+			public unsafe static ALGarleLorOnAuthorizationStatus Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALGarleLorOnAuthorizationStatus ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALAuthStatus arg0, NSError arg1)
 			{
+				invoker (blockPtr, arg0, arg1 == null ? IntPtr.Zero : arg1.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -301,6 +440,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALGarleLorOnDetected))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALGarleLorOnDetected) (descriptor->Target);
+				if (del != null)
+					del (NSArray.ArrayFromHandle<NSObject> (arg0));
 			}
 		}
 		internal sealed class NIDALGarleLorOnDetected {
@@ -310,11 +453,22 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALGarleLorOnDetected (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALGarleLorOnDetected> ();
+			}
+
+			public unsafe static ALGarleLorOnDetected Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALGarleLorOnDetected ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSObject [] arg0)
 			{
+				var nsa_arg0 = arg0 == null ? null : NSArray.FromNSObjects (arg0);
+				invoker (blockPtr, nsa_arg0 == null ? IntPtr.Zero : nsa_arg0.Handle);
+				if (nsa_arg0 != null)
+					nsa_arg0.Dispose ();
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -327,6 +481,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALGarleLorOnSessionClosed))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALGarleLorOnSessionClosed) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSError> (arg0));
 			}
 		}
 		internal sealed class NIDALGarleLorOnSessionClosed {
@@ -336,11 +494,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALGarleLorOnSessionClosed (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALGarleLorOnSessionClosed> ();
+			}
+
+			public unsafe static ALGarleLorOnSessionClosed Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALGarleLorOnSessionClosed ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSError arg0)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -353,6 +519,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnAuthenticationVerdict))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, bool arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnAuthenticationVerdict) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSError> (arg0), arg1);
 			}
 		}
 		internal sealed class NIDALELM327SessionOnAuthenticationVerdict {
@@ -362,11 +532,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnAuthenticationVerdict (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnAuthenticationVerdict> ();
+			}
+
+			public unsafe static ALELM327SessionOnAuthenticationVerdict Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnAuthenticationVerdict ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSError arg0, bool arg1)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, arg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -379,6 +557,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnAuthorizationVerdict))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnAuthorizationVerdict) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSError> (arg0));
 			}
 		}
 		internal sealed class NIDALELM327SessionOnAuthorizationVerdict {
@@ -388,11 +570,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnAuthorizationVerdict (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnAuthorizationVerdict> ();
+			}
+
+			public unsafe static ALELM327SessionOnAuthorizationVerdict Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnAuthorizationVerdict ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSError arg0)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -404,6 +594,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnAuthorized))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (global::System.Action<ALELM327Session, string>) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<ALELM327Session> (arg0), NSString.FromHandle (arg1));
 			}
 		}
 		internal sealed class NIDALELM327SessionOnAuthorized {
@@ -413,11 +607,21 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnAuthorized (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnAuthorized> ();
+			}
+
+			public unsafe static global::System.Action<ALELM327Session, string> Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnAuthorized ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (ALELM327Session arg0, string arg1)
 			{
+				var nsarg1 = NSString.CreateNative (arg1);
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, nsarg1);
+				NSString.ReleaseNative (nsarg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -430,6 +634,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnClosed))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, bool arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnClosed) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSError> (arg0), arg1);
 			}
 		}
 		internal sealed class NIDALELM327SessionOnClosed {
@@ -439,11 +647,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnClosed (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnClosed> ();
+			}
+
+			public unsafe static ALELM327SessionOnClosed Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnClosed ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSError arg0, bool arg1)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, arg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -456,6 +672,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnNoMoreCommands))]
 			static unsafe void Invoke (IntPtr block)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnNoMoreCommands) (descriptor->Target);
+				if (del != null)
+					del ();
 			}
 		}
 		internal sealed class NIDALELM327SessionOnNoMoreCommands {
@@ -465,11 +685,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnNoMoreCommands (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnNoMoreCommands> ();
+			}
+
+			public unsafe static ALELM327SessionOnNoMoreCommands Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnNoMoreCommands ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke ()
 			{
+				invoker (blockPtr);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -482,6 +710,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnOpened))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnOpened) (descriptor->Target);
+				if (del != null)
+					del (NSString.FromHandle (arg0));
 			}
 		}
 		internal sealed class NIDALELM327SessionOnOpened {
@@ -491,11 +723,21 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnOpened (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnOpened> ();
+			}
+
+			public unsafe static ALELM327SessionOnOpened Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnOpened ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (string arg0)
 			{
+				var nsarg0 = NSString.CreateNative (arg0);
+				invoker (blockPtr, nsarg0);
+				NSString.ReleaseNative (nsarg0);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -508,6 +750,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALELM327SessionOnResponse))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, IntPtr arg1, IntPtr arg2)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALELM327SessionOnResponse) (descriptor->Target);
+				if (del != null)
+					del (NSString.FromHandle (arg0), NSString.FromHandle (arg1), Runtime.GetNSObject<NSError> (arg2));
 			}
 		}
 		internal sealed class NIDALELM327SessionOnResponse {
@@ -517,11 +763,23 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALELM327SessionOnResponse (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALELM327SessionOnResponse> ();
+			}
+
+			public unsafe static ALELM327SessionOnResponse Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALELM327SessionOnResponse ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (string arg0, string arg1, NSError arg2)
 			{
+				var nsarg0 = NSString.CreateNative (arg0);
+				var nsarg1 = NSString.CreateNative (arg1);
+				invoker (blockPtr, nsarg0, nsarg1, arg2 == null ? IntPtr.Zero : arg2.Handle);
+				NSString.ReleaseNative (nsarg0);
+				NSString.ReleaseNative (nsarg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -534,6 +792,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALSocketOnClosed))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, bool arg1)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALSocketOnClosed) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSError> (arg0), arg1);
 			}
 		}
 		internal sealed class NIDALSocketOnClosed {
@@ -543,11 +805,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALSocketOnClosed (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALSocketOnClosed> ();
+			}
+
+			public unsafe static ALSocketOnClosed Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALSocketOnClosed ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSError arg0, bool arg1)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, arg1);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -560,6 +830,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALSocketOnNoMoreData))]
 			static unsafe void Invoke (IntPtr block)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALSocketOnNoMoreData) (descriptor->Target);
+				if (del != null)
+					del ();
 			}
 		}
 		internal sealed class NIDALSocketOnNoMoreData {
@@ -569,11 +843,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALSocketOnNoMoreData (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALSocketOnNoMoreData> ();
+			}
+
+			public unsafe static ALSocketOnNoMoreData Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALSocketOnNoMoreData ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke ()
 			{
+				invoker (blockPtr);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -586,6 +868,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALSocketOnOpened))]
 			static unsafe void Invoke (IntPtr block, bool arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALSocketOnOpened) (descriptor->Target);
+				if (del != null)
+					del (arg0);
 			}
 		}
 		internal sealed class NIDALSocketOnOpened {
@@ -595,11 +881,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALSocketOnOpened (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALSocketOnOpened> ();
+			}
+
+			public unsafe static ALSocketOnOpened Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALSocketOnOpened ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (bool arg0)
 			{
+				invoker (blockPtr, arg0);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -612,6 +906,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALSocketOnReceivedData))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALSocketOnReceivedData) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSData> (arg0));
 			}
 		}
 		internal sealed class NIDALSocketOnReceivedData {
@@ -621,11 +919,19 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALSocketOnReceivedData (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALSocketOnReceivedData> ();
+			}
+
+			public unsafe static ALSocketOnReceivedData Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALSocketOnReceivedData ((BlockLiteral *) block).Invoke;
 			}
 
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSData arg0)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle);
 			}
 		}
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
@@ -638,6 +944,10 @@ namespace ObjCRuntime {
 			[MonoPInvokeCallback (typeof (DALSocketOnSendVerdict))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, nint arg1, IntPtr arg2)
 			{
+				var descriptor = (BlockLiteral *) block;
+				var del = (ALSocketOnSendVerdict) (descriptor->Target);
+				if (del != null)
+					del (Runtime.GetNSObject<NSData> (arg0), arg1, Runtime.GetNSObject<NSError> (arg2));
 			}
 		}
 		internal sealed class NIDALSocketOnSendVerdict {
@@ -647,6 +957,13 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			public unsafe NIDALSocketOnSendVerdict (BlockLiteral *block)
 			{
+				blockPtr = BlockLiteral.Copy ((IntPtr) block);
+				invoker = block->GetDelegateForBlock<DALSocketOnSendVerdict> ();
+			}
+
+			public unsafe static ALSocketOnSendVerdict Create (IntPtr block)
+			{
+				return block == IntPtr.Zero ? null : new NIDALSocketOnSendVerdict ((BlockLiteral *) block).Invoke;
 			}
 
 			/// <summary>
@@ -655,6 +972,7 @@ namespace ObjCRuntime {
 			[MethodImplAttribute (MethodImplOptions.NoInlining)]
 			void Invoke (NSData arg0, nint arg1, NSError arg2)
 			{
+				invoker (blockPtr, arg0 == null ? IntPtr.Zero : arg0.Handle, arg1, arg2 == null ? IntPtr.Zero : arg2.Handle);
 			}
 		}
 	}

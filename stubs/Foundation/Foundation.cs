@@ -41,6 +41,9 @@ namespace Foundation
 		public NSString(string s) { value = s; }
 		public static implicit operator string(NSString s) => s?.value;
 		public static explicit operator NSString(string s) => s == null ? null : new NSString(s);
+		public static IntPtr CreateNative(string str) => str == null ? IntPtr.Zero : new NSString(str).Handle;
+		public static void ReleaseNative(IntPtr handle) => ObjCRuntime.Runtime.Release(handle);
+		public static string FromHandle(IntPtr handle) => ObjCRuntime.Runtime.GetNSObject<NSString>(handle)?.value;
 		public override string ToString() => value;
 		public override bool Equals(object obj) => obj is NSString s && s.value == value;
 		public override int GetHashCode() => value?.GetHashCode() ?? 0;
@@ -66,6 +69,7 @@ namespace Foundation
 	{
 		protected readonly Dictionary<NSObject, NSObject> items = new Dictionary<NSObject, NSObject>();
 		public NSDictionary() { }
+		public static NSDictionary FromObjectAndKey(NSObject obj, NSObject key) { var d = new NSDictionary(); d.items[key] = obj; return d; }
 		public NSObject this[NSObject key] { get => items.TryGetValue(key, out var v) ? v : null; set => items[key] = value; }
 		public NSObject this[string key] { get => ObjectForKey(new NSString(key)); set => items[new NSString(key)] = value; }
 		public NSObject ObjectForKey(NSObject key) => items.TryGetValue(key, out var v) ? v : null;

@@ -9,11 +9,9 @@ namespace Foundation
 
 	public partial class NSObject : IDisposable
 	{
-		public NSObject() { }
+		public NSObject() { AllocIfNeeded(true); }
 		public NSObject(IntPtr handle) { Handle = handle; }
-		protected NSObject(NSObjectFlag t) { }
-
-		public IntPtr Handle { get; protected set; }
+		protected NSObject(NSObjectFlag t) { AllocIfNeeded(false); }
 
 		public void InvokeOnMainThread(Action action) => MainThread.Invoke(action);
 		public void BeginInvokeOnMainThread(Action action) => MainThread.Post(action);

@@ -2,6 +2,7 @@ using System;
 using Foundation;
 using ExternalAccessory;
 using AutomaticAdapter;
+using GarleLor;
 using System.Threading;
 using WelmeBex.OBD2;
 using WelmeBex.Utilities;

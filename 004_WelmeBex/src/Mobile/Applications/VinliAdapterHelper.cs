@@ -54,7 +54,7 @@ namespace WelmeBex.Mobile.Applications
         #region Private Methods
         internal static void Initialize()
         {
-            VLDeviceManager.InitializeWithClientId(ClientID);
+            VNLDeviceManager.InitializeWithClientId(ClientID);
         }
 
         public void BeginConnectToAdapter()
@@ -129,8 +129,8 @@ namespace WelmeBex.Mobile.Applications
 
         void createNewDeviceManagerSession(VLSession session, bool storeAccessToken)
         {
-            deviceManager = VLDeviceManager.DeviceManagerWithSession(session);
-            deviceManager.RedirectUrlScheme = VinliAdapterHelper.RedirectUri;
+            deviceManager = VNLDeviceManager.DeviceManagerWithSession(session);
+            deviceManager.RedirectUriScheme = VinliAdapterHelper.RedirectUri;
             // When requested, the access token is stored under the same key used to seed the
             // keychain at login.
             if (storeAccessToken)
