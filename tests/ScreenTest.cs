@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UIKit;
 using Xunit;
@@ -27,8 +28,23 @@ namespace WelmeBex.Tests
 		/// </summary>
 		protected void Start()
 		{
-			var app = typeof(WelmeBex.Mobile.Applications.AppDelegate).Assembly;
+			// A started process has fresh statics: the start-up prompts and the statistics tracker are
+			// set up once per process.
+			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper) })
+				foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly && !f.IsLiteral))
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			UIApplication.Launch();
+		}
+
+		/// <summary>
+		/// Answers the prompts of a fresh start through the screen: accepts the licence agreement, then
+		/// answers the anonymous-statistics question.
+		/// </summary>
+		protected static void AcceptStartupPrompts(bool shareStatistics = false)
+		{
+			Assert.True(Screen.WaitFor(s => s.Contains("] Accept")), "no licence agreement:\n" + Screen.Text);
+			Tap("Accept");
+			Tap(shareStatistics ? "Yes" : "No");
 		}
 
 		/// <summary>

@@ -10,6 +10,7 @@ namespace WelmeBex.Tests
 		public void StartShowsTheMenuBesideTheDataLogs()
 		{
 			Start();
+			AcceptStartupPrompts();
 			var screen = Screen.Text;
 			foreach (var entry in new[] { "Connect", "Data Logs: (active)", "Quick Log", "Dashboard", "Monitor", "Trouble Codes", "Vehicle Information", "Directory View 1", "Help & Support", "Configuration" })
 				Assert.Contains("] " + entry + "\n", screen);
@@ -20,6 +21,7 @@ namespace WelmeBex.Tests
 		public void HelpOpensTheUsersGuide()
 		{
 			Start();
+			AcceptStartupPrompts();
 			Assert.Contains("== Help ==", Tap("Help & Support"));
 			Tap("Using the Manual");
 			Assert.Contains(ApplicationConstants.UsersGuide, UIApplication.SharedApplication.OpenedUrls);
@@ -29,6 +31,7 @@ namespace WelmeBex.Tests
 		public void DirectoryViewOpensItsPageThenHighlightsDashboard()
 		{
 			Start();
+			AcceptStartupPrompts();
 			var screen = Tap("Directory View 1");
 			Assert.Contains("https://partner.example/blog/obdfusion/", UIApplication.SharedApplication.OpenedUrls);
 			Assert.Contains("] Dashboard: (active)", screen);

@@ -57,6 +57,8 @@ namespace UIKit
 		{
 			ScheduledLocalNotifications.Add(notification);
 			Screen.Notice("notification: " + notification.AlertBody);
+			// The app runs in the foreground, so its delegate receives the notification too.
+			Delegate?.ReceivedLocalNotification(this, notification);
 		}
 		public void CancelAllLocalNotifications() => ScheduledLocalNotifications.Clear();
 		public void RegisterUserNotificationSettings(UIUserNotificationSettings settings) { }

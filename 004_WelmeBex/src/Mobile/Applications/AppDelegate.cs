@@ -4,13 +4,17 @@ using System;
 using System.Threading.Tasks;
 using Foundation;
 using UIKit;
+using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.OBD2;
+using WelmeBex.Utilities.FileManagement;
 using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications
 {
 	/// <summary>
-	/// The application delegate that UIApplication.Main creates: it opens the window on the main
-	/// split view.
+	/// The application delegate that UIApplication.Main creates: it starts the status display (debug log
+	/// under Documents), the notifications and the statistics, opens the window on the main split view
+	/// and then shows the start-up prompts.
 	/// </summary>
 	[Register("AppDelegate")]
 	public class AppDelegate : UIApplicationDelegate
@@ -40,11 +44,36 @@ namespace WelmeBex.Mobile.Applications
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
 			Instance = this;
+			new StatusDisplay(AppDirectories.Documents).RegisterCommunicationErrorViewer(new DialogDisplay());
+			NotificationHelper.RegisterNotificationTypes();
+			GoogleAnalyticsHelper.Initialize();
+			OBD2Device.Current.StateChanged += connectionStateChanged;
 			new VehicleManagementBase();
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
 			Window.MakeKeyAndVisible();
+			AlertHelper.ShowStartupDialogs(Window.RootViewController);
 			return true;
+		}
+
+		public override void WillTerminate(UIApplication application)
+		{
+			OBD2Device.Current.StateChanged -= connectionStateChanged;
+			StatusDisplay.Current.Shutdown();
+		}
+
+		public override void ReceivedLocalNotification(UIApplication application, UILocalNotification notification)
+		{
+			NotificationHelper.HandleReceivedLocalNotification(application, notification, Window.RootViewController);
+		}
+
+		/// <summary>
+		/// A connection that is lost posts the lost-connection notification.
+		/// </summary>
+		static void connectionStateChanged(object sender, ConnectionStateEventArgs e)
+		{
+			if (e.PreviousStatus == ConnectionStatus.Connected && e.CurrentStatus == ConnectionStatus.Disconnected)
+				NotificationHelper.DisplayDisconnectNotification();
 		}
 	}
 }

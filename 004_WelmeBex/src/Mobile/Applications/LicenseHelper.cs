@@ -18,7 +18,7 @@ namespace WelmeBex.Mobile.Applications
             get
             {
                 // Only an exact match counts, so an accepted older version returns false.
-                return Settings.LicenseAgreementVersionNumber == LicenseHelper.LicenseAgreementVersion;
+                return OBD2ApplicationBase.Instance.Settings.LicenseAgreementVersionNumber == LicenseHelper.LicenseAgreementVersion;
             }
         }
 

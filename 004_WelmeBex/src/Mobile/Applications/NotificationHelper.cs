@@ -50,6 +50,16 @@ namespace WelmeBex.Mobile.Applications
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void HandleReceivedLocalNotification (UIApplication application, UILocalNotification notification, UIViewController viewController)
 		{
+			// The notification's category gives its button: Find OBD Device for a lost connection (and a
+			// beacon), Try Again for a failed one. Either button starts connecting.
+			var failed = notification.CategoryIdentifier == FailedConnectionNotificationCategoryIdentifier;
+			var alert = UIAlertController.Create (ApplicationStatusHelper.BundleDisplayName, notification.AlertBody, UIAlertControllerStyle.Alert);
+			alert.AddAction (UIAlertAction.Create (Localizations.General.Cancel, UIAlertActionStyle.Cancel, null));
+			alert.AddAction (UIAlertAction.Create (failed ? Localizations.Connections.TryAgain : Localizations.Connections.FindOBDDevice, UIAlertActionStyle.Default, (x) => {
+				if (OBD2Device.Current.State == ConnectionStatus.Disconnected)
+					OBD2Device.BeginReceivingData ();
+			}));
+			viewController.PresentViewController (alert, true, null);
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -13,7 +13,6 @@ using WelmeBex.Utilities;
 using WelmeBex.Utilities.Logging;
 using WelmeBex.Utilities.VehicleManagement;
 using WelmeBex.Mobile.Applications.Components;
-using WelmeBex.Debug;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -26,8 +25,14 @@ namespace WelmeBex.Mobile.Applications
         IDialogDisplay communicationErrorViewer;
         DebugLogger debugLogger;
 
+        /// <summary>
+        /// The status display the app delegate created, which the app reports its status and errors to.
+        /// </summary>
+        internal static StatusDisplay Current { get; private set; }
+
         internal StatusDisplay(string externalFilesDirectory)
         {
+            Current = this;
             var logDirectory = Path.Combine (externalFilesDirectory, "debug-info");
 
             // The logger writes into a "debug-info" folder under the directory passed in.

@@ -84,6 +84,7 @@ namespace WelmeBex.Mobile.Applications
 				doNotDisplayAgainSwitch = new UISwitch ();
 				doNotDisplayAgainSwitch.On = false;
 				doNotDisplayAgainSwitch.TranslatesAutoresizingMaskIntoConstraints = false;
+				doNotDisplayAgainSwitch.ValueChanged += (sender, e) => handleAlertButtonClicked (sender, null);
 
 				var label = new UILabel ();
 				label.Text = WelmeBex.Mobile.Applications.Localizations.ScreenEmail.DoNotShowAgain;

@@ -19,11 +19,17 @@ namespace WelmeBex.Mobile.Applications.Components
 		private Dictionary<DialogId, UIAlertView> activeDialogs;
 
 		/// <summary>
+		/// An error is shown this long after it is reported.
+		/// </summary>
+		private const int ErrorDelayMilliseconds = 500;
+
+		/// <summary>
 		/// Initializes a new instance of the DialogDisplay class.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DialogDisplay()
 		{
+			activeDialogs = new Dictionary<DialogId, UIAlertView>(new DialogIdComparer());
 		}
 
 		/// <summary>
@@ -34,6 +40,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Show(DialogId dialogId, Exception ex)
 		{
+			DelayInvokeOnMainThreadAndShowError(() => Show(dialogId, ex.Message), ErrorDelayMilliseconds);
 		}
 
 		/// <summary>
@@ -42,6 +49,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DelayInvokeOnMainThreadAndShowError(Action action, int delayMilliseconds)
 		{
+			App.InvokeOnMainThreadDelayed(delayMilliseconds, action);
 		}
 
 		/// <summary>
@@ -52,6 +60,21 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Show(DialogId dialogId, string message)
 		{
+			App.InvokeOnMainThread(() =>
+			{
+				// A dialog already shown for this id takes the new message instead of a second dialog.
+				UIAlertView alert;
+				if (activeDialogs.TryGetValue(dialogId, out alert))
+				{
+					alert.Message = message;
+					return;
+				}
+
+				alert = new UIAlertView(AppGlobals.AppName, message, null, "OK", null);
+				alert.Dismissed += AlertDialog_Dismissed;
+				activeDialogs[dialogId] = alert;
+				alert.Show();
+			});
 		}
 
 		/// <summary>
@@ -62,6 +85,12 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetMessage(DialogId dialogId, string message)
 		{
+			App.InvokeOnMainThread(() =>
+			{
+				UIAlertView alert;
+				if (activeDialogs.TryGetValue(dialogId, out alert))
+					alert.Message = message;
+			});
 		}
 
 		/// <summary>
@@ -70,6 +99,14 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AlertDialog_Dismissed(object sender, UIButtonEventArgs e)
 		{
+			foreach (var entry in activeDialogs)
+			{
+				if (entry.Value == sender)
+				{
+					activeDialogs.Remove(entry.Key);
+					break;
+				}
+			}
 		}
 
 		/// <summary>
@@ -79,6 +116,12 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Dismiss(DialogId dialogId)
 		{
+			App.InvokeOnMainThread(() =>
+			{
+				UIAlertView alert;
+				if (activeDialogs.TryGetValue(dialogId, out alert))
+					alert.DismissWithClickedButtonIndex(alert.CancelButtonIndex, true);
+			});
 		}
 
 		/// <summary>
@@ -87,6 +130,8 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
+			foreach (var dialogId in new List<DialogId>(activeDialogs.Keys))
+				Dismiss(dialogId);
 		}
 
 		/// <summary>
@@ -100,6 +145,16 @@ namespace WelmeBex.Mobile.Applications.Components
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public DialogIdComparer()
 			{
+			}
+
+			public bool Equals(DialogId x, DialogId y)
+			{
+				return x == y;
+			}
+
+			public int GetHashCode(DialogId dialogId)
+			{
+				return (int)dialogId;
 			}
 		}
 	}

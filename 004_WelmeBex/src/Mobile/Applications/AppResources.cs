@@ -1,0 +1,7 @@
+namespace WelmeBex.Mobile.Applications
+{
+	public static class AppResources
+	{
+		public static string ApplicationName => AppGlobals.AppName;
+	}
+}

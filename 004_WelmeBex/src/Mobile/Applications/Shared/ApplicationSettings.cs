@@ -1,0 +1,49 @@
+using System;
+using System.Globalization;
+
+namespace WelmeBex.Mobile.Applications.Shared
+{
+	/// <summary>
+	/// The choices the start-up prompts store: the licence version accepted and the last rating prompt.
+	/// </summary>
+	public class ApplicationSettings
+	{
+		const string LicenseAgreementVersionNumberKey = "LicenseAgreementVersionNumber";
+		const string LastRatingPromptDateKey = "LastRatingPromptDate";
+
+		static readonly TimeSpan RatingPromptInterval = TimeSpan.FromDays(30);
+
+		/// <summary>
+		/// The version of the licence agreement the user accepted; 0 when none was.
+		/// </summary>
+		public int LicenseAgreementVersionNumber
+		{
+			get { return int.Parse(Preferences.GetPreference(LicenseAgreementVersionNumberKey, "0"), CultureInfo.InvariantCulture); }
+			set { Preferences.SetPreference(LicenseAgreementVersionNumberKey, value.ToString(CultureInfo.InvariantCulture)); }
+		}
+
+		public DateTime LastRatingPromptDate
+		{
+			get
+			{
+				var text = Preferences.GetPreference(LastRatingPromptDateKey, null);
+				return text == null ? DateTime.MinValue : DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+			}
+			set { Preferences.SetPreference(LastRatingPromptDateKey, value.ToString("o", CultureInfo.InvariantCulture)); }
+		}
+
+		/// <summary>
+		/// The rating prompt is due once the interval has passed since the last one; the first time
+		/// this is asked starts the clock.
+		/// </summary>
+		public bool ShouldPromptForAppRatingNow
+		{
+			get
+			{
+				if (LastRatingPromptDate == DateTime.MinValue)
+					LastRatingPromptDate = DateTime.Now;
+				return DateTime.Now - LastRatingPromptDate >= RatingPromptInterval;
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UIKit;
+
+namespace WelmeBex.Shared.Application.MobileApplication
+{
+	/// <summary>
+	/// The app's common look.
+	/// </summary>
+	public static class UI
+	{
+		public static UIFont DefaultFontOfSize(int size)
+		{
+			return UIFont.SystemFontOfSize(size);
+		}
+	}
+}
