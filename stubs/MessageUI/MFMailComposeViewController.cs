@@ -1,4 +1,4 @@
-// Stand-in for MessageUI's mail composer: a screen with its recipients, subject, body and attachment names, whose Send reports sent.
+// Stand-in for MessageUI's mail composer: a screen with its recipients, subject, body and attachment names, whose Send reports the mail sent.
 using System;
 using System.Collections.Generic;
 using Foundation;
@@ -10,12 +10,7 @@ namespace MessageUI
 
 	public class MFComposeResultEventArgs : EventArgs
 	{
-		public MFComposeResultEventArgs(MFMailComposeViewController controller, MFMailComposeResult result, NSError error)
-		{
-			Controller = controller;
-			Result = result;
-			Error = error;
-		}
+		public MFComposeResultEventArgs(MFMailComposeViewController controller, MFMailComposeResult result, NSError error) { Controller = controller; Result = result; Error = error; }
 		public MFMailComposeViewController Controller { get; }
 		public MFMailComposeResult Result { get; }
 		public NSError Error { get; }
@@ -23,33 +18,28 @@ namespace MessageUI
 
 	public class MFMailComposeViewController : UIViewController
 	{
+		readonly List<string> recipients = new List<string>();
+		readonly List<string> attachments = new List<string>();
+		string subject, body;
+
 		public static bool CanSendMail => true;
-		public string[] ToRecipients { get; private set; } = new string[0];
-		public string Subject { get; private set; }
-		public string Body { get; private set; }
-		public readonly List<string> AttachmentNames = new List<string>();
 		public event EventHandler<MFComposeResultEventArgs> Finished;
-
-		public void SetToRecipients(string[] recipients) => ToRecipients = recipients ?? new string[0];
-		public void SetSubject(string subject) => Subject = subject;
-		public void SetMessageBody(string body, bool isHtml) => Body = body;
-		public void AddAttachmentData(NSData attachment, string mimeType, string fileName) => AttachmentNames.Add(fileName);
-
-		void Finish(MFMailComposeResult result)
-		{
-			if (Finished != null) Finished(this, new MFComposeResultEventArgs(this, result, null));
-			else DismissViewController(true, null);
-		}
+		public void SetToRecipients(string[] toRecipients) { recipients.Clear(); recipients.AddRange(toRecipients ?? new string[0]); }
+		public void SetSubject(string subject) => this.subject = subject;
+		public void SetMessageBody(string body, bool isHtml) => this.body = body;
+		public void AddAttachmentData(NSData attachment, string mimeType, string fileName) => attachments.Add(fileName);
 
 		internal override void Render(Screen s)
 		{
-			s.Line("** Mail **");
-			s.Line("To: " + string.Join(", ", ToRecipients));
-			s.Line("Subject: " + Subject);
-			s.Line(Body);
-			foreach (var a in AttachmentNames) s.Line("Attachment: " + a);
-			s.Touch("Send", () => Finish(MFMailComposeResult.Sent));
+			s.Line("== Mail ==");
+			s.Line("To: " + string.Join(", ", recipients));
+			s.Line("Subject: " + subject);
+			s.Line(body);
+			foreach (var a in attachments) s.Line("Attachment: " + a);
 			s.Touch("Cancel", () => Finish(MFMailComposeResult.Cancelled));
+			s.Touch("Send", () => { Screen.Notice("mail sent: " + subject); Finish(MFMailComposeResult.Sent); });
 		}
+
+		void Finish(MFMailComposeResult result) => Finished?.Invoke(this, new MFComposeResultEventArgs(this, result, null));
 	}
 }

@@ -21,7 +21,7 @@ namespace WelmeBex.OBD2
 		private ConnectionStatus state;
 		private int session;
 
-		public static OBD2Device Current { get; } = new OBD2Device();
+		public static OBD2Device Current { get; internal set; } = new OBD2Device();
 
 		public event EventHandler<ConnectionStateEventArgs> StateChanged;
 

@@ -8,13 +8,15 @@ using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities.FileManagement;
 using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications
 {
 	/// <summary>
-	/// The application delegate that UIApplication.Main creates: it opens the window on the main
-	/// split view.
+	/// The application delegate that UIApplication.Main creates: it starts the status display (debug log
+	/// under Documents), the notifications and the statistics, opens the window on the main split view
+	/// and then shows the start-up prompts.
 	/// </summary>
 	[Register("AppDelegate")]
 	public class AppDelegate : UIApplicationDelegate
@@ -44,11 +46,17 @@ namespace WelmeBex.Mobile.Applications
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
 			Instance = this;
+			OBD2Device.Current = new OBD2Device();
+			new StatusDisplay(AppDirectories.Documents).RegisterCommunicationErrorViewer(new DialogDisplay());
+			NotificationHelper.RegisterNotificationTypes();
+			GoogleAnalyticsHelper.Initialize();
+			OBD2Device.Current.StateChanged += connectionStateChanged;
 			new VehicleManagementBase();
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
 			Window.MakeKeyAndVisible();
 			startConnectionLayer();
+			AlertHelper.ShowStartupDialogs(Window.RootViewController);
 			return true;
 		}
 
@@ -65,18 +73,41 @@ namespace WelmeBex.Mobile.Applications
 			device.SelectEcu = args => new EcuSelectionHelper(args).ShowSelectorAndWaitForResult(Util.GetIndependentVisibleViewController, () => Util.GetIndependentVisibleViewController().View);
 			device.ConnectionFailed += (sender, e) =>
 			{
-				var alert = UIAlertController.Create(e.ConnectionLost ? "Connection Lost" : "Connection Failed", e.Error.Message, UIAlertControllerStyle.Alert);
-				alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
-				Util.GetIndependentVisibleViewController().PresentViewController(alert, true, null);
+				StatusDisplay.Current.DisplayError(e.Error);
+				if (!e.ConnectionLost) NotificationHelper.DisplayConnectionFailureNotification(e.Error.Message);
 			};
 			// In automatic mode, joining another Wi-Fi network (the adapter's) connects.
-			WifiHelper.SSIDChanged += (sender, e) =>
+			wifiNetworkChanged = (sender, e) =>
 			{
 				if (settings.ConnectionMode == ConnectionMode.Automatic && settings.InterfaceCommunicationType == InterfaceCommunicationType.TcpIp
 					&& WifiHelper.CurrentSSID != null && device.State == ConnectionStatus.Disconnected)
 					MainThread.Post(OBD2Device.BeginReceivingData);
 			};
+			WifiHelper.SSIDChanged += wifiNetworkChanged;
 			if (settings.ConnectOnStart) OBD2Device.BeginReceivingData();
+		}
+
+		private EventHandler<EventArgs> wifiNetworkChanged;
+
+		public override void WillTerminate(UIApplication application)
+		{
+			OBD2Device.Current.StateChanged -= connectionStateChanged;
+			WifiHelper.SSIDChanged -= wifiNetworkChanged;
+			StatusDisplay.Current.Shutdown();
+		}
+
+		public override void ReceivedLocalNotification(UIApplication application, UILocalNotification notification)
+		{
+			NotificationHelper.HandleReceivedLocalNotification(application, notification, Window.RootViewController);
+		}
+
+		/// <summary>
+		/// A connection that is lost posts the lost-connection notification.
+		/// </summary>
+		static void connectionStateChanged(object sender, ConnectionStateEventArgs e)
+		{
+			if (e.PreviousStatus == ConnectionStatus.Connected && e.CurrentStatus == ConnectionStatus.Disconnected)
+				NotificationHelper.DisplayDisconnectNotification();
 		}
 	}
 }
