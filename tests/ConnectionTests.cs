@@ -1,5 +1,7 @@
 using System.Linq;
 using UIKit;
+using WelmeBex.Mobile.Applications;
+using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.OBD2;
 using Xunit;
 
@@ -11,11 +13,133 @@ namespace WelmeBex.Tests
 		public void ConnectSetsTheAdapterUpAndPollsWhatTheScreensNeed()
 		{
 			Start();
+			AcceptStartupPrompts();
 			StartAdapter();
 			Connect();
 			Assert.Equal(new[] { "ATI", "ATZ", "ATE0", "ATL0", "ATH1", "ATSP0", "0100", "0120", "0140" }, Adapter.Requests.Take(9));
+			Assert.True(UIApplication.SharedApplication.IdleTimerDisabled);
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Assert.True(Screen.WaitFor(s => OBD2Device.Current.LatestValue(PIDs.EngineRpm) == 1726));
+			OBD2Device.Disconnect();
+			Assert.True(Screen.WaitFor(s => !UIApplication.SharedApplication.IdleTimerDisabled));
 		}
-	}
+	
+		[Fact]
+		public void ConnectWhileConnectedAsksFirstThenReconnects()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Connect();
+			var screen = Tap("Connected");
+			Assert.Contains("** Disconnect? **", screen);
+			Assert.DoesNotContain("Connection Lost", Tap("Cancel"));
+			Tap("Connected");
+			Adapter.Requests.Clear();
+			Tap("Continue");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n") && Adapter.Requests.Contains("ATZ")), Screen.Text);
+		}
+
+		[Theory]
+		[InlineData("{ \"0100\": \"NO DATA\" }", "NO DATA")]
+		[InlineData("{ \"0100\": \"?\" }", "?")]
+		public void AVehicleThatDoesNotAnswerFailsTheConnection(string vehicle, string answer)
+		{
+			var file = System.IO.Path.Combine(Home, "vehicle.json");
+			System.IO.File.WriteAllText(file, vehicle);
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter(file);
+			PointAtAdapter(Adapter.Port);
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("The adapter answered " + answer + ".")), Screen.Text);
+			Assert.Equal(ConnectionStatus.Disconnected, OBD2Device.Current.State);
+		}
+
+		[Fact]
+		public void NothingListeningFailsTheConnection()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Adapter.Stop();
+			PointAtAdapter(Adapter.Port);
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("Connection refused")), Screen.Text);
+			Tap("Cancel");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connect\n") && !s.Contains("**")), Screen.Text);
+		}
+
+		[Fact]
+		public void TappingWhileConnectingCancels()
+		{
+			var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			silent.Start();
+			try
+			{
+				Start();
+				AcceptStartupPrompts();
+				PointAtAdapter(((System.Net.IPEndPoint)silent.LocalEndpoint).Port);
+				Tap("Configuration");
+				var settingsConnect = "tap " + System.Text.RegularExpressions.Regex.Matches(Screen.Text, @"\[(\d+)\] Connect\n").Last().Groups[1].Value;
+				Screen.Do(settingsConnect);
+				Assert.True(Screen.WaitFor(s => s.Contains("] Connecting\n")), Screen.Text);
+				Screen.Do(settingsConnect);
+				Assert.Equal(ConnectionStatus.Disconnected, OBD2Device.Current.State);
+				Assert.False(Screen.WaitFor(s => s.Contains("**"), 6000), Screen.Text);
+			}
+			finally { silent.Stop(); }
+		}
+
+		[Fact]
+		public void TheChooserChangesTheInterfaceThatConnectUses()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			PointAtAdapter(Adapter.Port);
+			Tap("TcpIp");
+			Tap("Bluetooth");
+			Tap("Cancel");
+			Assert.IsType<TcpIpVehicleInterface>(OBD2Device.Current.Interface);
+			Tap("TcpIp");
+			Tap("Bluetooth");
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			Assert.Contains("] Bluetooth\n", Screen.Text);
+			Assert.IsType<WelmeBex.Mobile.Applications.BluetoothLE.CBVehicleInterface>(OBD2Device.Current.Interface);
+		}
+
+		[Fact]
+		public void JoiningAnotherWifiNetworkConnectsInAutomaticMode()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			PointAtAdapter(Adapter.Port);
+			Tap("Configuration");
+			Tap("Connection Mode");
+			Tap("Automatic");
+			SystemConfiguration.CaptiveNetwork.Join("WiFi_OBDII");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			SystemConfiguration.CaptiveNetwork.Join(null);
+		}
+
+		[Fact]
+		public void SeveralEcusAnsweringAskWhichOneToUse()
+		{
+			var file = System.IO.Path.Combine(Home, "vehicle.json");
+			System.IO.File.WriteAllText(file, "{ \"0100\": [\"7E8 06 41 00 98 18 80 01\", \"7E9 06 41 00 98 18 00 00\"], \"010C\": [\"7E8 04 41 0C 1A F8\", \"7E9 04 41 0C 0F A0\"] }");
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter(file);
+			PointAtAdapter(Adapter.Port);
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("** Select ECU For Engine **")), Screen.Text);
+			Tap("ECU 7E9");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
+			Assert.True(Screen.WaitFor(s => OBD2Device.Current.LatestValue(PIDs.EngineRpm) == 1000));
+		}
+}
 }

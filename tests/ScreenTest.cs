@@ -76,12 +76,20 @@ namespace WelmeBex.Tests
 		}
 
 		/// <summary>
+		/// Points the Wi-Fi interface at a port of this machine.
+		/// </summary>
+		protected static void PointAtAdapter(int port)
+		{
+			Preferences.SetPreference(TcpIpVehicleInterface.HostPreference, "127.0.0.1");
+			Preferences.SetPreference(TcpIpVehicleInterface.PortPreference, port.ToString());
+		}
+
+		/// <summary>
 		/// Points the Wi-Fi interface at the adapter stand-in and taps Connect until connected.
 		/// </summary>
 		protected void Connect()
 		{
-			Preferences.SetPreference(TcpIpVehicleInterface.HostPreference, "127.0.0.1");
-			Preferences.SetPreference(TcpIpVehicleInterface.PortPreference, Adapter.Port.ToString());
+			PointAtAdapter(Adapter.Port);
 			Tap("Connect");
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 		}

@@ -94,17 +94,20 @@ namespace WelmeBex.Tests
 			Start();
 			AcceptStartupPrompts();
 			Assert.Equal(new[] { "connectionNotification", "failedConnectionNotification" }, UNUserNotificationCenter.Current.Categories.Select(c => c.Identifier));
-			OBD2Device.Current.State = ConnectionStatus.Connected;
-			OBD2Device.Current.State = ConnectionStatus.Disconnected;
-			Assert.Contains("(notification: WelmeBex Connection Lost)", Screen.Text);
+			StartAdapter();
+			Connect();
+			Adapter.Stop();
+			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
+			Assert.True(Screen.WaitFor(s => s.Contains("(notification: WelmeBex Connection Lost)")), Screen.Text);
+			StartAdapter();
+			PointAtAdapter(Adapter.Port);
 			Tap("Find OBD Device");
-			Assert.Equal(ConnectionStatus.Connecting, OBD2Device.Current.State);
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 			OBD2Device.Disconnect();
 			NotificationHelper.DisplayConnectionFailureNotification("No adapter answered.");
 			Assert.Contains("(notification: WelmeBex - No adapter answered. Connection failed)", Screen.Text);
 			Tap("Try Again");
-			Assert.Equal(ConnectionStatus.Connecting, OBD2Device.Current.State);
-			OBD2Device.Disconnect();
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 		}
 
 		[Fact]

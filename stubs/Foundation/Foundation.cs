@@ -223,3 +223,17 @@ namespace Foundation
 		public byte[] ToArray() => (byte[])bytes.Clone();
 	}
 }
+
+namespace Foundation
+{
+	public class NSUuid : NSObject
+	{
+		readonly Guid guid;
+		public NSUuid() { guid = Guid.NewGuid(); }
+		public NSUuid(string str) { guid = Guid.Parse(str); }
+		public NSUuid(byte[] bytes) { guid = new Guid(bytes); }
+		public string AsString() => guid.ToString().ToUpperInvariant();
+		public override bool Equals(object obj) => obj is NSUuid u && u.guid == guid;
+		public override int GetHashCode() => guid.GetHashCode();
+	}
+}

@@ -114,11 +114,6 @@ namespace UIKit
 		public bool CheckSystemVersion(int major, int minor) => major < 12 || (major == 12 && minor <= 0);
 	}
 
-	public class NSUuid : NSObject
-	{
-		readonly Guid guid = Guid.NewGuid();
-		public string AsString() => guid.ToString().ToUpperInvariant();
-	}
 
 	public class UILocalNotification : NSObject
 	{

@@ -37,6 +37,7 @@ namespace UIKit
 		public bool TranslatesAutoresizingMaskIntoConstraints { get; set; }
 		public UIViewAutoresizing AutoresizingMask { get; set; }
 		public UIViewContentMode ContentMode { get; set; }
+		public UIEdgeInsets LayoutMargins { get; set; }
 		public nint Tag { get; set; }
 		public CoreAnimation.CALayer Layer { get; } = new CoreAnimation.CALayer();
 		public UIView Superview { get; private set; }
@@ -357,6 +358,10 @@ namespace UIKit
 		public nfloat Top, Left, Bottom, Right;
 		public UIEdgeInsets(nfloat top, nfloat left, nfloat bottom, nfloat right) { Top = top; Left = left; Bottom = bottom; Right = right; }
 		public static readonly UIEdgeInsets Zero;
+		public static bool operator ==(UIEdgeInsets a, UIEdgeInsets b) => a.Top == b.Top && a.Left == b.Left && a.Bottom == b.Bottom && a.Right == b.Right;
+		public static bool operator !=(UIEdgeInsets a, UIEdgeInsets b) => !(a == b);
+		public override bool Equals(object obj) => obj is UIEdgeInsets i && i == this;
+		public override int GetHashCode() => Top.GetHashCode() ^ Left.GetHashCode();
 	}
 
 	public class NSLayoutConstraint : NSObject

@@ -61,6 +61,7 @@ namespace UIKit
 		public CGSize ContentSizeForViewInPopover { get; set; }
 		public UIRectEdge EdgesForExtendedLayout { get; set; }
 		public bool AutomaticallyAdjustsScrollViewInsets { get; set; }
+		public bool ExtendedLayoutIncludesOpaqueBars { get; set; }
 		public bool HidesBottomBarWhenPushed { get; set; }
 		public UIPopoverPresentationController PopoverPresentationController => popover ?? (popover = new UIPopoverPresentationController());
 		UIPopoverPresentationController popover;

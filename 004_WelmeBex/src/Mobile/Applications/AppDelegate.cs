@@ -50,7 +50,6 @@ namespace WelmeBex.Mobile.Applications
 			new StatusDisplay(AppDirectories.Documents).RegisterCommunicationErrorViewer(new DialogDisplay());
 			NotificationHelper.RegisterNotificationTypes();
 			GoogleAnalyticsHelper.Initialize();
-			OBD2Device.Current.StateChanged += connectionStateChanged;
 			new VehicleManagementBase();
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
@@ -71,10 +70,13 @@ namespace WelmeBex.Mobile.Applications
 			device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
 			settings.InterfaceCommunicationTypeChanged += (sender, e) => device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
 			device.SelectEcu = args => new EcuSelectionHelper(args).ShowSelectorAndWaitForResult(Util.GetIndependentVisibleViewController, () => Util.GetIndependentVisibleViewController().View);
+			// A failure or a lost connection is logged and posted as a notification, which the
+			// user sees with a button to try again.
 			device.ConnectionFailed += (sender, e) =>
 			{
-				StatusDisplay.Current.DisplayError(e.Error);
-				if (!e.ConnectionLost) NotificationHelper.DisplayConnectionFailureNotification(e.Error.Message);
+				StatusDisplay.Current.LogError(e.Error);
+				if (e.ConnectionLost) NotificationHelper.DisplayDisconnectNotification();
+				else NotificationHelper.DisplayConnectionFailureNotification(e.Error.Message);
 			};
 			// In automatic mode, joining another Wi-Fi network (the adapter's) connects.
 			wifiNetworkChanged = (sender, e) =>
@@ -84,6 +86,11 @@ namespace WelmeBex.Mobile.Applications
 					MainThread.Post(OBD2Device.BeginReceivingData);
 			};
 			WifiHelper.SSIDChanged += wifiNetworkChanged;
+			device.StateChanged += (sender, e) =>
+			{
+				if (e.CurrentStatus == ConnectionStatus.Connected) UIHelper.EnableKeepScreenOn();
+				else if (e.CurrentStatus == ConnectionStatus.Disconnected) UIHelper.DisableKeepScreenOn();
+			};
 			if (settings.ConnectOnStart) OBD2Device.BeginReceivingData();
 		}
 
@@ -91,23 +98,18 @@ namespace WelmeBex.Mobile.Applications
 
 		public override void WillTerminate(UIApplication application)
 		{
-			OBD2Device.Current.StateChanged -= connectionStateChanged;
 			WifiHelper.SSIDChanged -= wifiNetworkChanged;
 			StatusDisplay.Current.Shutdown();
 		}
+
+		public override void OnActivated(UIApplication application) => UIHelper.IsInForeground = true;
+
+		public override void DidEnterBackground(UIApplication application) => UIHelper.IsInForeground = false;
 
 		public override void ReceivedLocalNotification(UIApplication application, UILocalNotification notification)
 		{
 			NotificationHelper.HandleReceivedLocalNotification(application, notification, Window.RootViewController);
 		}
 
-		/// <summary>
-		/// A connection that is lost posts the lost-connection notification.
-		/// </summary>
-		static void connectionStateChanged(object sender, ConnectionStateEventArgs e)
-		{
-			if (e.PreviousStatus == ConnectionStatus.Connected && e.CurrentStatus == ConnectionStatus.Disconnected)
-				NotificationHelper.DisplayDisconnectNotification();
-		}
 	}
 }

@@ -11,9 +11,10 @@ namespace WelmeBex.Mobile.Applications
     {
         #region Constructors
 
-        internal BoolChangedEventArgs(Boolean newValue)
+        internal BoolChangedEventArgs(Boolean newValue, Boolean oldValue = false)
         {
             NewValue = newValue;
+            OldValue = oldValue;
         }
 
         #endregion
@@ -21,6 +22,8 @@ namespace WelmeBex.Mobile.Applications
         #region Properties
 
         internal Boolean NewValue { get; private set; }
+
+        internal Boolean OldValue { get; private set; }
 
         #endregion
     }

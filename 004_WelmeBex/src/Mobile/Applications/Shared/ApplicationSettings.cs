@@ -4,7 +4,8 @@ using System.Globalization;
 namespace WelmeBex.Mobile.Applications.Shared
 {
 	/// <summary>
-	/// The choices the start-up prompts store: the licence version accepted and the last rating prompt.
+	/// The app's own settings: the licence version accepted, the last rating prompt, and keeping the
+	/// screen awake.
 	/// </summary>
 	public class ApplicationSettings
 	{
@@ -31,6 +32,20 @@ namespace WelmeBex.Mobile.Applications.Shared
 			}
 			set { Preferences.SetPreference(LastRatingPromptDateKey, value.ToString("o", CultureInfo.InvariantCulture)); }
 		}
+
+		/// <summary>
+		/// Keep the screen awake while connected to the vehicle (on unless the user turns it off).
+		/// </summary>
+		public bool KeepScreenOnWhenConnected
+		{
+			get { return Preferences.GetPreference("KeepScreenOnWhenConnected", "True") == "True"; }
+			set { Preferences.SetPreference("KeepScreenOnWhenConnected", value.ToString()); }
+		}
+
+		/// <summary>
+		/// Something else decides about the screen for now, so the connection leaves it alone.
+		/// </summary>
+		public bool KeepScreenOnPreferenceOverridden { get; set; }
 
 		/// <summary>
 		/// The rating prompt is due once the interval has passed since the last one; the first time
