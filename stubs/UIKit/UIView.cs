@@ -63,6 +63,7 @@ namespace UIKit
 		public void RemoveConstraints(NSLayoutConstraint[] list) { foreach (var c in list) constraints.Remove(c); }
 		public void AddGestureRecognizer(UIGestureRecognizer recognizer) => gestures.Add(recognizer);
 		public void RemoveGestureRecognizer(UIGestureRecognizer recognizer) => gestures.Remove(recognizer);
+		public UIGestureRecognizer[] GestureRecognizers => gestures.ToArray();
 		public virtual void SizeToFit() { }
 		public virtual CGSize SizeThatFits(CGSize size) => Frame.Size;
 		public void SetNeedsDisplay() { }

@@ -13,6 +13,7 @@ namespace WelmeBex.Utilities
 
 		void LogInfo(string message) => AddMessage(message);
 		void Write(string message) => AddMessage(message);
+		void UpdateStatus(string message) => AddMessage(message);
 		void TrackException(Exception ex) => LogError(ex);
 		void TrackException(Exception ex, string category) => LogError(ex);
 	}

@@ -1,12 +1,15 @@
 // The code calls the application delegate App as well.
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
+using System.Diagnostics;
 using System.Threading.Tasks;
 using Foundation;
 using UIKit;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities;
+using WelmeBex.Utilities.FileManagement;
 using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications
@@ -32,6 +35,22 @@ namespace WelmeBex.Mobile.Applications
 		/// The navigation controller of the detail pane, which screens present from.
 		/// </summary>
 		public UINavigationController NavigationController => ((UISplitViewController)Window.RootViewController).ViewControllers[1] as UINavigationController;
+
+		/// <summary>
+		/// The dashboard pages, loaded from their files in Library when the Dashboard first shows.
+		/// </summary>
+		internal DashboardManager DashboardManager => dashboardManager ?? (dashboardManager = new DashboardManager(AppDirectories.Library, VehicleManagementBase.Current, new TraceStatusLog()));
+
+		private DashboardManager dashboardManager;
+
+		/// <summary>
+		/// Status messages go to the trace log until the app's StatusDisplay is built.
+		/// </summary>
+		private class TraceStatusLog : IStatusLog
+		{
+			public void AddMessage(string message) => Trace.WriteLine(message);
+			public void LogError(Exception ex) => ex.Log();
+		}
 
 		public static void InvokeOnMainThread(Action action) => MainThread.Invoke(action);
 

@@ -6,6 +6,7 @@ namespace WelmeBex.Mobile.Applications
 	public static class AppPreferences
 	{
 		public const string Defaults_UnitSystemPreference = "UnitSystem";
+		public const string Dashboard_GaugeSmoothing = "DashboardGaugeSmoothing";
 
 		/// <summary>
 		/// Whether an import replaces the preferences that are already set.

@@ -59,6 +59,22 @@ namespace WelmeBex.Mobile.Applications
 		public virtual void SavePreferences() { }
 
 		/// <summary>
+		/// The menu shows a screen's Root in a controller of its own, so a root that must know when
+		/// it is shown learns it here.
+		/// </summary>
+		public override void ViewDidAppear(bool animated)
+		{
+			base.ViewDidAppear(animated);
+			(Root as IShownRoot)?.Shown(true);
+		}
+
+		public override void ViewDidDisappear(bool animated)
+		{
+			base.ViewDidDisappear(animated);
+			(Root as IShownRoot)?.Shown(false);
+		}
+
+		/// <summary>
 		/// The table fills the view above the toolbar.
 		/// </summary>
 		public override void LoadView()
@@ -70,5 +86,10 @@ namespace WelmeBex.Mobile.Applications
 			toolbar = new UIToolbar(new CGRect(0, bounds.Height - 44, bounds.Width, 44)) { Hidden = true };
 			View.AddSubview(toolbar);
 		}
+	}
+
+	public interface IShownRoot
+	{
+		void Shown(bool shown);
 	}
 }

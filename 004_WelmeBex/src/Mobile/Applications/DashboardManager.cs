@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WelmeBex.Utilities;
 using System.IO;
 using WelmeBex.Mobile.Applications.Components;
-using WelmeBex.Networking;
 using System.Collections;
 using System.Linq;
 using WelmeBex.OBD2;
@@ -26,7 +25,7 @@ namespace WelmeBex.Mobile.Applications
         /// <summary>
         /// This is a StatusDisplay reference - basically how we communcate with the user
         /// </summary>
-        private StatusDisplay statusDisplay;
+        private IStatusLog statusDisplay;
 
         private List<DashboardPage> pages = new List<DashboardPage>();
         #endregion
@@ -35,10 +34,10 @@ namespace WelmeBex.Mobile.Applications
         /// This is the public constructor for the DashboardManager class
         /// </summary>
         /// <param name="applicationDataDirectory">This is the application's data directory</param>
-        public DashboardManager(string applicationDataDirectory, VehicleManagement vehicleManagement, StatusDisplay statusDisplay)
+        public DashboardManager(string applicationDataDirectory, WelmeBex.Utilities.VehicleManagement.VehicleManagementBase vehicleManagement, IStatusLog statusDisplay)
         {
             // Set our internal data directory reference
-            this.dashboardDirectory = applicationDataDirectory + "/" + Constants.DashboardDirectory;
+            this.dashboardDirectory = applicationDataDirectory + "/" + Constants.ApplicationConstants.DashboardDirectory;
 
             // Store our StatusDisplay reference
             this.statusDisplay = statusDisplay;
@@ -123,7 +122,7 @@ namespace WelmeBex.Mobile.Applications
         {
             pages.Remove(page);
             // Clears smoothing from the view of every item on the page before its file is deleted.
-            page.DashboardGaugesSmoothing = null;
+            page.DashboardGaugesSmoothing = DashboardGaugeSmoothing.None;
             page.Delete();
             statusDisplay.UpdateStatus("Loading...");
         }
@@ -161,14 +160,13 @@ namespace WelmeBex.Mobile.Applications
         #region CreateDefaultDashboards
         internal void CreateDefaultDashboards()
         {
-            // Existing pages and their files are removed before the defaults are built.
-            RemoveAllDashboardPages();
-
             // Override if there is already a dashboard configuration
             if (IsDashboardInitializationRequired == false)
             {
                 return;
             }
+
+            RemoveAllDashboardPages();
 
             statusDisplay.UpdateStatus("Initializing...");
             PlatformContext context = new PlatformContext();

@@ -1,6 +1,5 @@
 using System;
 using MonoTouch.Dialog;
-using Newtonsoft.Json;
 using WelmeBex.Mobile.Applications.Constants;
 using WelmeBex.Mobile.Applications.Extensions;
 using WelmeBex.OBD2;
@@ -14,13 +13,17 @@ using WelmeBex.QuartzGauges;
 using CoreAnimation;
 using Foundation;
 using FrameView = System.Drawing.Rectangle;
-using OxyPlot.Xamarin.iOS;
 
 namespace WelmeBex.Mobile.Applications.Gauges.Designer
 {
 	internal abstract class SGaugeTemplateElement : RadioElement
 	{
 		public SGaugeTemplate Template { get; private set; }
+
+		protected SGaugeTemplateElement(SGaugeTemplate template) : base(template.Name)
+		{
+			Template = template;
+		}
 		
 		/// <summary>
 		/// Walks the view tree depth first, so every subview gets a tap recognizer that removes its
