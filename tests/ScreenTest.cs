@@ -37,7 +37,10 @@ namespace WelmeBex.Tests
 				foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly && !f.IsLiteral))
 					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			UIApplication.Launch();
+			started = true;
 		}
+
+		private bool started;
 
 		/// <summary>
 		/// Answers the prompts of a fresh start through the screen: accepts the licence agreement, then
@@ -98,7 +101,7 @@ namespace WelmeBex.Tests
 		{
 			OBD2Device.Disconnect();
 			Adapter?.Stop();
-			UIApplication.Terminate();
+			if (started) UIApplication.Terminate();
 			try { Directory.Delete(Home, true); } catch (IOException) { }
 		}
 	}

@@ -1,6 +1,7 @@
 // The code calls the application delegate App as well.
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
+using System.Diagnostics;
 using System.Threading.Tasks;
 using Foundation;
 using UIKit;
@@ -8,6 +9,7 @@ using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities;
 using WelmeBex.Utilities.FileManagement;
 using WelmeBex.Utilities.VehicleManagement;
 
@@ -35,6 +37,13 @@ namespace WelmeBex.Mobile.Applications
 		/// The navigation controller of the detail pane, which screens present from.
 		/// </summary>
 		public UINavigationController NavigationController => ((UISplitViewController)Window.RootViewController).ViewControllers[1] as UINavigationController;
+
+		/// <summary>
+		/// The dashboard pages, loaded from their files in Library when the Dashboard first shows.
+		/// </summary>
+		internal DashboardManager DashboardManager => dashboardManager ?? (dashboardManager = new DashboardManager(AppDirectories.Library, VehicleManagementBase.Current, StatusDisplay.Current));
+
+		private DashboardManager dashboardManager;
 
 		public static void InvokeOnMainThread(Action action) => MainThread.Invoke(action);
 
