@@ -8,6 +8,11 @@ namespace WelmeBex.Mobile.Applications
 		public const string Defaults_UnitSystemPreference = "UnitSystem";
 
 		/// <summary>
+		/// The names of the loggable items that a data log records, comma separated.
+		/// </summary>
+		public const string DataLogging_LoggedItems = "DataLoggingItems";
+
+		/// <summary>
 		/// Whether an import replaces the preferences that are already set.
 		/// </summary>
 		public static bool OverwriteExistingSettings

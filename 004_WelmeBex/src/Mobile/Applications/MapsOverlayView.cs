@@ -1,12 +1,13 @@
+using System;
+using System.IO;
+using System.Linq;
 using CoreGraphics;
 using Foundation;
+using MonoTouch.Dialog;
 using WelmeBex.Mobile.Applications.Constants;
-using WelmeBex.Mobile.Applications.Destinations;
+using WelmeBex.Mobile.Applications.Maps;
 using WelmeBex.Utilities;
-using WelmeBex.Utilities.Dropbox;
-using WelmeBex.Utilities.Extensions;
 using WelmeBex.Utilities.Logging;
-using WelmeBex.Utilities.Logging.Graphs.Plotter.Data.Reader;
 using System.Drawing;
 using UIKit;
 using RectangleF = CoreGraphics.CGRect;
@@ -14,30 +15,99 @@ using FrameView = CoreGraphics.CGRect;
 using ScreenView = UIKit.UIView;
 using UIBarButtonItem = UIKit.UIBarButtonItem;
 using CLLocation = CoreLocation.CLLocation;
-using CGPath = CoreGraphics.CGPath;
 
 
 namespace WelmeBex.Mobile.Applications
 {
-	using WelmeBex.Utilities.Logging.Graphs.Plotter.Data.Types;
-	using WelmeBex.Utilities.Logging.Graphs.Plotter.Data;
-	using WelmeBex.Gestures.UIKit.Gestures;
-	using OxyPlot.Xamarin.iOS;
-	using OxyPlot.Series;
 	using UIKit;
-	using OxyPlot;
-	using OxyPlot.Axes;
-	using WelmeBex.Mobile.Utilities;
-	using WelmeBex.QuartzGauges;
 
+	/// <summary>
+	/// The Maps page: the recorded logs to choose from, and the chosen log's path.
+	/// </summary>
 	public partial class MapsOverlayView : UIViewController, IShowContentsButton
 	{
+		private readonly RootElement logs = new RootElement(Strings.RecordedDataLogs, new RadioGroup(-1)) { PopOnRadioSelection = false };
+		private readonly PathView path = new PathView();
+		private readonly CSVLogFile selected;
+
+		public MapsOverlayView(CSVLogFile selected)
+		{
+			this.selected = selected;
+			Title = "Maps";
+		}
+
+		public override void ViewDidLoad()
+		{
+			base.ViewDidLoad();
+			var section = new Section();
+			foreach (var file in CSVLogging.GetRecordedDataLogs()) section.Add(new CSVLogFileRadioElement(file, path));
+			logs.Add(section);
+			View.AddSubview(new UITableView { Source = new LogsSource(section) });
+			View.AddSubview(path);
+			var chosen = section.Elements.Cast<CSVLogFileRadioElement>().FirstOrDefault(e => e.CSVLogFile.FilePath == selected?.FilePath);
+			if (chosen != null) chosen.Selected(null, null, chosen.IndexPath);
+		}
+
+		public void AddContentsButton(UIBarButtonItem button)
+		{
+			NavigationItem.LeftBarButtonItem = button;
+		}
+
+		public void RemoveContentsButton()
+		{
+			NavigationItem.LeftBarButtonItem = null;
+		}
+
 		/// <summary>
 		/// Radio row tied to one CSV log file; rows can be deleted.
 		/// </summary>
 		private class CSVLogFileRadioElement : StyledRadioElement, IDeletable
 		{
+			public CSVLogFileRadioElement(CSVLogFile file, PathView path) : base(file.FileName)
+			{
+				CSVLogFile = file;
+				OnSelected += (sender, e) => path.Show(file.LoggedInstances(), overlay => new PathOverlayRendererFile(overlay, file));
+			}
+
 			public CSVLogFile CSVLogFile { get; private set; }
+
+			public bool CanDelete => true;
+
+			public bool Delete()
+			{
+				File.Delete(CSVLogFile.FilePath);
+				((Section)Parent).Remove(this);
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// The log rows as a table; a tap selects the row.
+		/// </summary>
+		private class LogsSource : UITableViewSource
+		{
+			private readonly Section section;
+
+			public LogsSource(Section section)
+			{
+				this.section = section;
+			}
+
+			public override nint RowsInSection(UITableView tableview, nint sectionIndex) => section.Count;
+
+			public override string TitleForHeader(UITableView tableView, nint sectionIndex) => Strings.RecordedDataLogs;
+
+			public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
+			{
+				var cell = section[indexPath.Row].GetCell(tableView);
+				cell.DetailTextLabel.Text = section[indexPath.Row].Summary();
+				return cell;
+			}
+
+			public override void RowSelected(UITableView tableView, NSIndexPath indexPath)
+			{
+				section[indexPath.Row].Selected(null, tableView, indexPath);
+			}
 		}
 	}
 }

@@ -90,6 +90,14 @@ namespace WelmeBex.Mobile.Applications
 		}
 	}
 
+	/// <summary>
+	/// A radio row in the app's style.
+	/// </summary>
+	public class StyledRadioElement : RadioElement
+	{
+		public StyledRadioElement(string caption) : base(caption) { }
+	}
+
 	public class StyledEntryElement : EntryElement { }
 
 	public class TimeEntryElement : EntryElement { }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using WelmeBex.Utilities.FileManagement;
@@ -37,6 +39,40 @@ namespace WelmeBex.Utilities.Logging
 
 		public string FileName => Path.GetFileName(FilePath);
 
-		public object LoggedInstances() { throw new System.NotImplementedException(); }
+		public AccelerometerReadings LoggedInstances() => AccelerometerReadings.FromCSV(File.ReadAllLines(FilePath));
+	}
+
+	/// <summary>
+	/// The lines of a CSV data log: a header "Time,Latitude,Longitude," then one column per logged
+	/// item ("Engine RPM (rpm)"); empty cells are values not known.
+	/// </summary>
+	public class AccelerometerReadings : List<LoggedInstance>
+	{
+		public string[] Columns { get; private set; } = new string[0];
+
+		public bool HasPositions => this.Any(i => i.Latitude != null && i.Longitude != null);
+
+		public static AccelerometerReadings FromCSV(string[] lines)
+		{
+			var readings = new AccelerometerReadings();
+			if (lines.Length == 0) return readings;
+			readings.Columns = lines[0].Split(',').Skip(3).ToArray();
+			Func<string, double?> value = c => c.Length == 0 ? (double?)null : double.Parse(c, CultureInfo.InvariantCulture);
+			foreach (var cells in lines.Skip(1).Where(l => l.Length > 0).Select(l => l.Split(',')))
+				readings.Add(new LoggedInstance
+				{
+					Latitude = value(cells[1]),
+					Longitude = value(cells[2]),
+					Values = cells.Skip(3).Select(value).ToArray()
+				});
+			return readings;
+		}
+	}
+
+	public class LoggedInstance
+	{
+		public double? Latitude { get; set; }
+		public double? Longitude { get; set; }
+		public double?[] Values { get; set; }
 	}
 }

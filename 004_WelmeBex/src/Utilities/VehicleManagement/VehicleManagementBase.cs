@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Utilities.VehicleManagement
 {
@@ -13,6 +14,11 @@ namespace WelmeBex.Utilities.VehicleManagement
 		public VehicleManagementBase()
 		{
 			Current = this;
+			// No VIN is read yet: a connection makes a vehicle of unknown VIN the active one when none is.
+			OBD2Device.Current.StateChanged += (sender, e) =>
+			{
+				if (e.CurrentStatus == ConnectionStatus.Connected && Current == this && ActiveVehicle == null) ActiveVehicle = new Vehicle(string.Empty);
+			};
 		}
 
 		public static VehicleManagementBase Current { get; private set; }

@@ -1,6 +1,7 @@
 using System;
 using MonoTouch.Dialog;
 using UIKit;
+using WelmeBex.Mobile.Applications.Constants;
 using WelmeBex.Utilities.Logging;
 using WelmeBex.Utilities.VehicleManagement;
 
@@ -15,7 +16,19 @@ namespace WelmeBex.Mobile.Applications.Logs
 
 		private static VehicleManagementBase instance => VehicleManagementBase.Current;
 
+		/// <summary>
+		/// The Data Logs loaded last, the one on the screen: a finished log joins its list.
+		/// </summary>
+		private static DataLogsView loaded;
+
 		private RootElement[] roots;
+
+		private Section recordedLogs;
+
+		static DataLogsView()
+		{
+			CSVLogRecorder.LogCreated += file => loaded?.recordedLogs.Add(new DataLogElement(file));
+		}
 
 		private partial class DataLogsDetailView
 		{
@@ -23,6 +36,7 @@ namespace WelmeBex.Mobile.Applications.Logs
 			{
 				CSVLogFile = csvLogFile;
 				Details = details;
+				NavigationItem.RightBarButtonItem = new UIBarButtonItem(UIBarButtonSystemItem.Trash, (sender, e) => DeleteFiles());
 			}
 
 			public CSVLogFile CSVLogFile { get; private set; }
@@ -41,9 +55,14 @@ namespace WelmeBex.Mobile.Applications.Logs
 				NavigationItem.HidesBackButton = true;
 			}
 
+			/// <summary>
+			/// An e-mail with the global log files attached.
+			/// </summary>
 			private void GlobalFilesTapped(Action<object, EventArgs> done, string[] globalLogFiles)
 			{
-				throw new NotImplementedException();
+				var mail = ShareLogsViaEmail.Compose(Strings.DirectoryView_EmailGlobalLogFilesText, Details, globalLogFiles);
+				mail.Finished += (sender, e) => { mail.DismissViewController(true, null); done(sender, e); };
+				PresentViewController(mail, true, null);
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CoreGraphics;
 using Foundation;
 using MonoTouch.Dialog;
@@ -23,10 +24,12 @@ namespace WelmeBex.Mobile.Applications.Logs
 			var sections = new List<Section> ();
 			
 			// One root element is built for each target vehicle VIN; an empty VIN list gives no
-			// roots, and createRoot then indexes roots[0].
+			// roots.
 			roots = new RootElement[CSVLogging.targetVehicleVINs.Length];
-			// The handler is added on every load and never removed in the code shown, so reloading
-			// the view would subscribe it again.
+			// Only the view loaded last is on the screen: the one loaded before (or this one, when it
+			// reloads) stops listening first.
+			if (loaded != null) instance.ActiveVehicleChanged -= loaded.activeVehicleChanged;
+			loaded = this;
 			instance.ActiveVehicleChanged += activeVehicleChanged;
 			for (var i = 0; i < roots.Length; i++)
 			{
@@ -34,6 +37,7 @@ namespace WelmeBex.Mobile.Applications.Logs
 				sections.Add(new Section { r });
 				roots[i] = r;
 			}
+			if (instance.ActiveVehicle != null) activeVehicleChanged(this, null);
 			
 			
 			// Each recorded log becomes one row in a single section placed after the per-vehicle
@@ -41,6 +45,8 @@ namespace WelmeBex.Mobile.Applications.Logs
 			var file = CSVLogging.GetRecordedDataLogs();
 			
 			var sec = new Section(Strings.RecordedDataLogs);
+			sec.Add(new DataLogHeaderElement());
+			recordedLogs = sec;
 			
 			foreach (var f in file)
 			{
@@ -77,10 +83,11 @@ namespace WelmeBex.Mobile.Applications.Logs
 		}
 		
 		/// <summary>
-		/// Only roots[0] is regenerated, whichever vehicle changed.
+		/// Only roots[0] is regenerated, whichever vehicle changed; with no roots there is none.
 		/// </summary>
 		private void createRoot(Vehicle vehicle)
 		{
+			if (roots.Length == 0) return;
 			var instance = new BeginRecordingController(vehicle);
 			instance.GenerateRoot(roots[0]);
 			// A change of units rebuilds the root on the main thread, because the event may arrive
@@ -117,6 +124,13 @@ namespace WelmeBex.Mobile.Applications.Logs
 		/// </summary>
 		private class DataLogHeaderElement : CellStyledStringElement, IDeletable
 		{
+			public DataLogHeaderElement() : base("Save Readings")
+			{
+				Tapped += saveReadings;
+				// Deleting the header deletes every log listed under it.
+				DeleteFiles = () => { foreach (var log in ((Section)Parent).Elements.OfType<DataLogElement>().ToList()) log.DeleteFiles(); };
+			}
+			
 			private void saveReadings()
 			{
 				var su = new SaveReadingsUI(base.DeleteFiles);
@@ -135,6 +149,10 @@ namespace WelmeBex.Mobile.Applications.Logs
 			{
 				CSVLogFile = csvLogFile;
 				Caption = csvLogFile.FileName;
+				Details = string.Format("Data log {0}, recorded {1:g}", csvLogFile.FileName, File.GetLastWriteTime(csvLogFile.FilePath));
+				Tapped += HandleTapped;
+				// Deleting removes the log's file and its row.
+				DeleteFiles = () => { File.Delete(csvLogFile.FilePath); ((Section)Parent).Remove(this); };
 			}
 			
 			public CSVLogFile CSVLogFile { get; private set; }
@@ -180,7 +198,8 @@ namespace WelmeBex.Mobile.Applications.Logs
 				leftButton.SetImage(image, UIControlState.Normal);
 				leftButton.TouchUpInside += (sender, e) =>
 				{
-					this.NavigationController.PopViewController(true);
+					// As the first screen of its navigation it closes instead.
+					if (this.NavigationController.PopViewController(true) == null) this.DismissViewController(true, null);
 				};
 				
 				

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using UIKit;
+using WelmeBex.Mobile.Applications;
+using Xunit;
+
+namespace WelmeBex.Tests
+{
+	public class DataLogsTests : ScreenTest
+	{
+		private string Logs => Path.Combine(Home, "Documents", "Logs");
+
+		private void WriteLog(string name, params string[] rows)
+		{
+			Directory.CreateDirectory(Logs);
+			File.WriteAllLines(Path.Combine(Logs, name), new[] { "Time,Latitude,Longitude,Engine RPM (rpm)" }.Concat(rows));
+		}
+
+		public override void Dispose()
+		{
+			Environment.SetEnvironmentVariable("SIMULATED_LOCATION_ROUTE", null);
+			base.Dispose();
+		}
+
+		[Fact]
+		public void TheListHasARowPerLogAndARootOnlyForAKnownVehicle()
+		{
+			WriteLog("a.csv");
+			WriteLog("b.csv");
+			Start();
+			var list = Screen.Text;
+			Assert.Contains("] a.csv\n", list);
+			Assert.Contains("] b.csv\n", list);
+			StartAdapter();
+			Connect();
+			Assert.DoesNotContain("Select a Data Log", Screen.Text);
+			Assert.Contains("] Select a Data Log: >", Tap("Data Logs"));
+		}
+
+		[Fact]
+		public void RecordingWritesAHeaderAndALinePerPollOfTheChosenItems()
+		{
+			File.WriteAllLines(Path.Combine(Home, "route.txt"), new[] { "52.520000,13.405000" });
+			Environment.SetEnvironmentVariable("SIMULATED_LOCATION_ROUTE", Path.Combine(Home, "route.txt"));
+			Start();
+			Preferences.SetPreference(AppPreferences.DataLogging_LoggedItems, "Vehicle Speed,Engine RPM");
+			StartAdapter();
+			Connect();
+			Tap("Data Logs");
+			Tap("Select a Data Log");
+			Assert.Contains("Recording ", Tap("Start Recording"));
+			var file = Directory.GetFiles(Logs).Single();
+			Assert.True(Screen.WaitFor(s => File.ReadAllLines(file).Length > 3), Screen.Text);
+			Tap("Stop Recording");
+			var lines = File.ReadAllLines(file);
+			Assert.Equal("Time,Latitude,Longitude,Vehicle Speed (km/h),Engine RPM (rpm)", lines[0]);
+			Assert.All(lines.Skip(1), l => Assert.EndsWith(",52.520000,13.405000,50,1726", l));
+			Assert.Contains("] " + Path.GetFileName(file) + "\n", Screen.Do("back"));
+		}
+
+		[Fact]
+		public void SavedReadingsShareByEmailAndTheLastLogDeletes()
+		{
+			Start();
+			StartAdapter();
+			Connect();
+			Tap("Save Readings");
+			Tap("Save");
+			Assert.True(Screen.WaitFor(s => s.Contains(".csv\n")), Screen.Text);
+			var file = Path.GetFileName(Directory.GetFiles(Logs).Single());
+			Assert.Equal(2, File.ReadAllLines(Path.Combine(Logs, file)).Length);
+			Tap(file);
+			Tap("Share");
+			var mail = Tap("Log E-mail");
+			Assert.Contains("Subject: Log Email\n", mail);
+			Assert.Contains("Attachment: " + file + "\n", mail);
+			Assert.DoesNotContain("** Mail **", Tap("Send"));
+			Tap("Done");
+			var list = Tap("Trash");
+			Assert.DoesNotContain(".csv", list);
+			Assert.Contains("] Save Readings\n", list);
+			Assert.Empty(Directory.GetFiles(Logs));
+		}
+
+		[Fact]
+		public void ALogOpensOnTheMapsPageWithItsPathColouredInTheItemsRange()
+		{
+			WriteLog("drive.csv", "2024-05-01 10:00:00.000,52.520000,13.405000,0", "2024-05-01 10:00:01.000,52.520300,13.405200,9000");
+			Start();
+			Tap("drive.csv");
+			var map = Tap("Open in Maps");
+			Assert.Contains("== Maps ==", map);
+			Assert.Contains("] drive.csv: (selected)\n", map);
+			Assert.Contains("Path of 2 points, coloured by Engine RPM (rpm):\n(0, 368) #00007F\n(149, 0) #7F0000\n", map);
+		}
+
+		[Fact]
+		public void ALogWithoutPositionsSaysSo()
+		{
+			WriteLog("garage.csv", "2024-05-01 10:00:00.000,,,800");
+			Start();
+			Tap("garage.csv");
+			Assert.Contains("This log has no positions.", Tap("Open in Overlay View"));
+		}
+	}
+}
