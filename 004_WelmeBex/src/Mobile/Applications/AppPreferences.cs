@@ -9,6 +9,11 @@ namespace WelmeBex.Mobile.Applications
 		public const string Dashboard_GaugeSmoothing = "DashboardGaugeSmoothing";
 
 		/// <summary>
+		/// The names of the loggable items that a data log records, comma separated.
+		/// </summary>
+		public const string DataLogging_LoggedItems = "DataLoggingItems";
+
+		/// <summary>
 		/// Whether an import replaces the preferences that are already set.
 		/// </summary>
 		public static bool OverwriteExistingSettings
