@@ -53,7 +53,8 @@ namespace WelmeBex.OBD2
 
 	/// <summary>
 	/// Reads an ELM327 answer. A line that starts with a three-digit CAN header names its ECU (the
-	/// length byte after it is dropped); other lines are numbered in order.
+	/// length byte after it is dropped); other lines are numbered in order. A segment number ("0:",
+	/// the CAN form without headers) is dropped.
 	/// </summary>
 	public static class ObdAnswer
 	{
@@ -68,6 +69,7 @@ namespace WelmeBex.OBD2
 			foreach (var line in lines)
 			{
 				var tokens = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+				if (tokens.Count > 0 && tokens[0].EndsWith(":")) tokens.RemoveAt(0);
 				var ecu = new EcuId((result.Count + 1).ToString(CultureInfo.InvariantCulture));
 				if (tokens.Count > 2 && tokens[0].Length == 3)
 				{

@@ -1,5 +1,6 @@
 using Foundation;
 using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.Mobile.Applications.Constants;
 using WelmeBex.Resources.General;
 using UIKit;
 
@@ -22,11 +23,18 @@ namespace WelmeBex.Mobile.Applications.Controllers
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public MonitorsViewController()
 		{
+			Title = Strings.Monitor;
+			monitorTests = new MonitorTestsView();
+			oxygenSensors = new OxygenSensorsView();
+			onboardTests = new OnBoardTestsView();
+			vehicleInformation = new VehicleInformationView();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void ViewDidLoad()
 		{
+			base.ViewDidLoad();
+			ViewControllers = new[] { monitorTests, oxygenSensors, onboardTests, vehicleInformation };
 		}
 
 		/// <summary>
@@ -36,11 +44,13 @@ namespace WelmeBex.Mobile.Applications.Controllers
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddContentsButton(UIBarButtonItem button)
 		{
+			NavigationItem.RightBarButtonItem = button;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void RemoveContentsButton()
 		{
+			NavigationItem.RightBarButtonItem = null;
 		}
 	}
 }
