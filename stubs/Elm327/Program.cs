@@ -100,8 +100,9 @@ public class Elm327Adapter
         Reload();
         if (request == "04")
         {
-            codesCleared = true;
-            return vehicle.TryGetValue("04", out string[] cleared) ? cleared : new[] { "44" };
+            string[] cleared = vehicle.TryGetValue("04", out string[] answer) ? answer : new[] { "44" };
+            codesCleared |= cleared[0].StartsWith("44");
+            return cleared;
         }
         if (codesCleared && request == "03") return new[] { "43 00" };
         if (codesCleared && request == "07") return new[] { "47 00" };

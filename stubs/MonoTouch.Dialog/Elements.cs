@@ -174,7 +174,7 @@ namespace MonoTouch.Dialog
 			OnSelected?.Invoke(this, EventArgs.Empty);
 			base.Selected(dvc, tableView, indexPath);
 			if (root != null && root.PopOnRadioSelection && dvc?.NavigationController?.TopViewController == dvc && dvc.NavigationController.ViewControllers.Length > 1)
-				dvc.NavigationController.PopViewController(true);
+				dvc.DeactivateController(true);
 		}
 	}
 

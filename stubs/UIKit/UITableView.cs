@@ -82,6 +82,7 @@ namespace UIKit
 		public UITableViewCell CellAt(NSIndexPath indexPath) => Source?.GetCell(this, indexPath);
 		public NSIndexPath IndexPathForSelectedRow => null;
 		public void RegisterClassForCellReuse(Type cellType, string reuseIdentifier) { }
+		public void RegisterNibForCellReuse(UINib nib, NSString reuseIdentifier) { }
 
 		internal override void Render(Screen s)
 		{

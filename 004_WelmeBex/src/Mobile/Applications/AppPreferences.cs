@@ -15,5 +15,12 @@ namespace WelmeBex.Mobile.Applications
 			get { return Preferences.GetPreference("OverwriteExistingSettings", "False") == "True"; }
 			set { Preferences.SetPreference("OverwriteExistingSettings", value.ToString()); }
 		}
+
+		public static bool DiagnosticReport_DiagnosticReportOverride => Preferences.GetPreference("DiagnosticReport_DiagnosticReportOverride", "False") == "True";
+
+		/// <summary>
+		/// The report profile the user tests most; the report picker selects its reports first.
+		/// </summary>
+		public static string DiagnosticReport_PreferredReportProfile => Preferences.GetPreference("DiagnosticReport_PreferredReportProfile", null);
 	}
 }

@@ -54,6 +54,14 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
+		/// Puts the scan tool's connection state on the screen's navigation bar.
+		/// </summary>
+		public static void CreateScanToolElement(UIViewController controller)
+		{
+			controller.NavigationItem.RightBarButtonItem = new UIBarButtonItem(new ConnectDisconnectUIButton(WelmeBex.OBD2.OBD2Device.Current.State == WelmeBex.OBD2.ConnectionStatus.Connecting));
+		}
+
+		/// <summary>
 		/// Stores what the screen shows; preference pages save when they leave the screen.
 		/// </summary>
 		public virtual void SavePreferences() { }

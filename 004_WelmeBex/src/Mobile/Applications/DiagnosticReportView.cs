@@ -98,10 +98,12 @@ namespace WelmeBex.Mobile.Applications
         UpdateControls(new Action(
           delegate
           {
+            storedVehicles.Clear();
             foreach (StoredVehicleDataItem di in vehicleDataItems)
             {
               HtmlStyledStringElement tileElement = new HtmlStyledStringElement(di.VehicleItemId);
               di.UpdateGridTile(tileElement);
+              storedVehicles.Add(tileElement);
             }
           }
         ));
@@ -150,7 +152,7 @@ namespace WelmeBex.Mobile.Applications
       List<StoredVehicleDataItemRadioElement> radioElements =
         new List<StoredVehicleDataItemRadioElement>();
       DialogViewController dvc = new DialogViewController(
-        null
+        new RootElement("Previous Reports")
         ) { Autorotate = true };
       BaseDialogViewController.CreateScanToolElement(dvc);
 
@@ -175,8 +177,9 @@ namespace WelmeBex.Mobile.Applications
         FullScreenMessageDisplayHandler.DisplayMessage("No Diagnostic Reports Found", "No Diagnostic Reports have been collected. Go to the Diagnostic Report Page to collect a Diagnostic Report", "SEE DIAGNOSTIC REPORTS", "CANCEL", moreMessageHandler);
         return;
       }
-      RadioSelectionGroup rsg = new RadioSelectionGroup(0);
+      RadioSelectionGroup rsg = new RadioSelectionGroup(-1);
       rsg.Elements.AddRange(radioElements);
+      dvc.Root.Group = rsg;
       string pp = AppPreferences.DiagnosticReport_PreferredReportProfile;
       Section s = new Section("Previous Reports", "Please select a previous report");
       // Every row matching the preferred profile selects itself and sets the footer, so with
@@ -304,11 +307,12 @@ namespace WelmeBex.Mobile.Applications
           case DiagnosticItemState.Pending:
             ImageName = @"resources/Diagnostic_Report_Contents/pending.png";
             AccessoryView = null;
-            // String items in Pending get an info accessory and a tap handler; Checking removes
-            // the handler so it cannot be attached twice.
-            if (Item is string)
+            // Rows still carrying their item type get an info accessory and a tap handler,
+            // attached once however often the row turns pending; Checking removes it.
+            if (Item is int)
             {
               AccessoryView = AccessoryViews.GetInformationAccessoryView();
+              Tapped -= HandleAccessoryTapped;
               Tapped += HandleAccessoryTapped;
             }
             break;

@@ -70,6 +70,24 @@ namespace WelmeBex.Mobile.Applications
 	}
 
 	/// <summary>
+	/// A radio row with accessory descriptors that can carry the action that deletes its files.
+	/// </summary>
+	public class StyledRadioElement : RadioElement
+	{
+		public System.Collections.Generic.List<UITableViewCellAccessory> Descriptors { get; set; }
+		public Action DeleteFiles { get; set; }
+
+		public bool CanDelete => DeleteFiles != null;
+
+		public bool Delete()
+		{
+			if (DeleteFiles == null) return false;
+			DeleteFiles();
+			return true;
+		}
+	}
+
+	/// <summary>
 	/// A switch row whose option can be set without raising its change, and hidden.
 	/// </summary>
 	public class StyledBooleanElement : BooleanElement

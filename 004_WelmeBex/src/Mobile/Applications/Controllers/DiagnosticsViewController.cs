@@ -2,6 +2,7 @@ using Foundation;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Resources.General;
 using UIKit;
+using WelmeBex.Shared.Controllers;
 
 namespace WelmeBex.Mobile.Applications.Controllers
 {
@@ -24,11 +25,18 @@ namespace WelmeBex.Mobile.Applications.Controllers
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DiagnosticsViewController()
 		{
+			Title = "Diagnostics";
+			troubleCodes = new TroubleCodesView { TabBarItem = new UITabBarItem("Trouble Codes", ImageLoader.Tabs.Diagnostics.TroubleCodes, ImageLoader.Tabs.Diagnostics.TroubleCodesSelected) };
+			freezeFrame = new FreezeFrameView { TabBarItem = new UITabBarItem("Freeze Frame", ImageLoader.Tabs.Diagnostics.FreezeFrame, ImageLoader.Tabs.Diagnostics.FreezeFrameSelected) };
+			pidGrid = new PIDGridViewController { TabBarItem = new UITabBarItem("PID Grid", ImageLoader.Tabs.Diagnostics.PIDGrid, ImageLoader.Tabs.Diagnostics.PIDGridSelected) };
+			diagnosticReport = new DiagnosticReportView { TabBarItem = new UITabBarItem("Diagnostic Report", ImageLoader.Tabs.Diagnostics.DiagnosticReport, ImageLoader.Tabs.Diagnostics.DiagnosticReportSelected) };
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void ViewDidLoad()
 		{
+			base.ViewDidLoad();
+			ViewControllers = new[] { troubleCodes, freezeFrame, pidGrid, diagnosticReport };
 		}
 
 		/// <summary>
@@ -38,11 +46,13 @@ namespace WelmeBex.Mobile.Applications.Controllers
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddContentsButton(UIBarButtonItem button)
 		{
+			NavigationItem.LeftBarButtonItem = button;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void RemoveContentsButton()
 		{
+			NavigationItem.LeftBarButtonItem = null;
 		}
 	}
 }

@@ -1,7 +1,8 @@
 namespace WelmeBex.Mobile.Applications.Diagnostics
 {
     /// <summary>
-    /// The state of a report item, matching the report status images.
+    /// The state of a report item, matching the report status images (the view names them by its
+    /// own steps: pending, checking, error, completed).
     /// </summary>
     enum DiagnosticItemState
     {
@@ -9,6 +10,8 @@ namespace WelmeBex.Mobile.Applications.Diagnostics
         NotAvailable,
         InProgress,
         Available,
-        NotSupported
+        NotSupported,
+        InfoRequested,
+        Pending = Unknown, Checking = InProgress, Error = NotAvailable, Completed = Available
     }
 }
