@@ -184,6 +184,8 @@ namespace JaldeVel
 
 		public event Action OnConnected;
 		public event Action OnDisconnected;
+		// The answer to a property (an OBD request) and the property.
+		public event Action<string, string> OnUpdatedValue;
 
 		public override void DeviceManagerDidConnectDevice (VNLDeviceManager deviceManager, VNLDevice device)
 		{
@@ -198,6 +200,12 @@ namespace JaldeVel
 		public override void DeviceManagerFailedToConnectDevice (VNLDeviceManager deviceManager, VNLDevice device, NSError error)
 		{
 			OnDisconnected?.Invoke ();
+		}
+
+		[Export ("device:updatedValue:forProperty:")]
+		public new void DeviceUpdatedValue (VNLDevice device, NSObject value, string property)
+		{
+			OnUpdatedValue?.Invoke (value?.ToString (), property);
 		}
 	}
 }

@@ -5,7 +5,7 @@ using Foundation;
 
 namespace GarleLor
 {
-	public enum ALAuthStatus : long { Valid }
+	public enum ALAuthStatus : long { Valid, Invalid }
 
 	public class ALGarleLor : NSObject { }
 	public class ALAuthorization : NSObject { }

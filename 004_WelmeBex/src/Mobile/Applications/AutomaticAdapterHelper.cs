@@ -78,13 +78,25 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
+		/// Opens the session on the attached accessory: the SDK tells the authorisation status, then
+		/// hands over the session once the app is authenticated, through the callbacks given here.
+		/// </summary>
+		public void BeginConnectToAdapter()
+		{
+			connectEvent = new ManualResetEvent(false);
+			eaSession = null;
+			accessory = IsAutomaticAdapterAccessoryConnected ? EAAccessoryManager.SharedAccessoryManager.ConnectedAccessories[0] : null;
+			ALAccessory.SharedALAccessory.OpenSession(accessory, ClientID, OnALAccessoryOnAuthorizationStatus, OnALAccessoryOnAppAuthenticated);
+		}
+
+		/// <summary>
 		/// Blocks the caller until the event is signalled or the timeout passes (default 30 s). The
 		/// cancel flag is cleared first so an earlier cancel does not carry over.
 		/// </summary>
 		public void WaitForConnect(int timeout = 30000)
 		{
 			connectingCanceled = false;
-			connectEvent.WaitOne(timeout);
+			connectEvent?.WaitOne(timeout);
 			disposeConnectEventIfTimeout ();
 		}
 
@@ -142,6 +154,8 @@ namespace WelmeBex.Mobile.Applications
 		{
 			Console.WriteLine ("OnALAccessoryOnAppAuthenticated -->");
 			Console.WriteLine("greeting:" + greeting);
+			Instance.eaSession = session;
+			Instance.signalMutex ();
 			Console.WriteLine ("<-- OnALAccessoryOnAppAuthenticated");
 		}
 

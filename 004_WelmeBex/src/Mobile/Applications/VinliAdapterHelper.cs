@@ -3,7 +3,6 @@ using System.Threading;
 using JaldeVel;
 using Foundation;
 using UIKit;
-using Security;
 using WelmeBex.OBD2;
 using WelmeBex.Utilities;
 using WelmeBex.Contexts;
@@ -61,6 +60,7 @@ namespace WelmeBex.Mobile.Applications
         {
             // The login screen is built and presented on the main thread, whatever thread calls
             // this.
+            connectEvent = new ManualResetEvent(false);
             InvokeOnMainThread(showUserLogin);
         }
 
@@ -95,12 +95,13 @@ namespace WelmeBex.Mobile.Applications
         /// </summary>
         public void WaitForConnect(int timeout = 120000)
         {
-            connectEvent.WaitOne(timeout);
+            connectEvent?.WaitOne(timeout);
             disposeConnectEventIfTimeout();
         }
 
         private void disposeConnectEventIfTimeout()
         {
+            lock (this)
             if (connectEvent != null)
             {
                 connectEvent.WaitOne(millisecondsTimeout: 1);
@@ -119,7 +120,7 @@ namespace WelmeBex.Mobile.Applications
                 {
                     return;
                 }
-                signalMutex();
+                signalMutexSafe();
             }
             else
             {
@@ -144,7 +145,7 @@ namespace WelmeBex.Mobile.Applications
                     // The session is marked active before the waiter is released, so
                     // WaitForConnect callers see it set.
                     IsSessionActive = true;
-                    signalMutex();
+                    signalMutexSafe();
                 };
             deviceObserver.OnDisconnected += () =>
                 {
@@ -163,14 +164,14 @@ namespace WelmeBex.Mobile.Applications
                             {
                             if (hasScanToolStartedOrSavedData)
                             {
-										var alert = UIAlertController.Create("Error", "Conecction is offline", UIAlertControllerStyle.Alert);
-										alert.AddAction(UIAlertAction.Create("AlertOk", UIAlertActionStyle.Default, null));
+										var alert = UIAlertController.Create("Error", "Connection is offline", UIAlertControllerStyle.Alert);
+										alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
 										MainApplicationActivity.GetCurrentViewController().PresentViewController(alert, true, null);
                             }
                             else
                             {
-                                    var alert = UIAlertController.Create("Error", "Conecction is offline", UIAlertControllerStyle.Alert);
-                                    alert.AddAction(UIAlertAction.Create("AlertOk", UIAlertActionStyle.Default, null));
+                                    var alert = UIAlertController.Create("Error", "Connection is offline", UIAlertControllerStyle.Alert);
+                                    alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
                                     MainApplicationActivity.GetCurrentViewController().PresentViewController(alert, true, null);
                             }
                             });
@@ -188,7 +189,9 @@ namespace WelmeBex.Mobile.Applications
         private void signalMutexSafe()
         {
             // Needed because the event is nulled after the first signal or a timeout. signalMutex
-            // itself does not check for null.
+            // itself does not check for null. The lock keeps the check and the signal together
+            // against the other threads that signal or dispose.
+            lock (this)
             if (connectEvent != null)
             {
                 signalMutex();

@@ -1,0 +1,9 @@
+namespace WelmeBex.Mobile.Applications.iOS.WatchKit
+{
+	/// <summary>
+	/// A response to a watch request.
+	/// </summary>
+	public class WatchKitResponse
+	{
+	}
+}
