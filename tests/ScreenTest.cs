@@ -7,6 +7,7 @@ using UIKit;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities.VehicleManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -94,7 +95,7 @@ namespace WelmeBex.Tests
 		{
 			PointAtAdapter(Adapter.Port);
 			Tap("Connect");
-			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n") && VehicleManagementBase.Current.ActiveVehicle != null), Screen.Text);
 		}
 
 		public virtual void Dispose()

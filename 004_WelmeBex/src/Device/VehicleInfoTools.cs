@@ -52,9 +52,7 @@ namespace WelmeBex.Device
 		/// </summary>
 		public static void Read()
 		{
-			VIN = EngineType = null;
-			var lines = OBD2Device.Current.Query("0902").Where(l => l.Bytes.Length > 3 && l.Bytes[0] == 0x49);
-			var vin = new string(lines.SelectMany(l => l.Bytes.Skip(3)).Where(b => b > 0x20 && b < 0x7F).Select(b => (char)b).ToArray());
+			var vin = DiagnosticAnswers.Identification(OBD2Device.Current.Query("0902"), 2);
 			VIN = vin.Length == 0 ? null : vin;
 			var status = OBD2Device.Current.Query("0101").FirstOrDefault(l => l.Bytes.Length > 3 && l.Bytes[0] == 0x41);
 			EngineType = status == null ? null : (status.Bytes[3] & 0x08) != 0 ? "Compression ignition" : "Spark ignition";

@@ -38,8 +38,10 @@ namespace WelmeBex.OBD2
 				lock (gate) { linkDropped = true; Monitor.PulseAll(gate); }
 			};
 			deviceManager.DeviceObserver = deviceObserver;
-			deviceManager.ScanForDevices();
+			// Current is set before the scan, whose device may connect and release the waiting
+			// connection at once.
 			Current = this;
+			deviceManager.ScanForDevices();
 		}
 
 		/// <summary>

@@ -138,7 +138,7 @@ namespace WelmeBex.Mobile.Applications
             {
                 deviceManager.stm_storeAccessTokenInKeychain(true, KeyChainAccessTokenKey);
             }
-            deviceObserver = new VNLDeviceObserver(VinliAdapterHelper.ClientID);
+            var observer = deviceObserver = new VNLDeviceObserver(VinliAdapterHelper.ClientID);
             deviceObserver.OnConnected += () =>
                 {
                     Console.WriteLine("OnConnected:");
@@ -150,6 +150,9 @@ namespace WelmeBex.Mobile.Applications
             deviceObserver.OnDisconnected += () =>
                 {
                     Console.WriteLine("OnDisconnected:");
+                    // A device of an earlier session is no longer this helper's concern.
+                    if (observer != deviceObserver)
+                        return;
                     // Captured before the alert is dispatched, so it reflects the scan tool at the
                     // moment of disconnect.
                     bool hasScanToolStartedOrSavedData = 

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
+using Foundation;
+using WelmeBex.Device;
 using WelmeBex.OBD2;
 
 namespace WelmeBex.Utilities.VehicleManagement
@@ -14,10 +17,18 @@ namespace WelmeBex.Utilities.VehicleManagement
 		public VehicleManagementBase()
 		{
 			Current = this;
-			// No VIN is read yet: a connection makes a vehicle of unknown VIN the active one when none is.
+			// The connected vehicle, known by the VIN it reports (empty when it reports none), becomes
+			// the active one.
 			OBD2Device.Current.StateChanged += (sender, e) =>
 			{
-				if (e.CurrentStatus == ConnectionStatus.Connected && Current == this && ActiveVehicle == null) ActiveVehicle = new Vehicle(string.Empty);
+				if (e.CurrentStatus != ConnectionStatus.Connected || Current != this) return;
+				ThreadPool.QueueUserWorkItem(_ =>
+				{
+					var vin = string.Empty;
+					try { VehicleInfoTools.Read(); vin = VehicleInfoTools.VIN ?? vin; }
+					catch (Exception) { }
+					MainThread.Post(() => { if (Current == this) ActiveVehicle = Vehicles.Find(v => v.VIN == vin) ?? new Vehicle(vin); });
+				});
 			};
 		}
 
