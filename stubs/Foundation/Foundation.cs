@@ -187,6 +187,7 @@ namespace Foundation
 		public float FloatForKey(string defaultName) => (float)DoubleForKey(defaultName);
 		public NSObject ValueForKey(NSString key) => Get(key) is string s ? new NSString(s) : null;
 		public NSObject this[string key] => ValueForKey(new NSString(key));
+		public NSDictionary ToDictionary() { var d = new NSDictionary(); lock (values) foreach (var kv in values) d[kv.Key] = new NSString(kv.Value); return d; }
 	}
 
 	public enum NSSearchPathDirectory { DocumentDirectory = 9, LibraryDirectory = 5, CachesDirectory = 13 }

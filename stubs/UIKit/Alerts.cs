@@ -108,6 +108,7 @@ namespace UIKit
 		}
 		void Click(int index)
 		{
+			var h = host; host = null; h?.DismissViewController(false, null); // gone before its handlers run, as on iOS
 			Delegate?.Clicked(this, index);
 			Clicked?.Invoke(this, new UIButtonEventArgs(index));
 			DismissWithClickedButtonIndex(index, true);

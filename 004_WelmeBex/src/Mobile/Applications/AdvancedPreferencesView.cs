@@ -26,6 +26,13 @@ namespace WelmeBex.Mobile.Applications
       AdvancedPreferencesHandlers.Save();
     }
 
+    protected override RootElement CreatePreferencesRoot()
+    {
+      var root = AdvancedPreferencesHandlers.CreateRoot();
+      AdvancedPreferencesHandlers.DisableJ1850SafeMode.ValueChanged += DisableJ1850SafeModeElement_ValueChanged;
+      return root;
+    }
+
     void DisableJ1850SafeModeElement_ValueChanged(object sender, EventArgs e)
     {
       BooleanElement disableJ1850SafeModeElement = sender as BooleanElement;

@@ -2,12 +2,14 @@
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
 using System.Threading.Tasks;
+using Dropbox;
 using Foundation;
 using UIKit;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities;
 using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications
@@ -30,6 +32,13 @@ namespace WelmeBex.Mobile.Applications
 		public static AppDelegate Singleton => Instance;
 
 		/// <summary>
+		/// The app's Dropbox account link; the app's own key and secret are set when it is registered.
+		/// </summary>
+		public static DropboxSession DropboxSession { get; private set; }
+
+		private const string DropboxAppKey = "YOUR_DROPBOX_APP_KEY", DropboxAppSecret = "YOUR_DROPBOX_APP_SECRET";
+
+		/// <summary>
 		/// The navigation controller of the detail pane, which screens present from.
 		/// </summary>
 		public UINavigationController NavigationController => ((UISplitViewController)Window.RootViewController).ViewControllers[1] as UINavigationController;
@@ -44,12 +53,30 @@ namespace WelmeBex.Mobile.Applications
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
 			Instance = this;
-			new VehicleManagementBase();
+			DropboxSession = new DropboxSession(DropboxAppKey, DropboxAppSecret);
+			if (DropboxSession.IsLinked) syncToDropbox();
+			new Components.VehicleManagement();
 			Window = new UIWindow(UIScreen.MainScreen.Bounds);
 			Window.RootViewController = new MainViewControlleriPad();
 			Window.MakeKeyAndVisible();
 			startConnectionLayer();
 			return true;
+		}
+
+		/// <summary>
+		/// Dropbox comes back to the app here once an account is linked; the CSV logs are synced then.
+		/// </summary>
+		public override bool OpenUrl(UIApplication app, NSUrl url, NSDictionary options)
+		{
+			if (!url.AbsoluteString.StartsWith("db-" + DropboxAppKey + ":") || !DropboxSession.IsLinked) return false;
+			syncToDropbox();
+			return true;
+		}
+
+		private static void syncToDropbox()
+		{
+			try { new DropboxDataSync().RunSynchronization(); }
+			catch (Exception ex) { Logger.Log(ex.Message, Logger.LogItemType.Error); }
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System;
 using CoreGraphics;
 using MonoTouch.Dialog;
 using UIKit;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -57,6 +58,24 @@ namespace WelmeBex.Mobile.Applications
 		/// Stores what the screen shows; preference pages save when they leave the screen.
 		/// </summary>
 		public virtual void SavePreferences() { }
+
+		/// <summary>
+		/// Puts the scan tool's connection state at the top of the screen's dialog; tapping it connects.
+		/// </summary>
+		public static void CreateScanToolElement(UIViewController controller)
+		{
+			var root = (controller as DialogViewController)?.Root;
+			if (root == null) return;
+			if (root.Count > 0 && root[0].Caption == "Scan Tool") root.RemoveAt(0);
+			root.Insert(0, new Section("Scan Tool") { new ScanToolElement() });
+		}
+
+		private class ScanToolElement : StyledStringElement
+		{
+			public ScanToolElement() : base("Connection", () => { if (OBD2Device.Current.State == ConnectionStatus.Disconnected) OBD2Device.BeginReceivingData(); }) { }
+
+			public override string Summary() => OBD2Device.Current.State.ToString();
+		}
 
 		/// <summary>
 		/// The table fills the view above the toolbar.

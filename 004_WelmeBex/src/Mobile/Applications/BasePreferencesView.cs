@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using MonoTouch.Dialog;
 using WelmeBex.OBD2;
 using UIKit;
@@ -39,6 +41,31 @@ namespace WelmeBex.Mobile.Applications
       RootElement newRoot = CreatePreferencesRoot();
       newRoot.Reload(Root, UITableViewRowAnimation.Left);
       Root = newRoot;
+    }
+    /// <summary>
+    /// A bar button with the picture that runs the handler.
+    /// </summary>
+    protected void AddMenuButton(UIImage image, EventHandler handler)
+    {
+      addBarButton(new UIBarButtonItem(image, UIBarButtonItemStyle.Plain, handler));
+    }
+
+    /// <summary>
+    /// After the current event, the controller becomes the only one of the navigation on top.
+    /// </summary>
+    protected void SchedulePushRootControllerForTopPresentedController(UIViewController controller)
+    {
+      BeginInvokeOnMainThread(() => (Util.GetIndependentVisibleViewController().NavigationController ?? NavigationController).SetViewControllers(new[] { controller }, true));
+    }
+
+    protected void addBarButton(UIBarButtonItem item)
+    {
+      NavigationItem.RightBarButtonItems = (NavigationItem.RightBarButtonItems ?? new UIBarButtonItem[0]).Concat(new[] { item }).ToArray();
+    }
+
+    protected void removeBarButton(string title)
+    {
+      NavigationItem.RightBarButtonItems = NavigationItem.RightBarButtonItems?.Where(i => i.Title != title).ToArray();
     }
   }
 }

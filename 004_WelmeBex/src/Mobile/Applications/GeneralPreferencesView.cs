@@ -22,5 +22,10 @@ namespace WelmeBex.Mobile.Applications
       // Global settings are recalculated right after saving so the changes take effect.
       GlobalSettingsManager.AdjustForPreferenceChanges();
     }
+
+    protected override RootElement CreatePreferencesRoot()
+    {
+      return GeneralPreferencesHandlers.CreateRoot();
+    }
   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 
 using Foundation;
 using UIKit;
@@ -216,15 +217,7 @@ namespace WelmeBex.Mobile.Applications
 
 			internal void Import() {
 
-				// Delete the import FS folder
-				if (Directory.Exists(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder)) {
-					try {
-						Directory.Delete(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder, true);
-					}
-					catch {}
-				}
-
-				// Recreate the folder
+				// Create the import FS folder; it keeps the files the user put there
 				string resourcesPath = ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder;
 				if (!Directory.Exists(resourcesPath))
 					Directory.CreateDirectory(resourcesPath);
@@ -273,10 +266,10 @@ namespace WelmeBex.Mobile.Applications
 
 			private void displayImportDropboxFileChooser() {
 
-                // The chooser lists only .json files in the import folder. Cancelling returns to
-                // the Files/Dropbox choice.
+                // The chooser lists only the settings files (.json, .zip) in the import folder.
+                // Cancelling returns to the Files/Dropbox choice.
                 UIViewController filePickerViewController = 
-                    ApplicationMain.MobileCloudManager.CreateCloudFileChooser(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, ".json", (fileName) => {
+                    ApplicationMain.MobileCloudManager.CreateCloudFileChooser(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, SettingsFileExtensions, (fileName) => {
                 
                 // An empty or null name means nothing was chosen, so no download starts.
                 if (!string.IsNullOrEmpty(fileName))
@@ -289,7 +282,7 @@ namespace WelmeBex.Mobile.Applications
 
                         try {
                             var importOptions = ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(fileToImport);
-                            this.displayAdditionalImportOptions();
+                            this.displayAdditionalImportOptions(fileToImport);
                         }
                         catch (Exception ex) {
                             // Errors come from a download callback, and showMessage moves the
@@ -323,7 +316,7 @@ namespace WelmeBex.Mobile.Applications
 					if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == fileSystemFolder) {
 						// The empty check is a precondition for doSettingsImport, which indexes
 						// files[0] without checking.
-						if (Directory.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder, "*.json").Length == 0) {
+						if (settingsFilesIn(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder).Length == 0) {
                             this.showMessage("Settings", "No files in Files folder");
 							return;
 						}
@@ -336,7 +329,7 @@ namespace WelmeBex.Mobile.Applications
 						}
 					}
 					else if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == dropboxFolder) {
-						if (Directory.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, "*.json").Length == 0) {
+						if (ApplicationMain.MobileCloudManager.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, SettingsFileExtensions).Length == 0) {
                             this.showMessage("Settings", "No files in Dropbox folder");
 							return;
 						}
@@ -355,15 +348,34 @@ namespace WelmeBex.Mobile.Applications
 				alertView.Show();
 			}
 
-            private void displayAdditionalImportOptions() {
+            /// <summary>
+            /// The options of the import; Done imports the file with them.
+            /// </summary>
+            private void displayAdditionalImportOptions(string file) {
                 var alert = new AdditionalImportOptionsHelper(ApplicationMain.SettingsManager.Current.CurrentSettingsImportOptions);
-                UIViewController viewController = this.createDialogController(alert.RootSection);
+                UIViewController viewController = this.createDialogController(alert.RootSection, () => {
+					try {
+						ApplicationMain.SettingsManager.Current.ImportSiteSettingsFrom(file);
+                        // The callback runs only after a successful import, so the UI refresh
+                        // never follows a failed one.
+                        this.onPreferencesImported();
+					}
+					catch (Exception ex) {
+                        this.showMessage("Settings", ex.GetBaseException().Message);
+					}
+                });
 
                 this.viewController.PresentViewController(viewController, true, null);
             }
 
+			private const string SettingsFileExtensions = ".json .zip";
+
+			private static string[] settingsFilesIn(string folder) {
+				return Directory.GetFiles(folder).Where(f => SettingsFileExtensions.Split(' ').Contains(Path.GetExtension(f))).ToArray();
+			}
+
 			private void doSettingsImport() {
-				var files = Directory.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder, "*.json");
+				var files = settingsFilesIn(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder);
 
 				// Take the first settings file
 				string file = files[0];
@@ -383,10 +395,8 @@ namespace WelmeBex.Mobile.Applications
                     }
 
 					try {
-						ApplicationMain.SettingsManager.Current.ImportSiteSettingsFrom(file);
-                        // The callback runs only after a successful import, so the UI refresh
-                        // never follows a failed one.
-                        this.onPreferencesImported();
+						ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(file);
+						this.displayAdditionalImportOptions(file);
 					}
 					catch (Exception ex) {
                         this.showMessage("Settings", ex.GetBaseException().Message);
@@ -424,7 +434,7 @@ namespace WelmeBex.Mobile.Applications
 			private void displayExportOptions() {
 
                 var alert = new SettingsItemTableHelper();
-                var viewController = this.createDialogController(alert.RootSection);
+                var viewController = this.createDialogController(alert.RootSection, () => this.doExport(SettingsManager.Settings.All));
 
                 this.viewController.PresentViewController(viewController, true, null);
             }
@@ -442,18 +452,19 @@ namespace WelmeBex.Mobile.Applications
                     // See if we should export to Dropbox
                     if (ApplicationMain.MobileCloudManager.IsAuthorized)
                         ApplicationMain.MobileCloudManager.UploadFile(filename, ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxExportFolder);
+                    this.showMessage("Settings", "Exported " + Path.GetFileName(filename));
                 }
                 catch (Exception ex) {
                     this.showMessage("Settings", ex.GetBaseException().Message); 
                 }
             }
 
-            private UIViewController createDialogController(RootElement root) {
+            private UIViewController createDialogController(RootElement root, Action done = null) {
                 var dialogViewController = new DialogViewController(root);
                 // Done dismisses whatever the owning controller presented, which is the navigation
-                // wrapper returned below.
+                // wrapper returned below, then does what the dialog is for.
                 dialogViewController.NavigationItem.RightBarButtonItem = new UIBarButtonItem(UIBarButtonSystemItem.Done, (s, e) => {
-                    this.viewController.DismissViewController(true, null);
+                    this.viewController.DismissViewController(true, done);
                 });
 
                 return new UINavigationController(dialogViewController);
@@ -536,7 +547,10 @@ namespace WelmeBex.Mobile.Applications
 				private readonly AdditionalSettingBooleanElement ReplacePreferences = new AdditionalSettingBooleanElement { Caption = "Replace preferences" };
 				private readonly AdditionalSettingBooleanElement KeepExistingModules = new AdditionalSettingBooleanElement { Caption = "Keep existing modules" };
 
+				private readonly SettingsImportOptions importOptions;
+
 				public AdditionalImportOptionsHelper(SettingsImportOptions importOptions) {
+					this.importOptions = importOptions;
 					this.create();
                     // The checkboxes show the inverse of the Replace flags. On means keep, and off
                     // means replace.
@@ -554,6 +568,10 @@ namespace WelmeBex.Mobile.Applications
                     this.Section.Add(this.KeepExistingPreferences);
                     this.Section.Add(this.ReplacePreferences);
                     this.Section.Add(this.KeepExistingModules);
+                    this.KeepExistingVehicle.ValueChanged += (s, e) => this.onKeepExistingVehicleChanged(this.KeepExistingVehicle.Value);
+                    this.KeepExistingPreferences.ValueChanged += (s, e) => this.onKeepExistingPreferencesChanged(this.KeepExistingPreferences.Value);
+                    this.ReplacePreferences.ValueChanged += (s, e) => this.onReplacePreferencesChanged(this.ReplacePreferences.Value);
+                    this.KeepExistingModules.ValueChanged += (s, e) => this.onKeepExistingModulesChanged(this.KeepExistingModules.Value);
 
                     // Replace preferences starts hidden. It is revealed only through
                     // onKeepExistingPreferencesChanged.
@@ -572,6 +590,7 @@ namespace WelmeBex.Mobile.Applications
                 /// it is turned off, Replace is shown again.
                 /// </summary>
                 private void onKeepExistingPreferencesChanged(bool b) {
+                    this.importOptions.ReplaceExistingPreferences = !b;
                     AppPreferences.OverwriteExistingSettings = false;
 
                     if (b)
@@ -581,15 +600,15 @@ namespace WelmeBex.Mobile.Applications
                 }
 
                 private void onKeepExistingVehicleChanged(bool b) {
-                    AppPreferences.OverwriteExistingSettings = false;
+                    this.importOptions.ReplaceExistingVehicles = !b;
                 }
 
                 private void onReplacePreferencesChanged(bool b) {
-                    AppPreferences.OverwriteExistingSettings = false;
+                    AppPreferences.OverwriteExistingSettings = b;
                 }
 
                 private void onKeepExistingModulesChanged(bool b) {
-                    AppPreferences.OverwriteExistingSettings = false;
+                    this.importOptions.ReplaceExistingModules = !b;
                 }
 
                 private class AdditionalSettingBooleanElement : StyledBooleanElement {
@@ -600,6 +619,25 @@ namespace WelmeBex.Mobile.Applications
                 }
             }
         }
+
+		/// <summary>
+		/// Import settings from the Files folder or Dropbox; the settings shown are rebuilt after.
+		/// </summary>
+		internal void ImportSettings() {
+			var shown = this.Root;
+			new SettingsImportExportHelper(this, () => {
+				this.OnPreferencesImported();
+				shown.Clear();
+				shown.Add(this.Root.Sections.ToList());
+			}).Import();
+		}
+
+		/// <summary>
+		/// Export the settings to the Files folder, and to Dropbox when it is linked.
+		/// </summary>
+		internal void ExportSettings() {
+			new SettingsImportExportHelper(this, this.OnPreferencesImported).Export();
+		}
 
 		public void AddContentsButton(UIBarButtonItem button) {
 			// A single-item array replaces any right bar buttons that were set before.

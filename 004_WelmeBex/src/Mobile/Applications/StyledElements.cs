@@ -90,6 +90,58 @@ namespace WelmeBex.Mobile.Applications
 		}
 	}
 
+	/// <summary>
+	/// A row with a caption and a value, in the given text colour; Tapped runs when it is tapped.
+	/// </summary>
+	public class StyledAppearanceElement : StyledStringElement
+	{
+		public StyledAppearanceElement(UITableViewCellStyle style, string caption, string value, UITableViewCellAccessory accessory, UIColor textColor = null) : base(caption, value)
+		{
+			Accessory = accessory;
+			TextColor = textColor;
+			base.Tapped += () => Tapped?.Invoke(this, EventArgs.Empty);
+		}
+
+		public StyledAppearanceElement(UITableViewCellStyle style, string caption, StyledAppearanceTextAttributes attributes) : this(style, caption, null, UITableViewCellAccessory.None, attributes.TextColor)
+		{
+			TextAlignment = attributes.Alignment;
+		}
+
+		public new EventHandler Tapped { get; set; }
+	}
+
+	public class StyledAppearanceTextAttributes
+	{
+		public StyledAppearanceTextAttributes(UIColor textColor, UIFont font, UITextAlignment alignment)
+		{
+			TextColor = textColor;
+			Font = font;
+			Alignment = alignment;
+		}
+
+		public UIColor TextColor { get; private set; }
+		public UIFont Font { get; private set; }
+		public UITextAlignment Alignment { get; private set; }
+	}
+
+	/// <summary>
+	/// A button row; the handler runs when it is tapped.
+	/// </summary>
+	public class UIButtonBackgroundColorStringElement : StyledStringElement
+	{
+		public UIButtonBackgroundColorStringElement(string caption, EventHandler tapped) : base(caption)
+		{
+			Tapped += () => tapped(this, EventArgs.Empty);
+		}
+
+		public UIColor LabelTextColor { get; set; }
+	}
+
+	public static class CommonUIColors
+	{
+		public static UIColor DefaultTextColor => UIColor.Black;
+	}
+
 	public class StyledEntryElement : EntryElement { }
 
 	public class TimeEntryElement : EntryElement { }

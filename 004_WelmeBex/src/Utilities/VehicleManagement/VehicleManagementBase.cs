@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using UIKit;
+using WelmeBex.Mobile.Applications;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Utilities.VehicleManagement
 {
@@ -31,5 +34,82 @@ namespace WelmeBex.Utilities.VehicleManagement
 				if (ActiveVehicleChanged != null) ActiveVehicleChanged(this, new VehicleEventArgs(value));
 			}
 		}
+
+		public void DeleteVehicle(Vehicle vehicle)
+		{
+			Vehicles.Remove(vehicle);
+		}
+
+		private bool isLoadingVehicleData;
+
+		/// <summary>
+		/// True while the vehicle's data is read; whoever reads it sets it.
+		/// </summary>
+		public bool IsLoadingVehicleData
+		{
+			get { return isLoadingVehicleData; }
+			set
+			{
+				isLoadingVehicleData = value;
+				OnIsLoadingVehicleDataChanged(EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// The vehicle connected to is known.
+		/// </summary>
+		public bool DescribeVehicleComplete => ActiveVehicle != null;
+
+		protected virtual void HandleException(Exception ex) { }
+
+		protected void InvokeOnMainThread(Action action) => UIApplication.SharedApplication.InvokeOnMainThread(action);
+
+		protected void RunOnUiThread(Action action) => EnqueueOperation(action);
+
+		/// <summary>
+		/// Runs the action on the main thread after what is queued there; its failure is handled.
+		/// </summary>
+		protected void EnqueueOperation(Action action)
+		{
+			UIApplication.SharedApplication.BeginInvokeOnMainThread(() =>
+			{
+				try { action(); }
+				catch (Exception ex) { HandleException(ex); }
+			});
+		}
+
+		/// <summary>
+		/// Disconnects and shows the vehicles, with the reason.
+		/// </summary>
+		protected void DisconnectInterfaceAndBringUpVehicleManagement(string message)
+		{
+			OBD2Device.Disconnect();
+			NavigationHelper.ShowViewController(new Mobile.Applications.Settings.VehicleManagementView(message));
+		}
+
+		/// <summary>
+		/// The interface is taken for the scan of the vehicle's enhanced PIDs.
+		/// </summary>
+		protected void OnVehicleMgtScanForSupportedEndanced(VehicleManagementEventArgs e)
+		{
+			ObdCommunications.InterfaceStateAccess = AccessState.Busy;
+			OnEnhancedDiagnosticSupportedPidScanRequired(e);
+		}
+
+		protected virtual void OnIsLoadingVehicleDataChanged(EventArgs e) { }
+
+		protected virtual void OnEnhancedDiagnosticSupportedPidScanRequired(EventArgs e) { }
+
+		protected virtual void OnIncompatibleDiagnosticDatabaseVersionDetected(IncompatibleDiagnosticDatabaseVersionEventArgs e) { }
+
+		protected virtual void OnUnableToReadAndDetermineVinDueToUnsafeConditions(EventArgs e) { }
+	}
+
+	public class VehicleManagementEventArgs : EventArgs
+	{
+	}
+
+	public class IncompatibleDiagnosticDatabaseVersionEventArgs : EventArgs
+	{
 	}
 }

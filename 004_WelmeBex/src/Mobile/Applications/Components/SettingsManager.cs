@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text.Json;
 
 using Foundation;
 
@@ -66,6 +68,91 @@ namespace WelmeBex.Mobile.Applications.Components
 		internal static readonly string SettingsZipFileExtension = ".zip";
 
 		/// <summary>
+		/// The hosts of the settings kept in files, each in a folder of its own in the zip.
+		/// </summary>
+		private static readonly Dictionary<Settings, UserSettingsFileNameHost> Hosts = new Dictionary<Settings, UserSettingsFileNameHost>
+		{
+			{ Settings.Dashboards, DashboardHost.Instance },
+			{ Settings.Graphing, GraphingHost.Instance },
+			{ Settings.UserDefinedPids, UserPidsHost.Instance },
+			{ Settings.VehicleDatabase, VehiclesHost.Instance },
+			{ Settings.TripStatistics, TripStatisticsHost.Instance }
+		};
+
+		/// <summary>
+		/// Writes the zip of the settings into the directory: the preferences file and the hosts'
+		/// folders.
+		/// </summary>
+		/// <returns>The path of the zip.</returns>
+		internal static string ExportSettings(string toDirectory, Settings settings)
+		{
+			var filesToZip = new List<ZipFileEntry>();
+			var preferencesPath = Path.Combine(toDirectory, PreferencesExportFileName);
+			if (settings.HasFlag(Settings.Preferences))
+			{
+				File.WriteAllLines(preferencesPath, NSUserDefaults.StandardUserDefaults.ToDictionary().SelectMany(p => new[] { p.Key.ToString(), p.Value.ToString() }));
+				filesToZip.Add(new ZipFileEntry { FilePath = preferencesPath, EntryName = PreferencesExportFileName });
+			}
+
+			foreach (var host in Hosts.Where(h => settings.HasFlag(h.Key) && Directory.Exists(h.Value.Folder)))
+				foreach (var file in Directory.GetFiles(host.Value.Folder))
+					filesToZip.Add(new ZipFileEntry { FilePath = file, EntryName = Path.GetFileName(host.Value.Folder) + "/" + Path.GetFileName(file) });
+
+			var zipPath = Path.Combine(toDirectory, AppGlobals.AppName + "Settings" + SettingsZipFileExtension);
+			File.Delete(zipPath);
+			ZipFiles(zipPath, filesToZip);
+			File.Delete(preferencesPath);
+			return zipPath;
+		}
+
+		/// <summary>
+		/// The settings a file holds: those of a zip, or the preferences of a JSON object.
+		/// </summary>
+		internal static Settings GetSettingsIn(string fileName)
+		{
+			if (Path.GetExtension(fileName) == ".json")
+				return readJsonPreferences(fileName).Count > 0 ? Settings.Preferences : Settings.None;
+			using (var zip = ZipFile.OpenRead(fileName))
+				return zip.Entries.Aggregate(Settings.None, (found, entry) => found
+					| (entry.FullName == PreferencesExportFileName ? Settings.Preferences : Hosts.FirstOrDefault(h => entry.FullName.StartsWith(Path.GetFileName(h.Value.Folder) + "/")).Key));
+		}
+
+		/// <summary>
+		/// Imports the settings the options choose from a settings zip or a JSON object of preferences.
+		/// </summary>
+		internal static void ImportSettings(string fileName, SettingsImportOptions importOptions, Action<Action> runOnUiThread)
+		{
+			var directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(directory);
+			try
+			{
+				if (Path.GetExtension(fileName) == ".json")
+					File.WriteAllLines(Path.Combine(directory, PreferencesExportFileName), readJsonPreferences(fileName).SelectMany(p => new[] { p.Key, p.Value }));
+				else
+					UnZipFiles(fileName, directory, null);
+
+				// Replacing the preferences drops those the file does not bring.
+				if (AppPreferences.OverwriteExistingSettings && importOptions.SettingsToImport.HasFlag(Settings.Preferences))
+					foreach (var key in NSUserDefaults.StandardUserDefaults.ToDictionary().Keys)
+						NSUserDefaults.StandardUserDefaults.RemoveObject(key.ToString());
+
+				var importLog = new ImportLog();
+				foreach (Settings setting in Enum.GetValues(typeof(Settings)))
+					if (setting != Settings.None && setting != Settings.All && importOptions.SettingsToImport.HasFlag(setting))
+						ImportSetting(directory, setting, importOptions, importLog, runOnUiThread);
+			}
+			finally
+			{
+				Directory.Delete(directory, true);
+			}
+		}
+
+		private static Dictionary<string, string> readJsonPreferences(string fileName)
+		{
+			return JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(fileName)).ToDictionary(p => p.Key, p => p.Value.ToString());
+		}
+
+		/// <summary>
 		/// Imports the provided settings.
 		/// </summary>
 		/// <param name="fromDirectory">The directory from which to import the files.</param>
@@ -95,7 +182,8 @@ namespace WelmeBex.Mobile.Applications.Components
 					// An odd line count makes preferences[i + 1] read past the end and throw
 					// IndexOutOfRangeException, leaving the earlier pairs already applied.
 					for (var i = 0; i < preferences.Count(); i += 2)
-						Preferences.SetPreference(preferences[i], preferences[i + 1]);
+						if (importOptions.ReplaceExistingPreferences || Preferences.GetPreference(preferences[i], null) == null)
+							Preferences.SetPreference(preferences[i], preferences[i + 1]);
 
 					// Keeps only the even-index lines, which are the keys, so the log lists
 					// preference names rather than their values.
@@ -150,13 +238,13 @@ namespace WelmeBex.Mobile.Applications.Components
 
 			if (fileNameHost != null)
 			{
-				// The two flags passed are the dashboard options for every host, including user
-				// PIDs, vehicles and trip statistics.
+				// Each host takes its own options: user PIDs theirs, vehicles the vehicle option, the
+				// others the dashboard ones.
 				var importedItems = fileNameHost
 					.ImportFromSourceDirectory(
 						fromDirectory,
-						importOptions.OverwriteExistingDashboards,
-						importOptions.ClearExistingDashboards);
+						setting == Settings.UserDefinedPids ? importOptions.OverwriteExistingUserPids : setting == Settings.VehicleDatabase ? importOptions.ReplaceExistingVehicles : importOptions.OverwriteExistingDashboards,
+						setting == Settings.UserDefinedPids ? importOptions.ClearExistingUserPids : setting != Settings.VehicleDatabase && importOptions.ClearExistingDashboards);
 				// Skips the success message when nothing was imported, so an empty directory logs
 				// nothing.
 				if (importedItems.Count > 0)
@@ -188,6 +276,13 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void UnZipFiles(string zipFileName, string outputDirectory, List<string> directoriesToInclude)
 		{
+			using (var zip = ZipFile.OpenRead(zipFileName))
+				foreach (var entry in zip.Entries.Where(e => e.Name != "" && (directoriesToInclude == null || directoriesToInclude.Contains(Path.GetDirectoryName(e.FullName)))))
+				{
+					var path = Path.Combine(outputDirectory, entry.FullName);
+					Directory.CreateDirectory(Path.GetDirectoryName(path));
+					entry.ExtractToFile(path, true);
+				}
 		}
 
 		/// <summary>
@@ -198,6 +293,9 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void ZipFiles(string outputZipFilePath, List<ZipFileEntry> filesToZip)
 		{
+			using (var zip = ZipFile.Open(outputZipFilePath, ZipArchiveMode.Create))
+				foreach (var file in filesToZip)
+					zip.CreateEntryFromFile(file.FilePath, file.EntryName);
 		}
 
 		/// <summary>
@@ -220,9 +318,15 @@ namespace WelmeBex.Mobile.Applications.Components
 			/// </summary>
 			internal string FilePath
 			{
+				get
+				{
+					return this.filePath;
+				}
+
 				[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					this.filePath = value;
 				}
 			}
 
@@ -231,9 +335,15 @@ namespace WelmeBex.Mobile.Applications.Components
 			/// </summary>
 			internal string EntryName
 			{
+				get
+				{
+					return this.entryName;
+				}
+
 				[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					this.entryName = value;
 				}
 			}
 		}
@@ -249,7 +359,14 @@ namespace WelmeBex.Mobile.Applications.Components
 
 		internal bool ReplaceExistingPreferences { get; set; }
 
-		internal bool ReplaceExistingModules { get; set; }
+		/// <summary>
+		/// The modules' user PIDs are replaced.
+		/// </summary>
+		internal bool ReplaceExistingModules
+		{
+			get { return this.OverwriteExistingUserPids; }
+			set { this.OverwriteExistingUserPids = value; }
+		}
 
 		/// <summary>
 		/// Backing field.
@@ -281,9 +398,15 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// </summary>
 		internal SettingsManager.Settings SettingsToImport
 		{
+			get
+			{
+				return this.settingsToImport;
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				this.settingsToImport = value;
 			}
 		}
 
@@ -329,9 +452,15 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// </summary>
 		internal bool OverwriteExistingUserPids
 		{
+			get
+			{
+				return this.overwriteExistingUserPids;
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				this.overwriteExistingUserPids = value;
 			}
 		}
 
@@ -341,9 +470,15 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// </summary>
 		internal bool ClearExistingUserPids
 		{
+			get
+			{
+				return this.clearExistingUserPids;
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				this.clearExistingUserPids = value;
 			}
 		}
 	}
@@ -372,9 +507,15 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// <value>The items imported.</value>
 		internal List<string> ItemsImported
 		{
+			get
+			{
+				return this.itemsImported;
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				this.itemsImported = value;
 			}
 		}
 	}

@@ -26,6 +26,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecute(Action del)
 		{
+			UIApplication.SharedApplication.BeginInvokeOnMainThread(del);
 		}
 
 		/// <summary>

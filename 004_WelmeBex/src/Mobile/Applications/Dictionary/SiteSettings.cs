@@ -70,24 +70,40 @@ namespace WelmeBex.Mobile.Applications.Dictionary
 			set { Preferences.SetPreference("CurrentSettingsWriteDate", value.Ticks.ToString()); }
 		}
 
+		/// <summary>
+		/// The options for importing the file, knowing what settings it holds; a file that holds
+		/// none is refused.
+		/// </summary>
 		public SettingsImportOptions GetSettingsImportOptionsFor(string file)
 		{
-			throw new NotImplementedException();
+			CurrentSettingsImportOptions.SettingsToImport = SettingsManager.GetSettingsIn(file);
+			if (CurrentSettingsImportOptions.SettingsToImport == SettingsManager.Settings.None)
+				throw new InvalidDataException("Nothing to import in " + Path.GetFileName(file));
+			return CurrentSettingsImportOptions;
 		}
 
+		/// <summary>
+		/// Imports a settings zip, or a JSON object of preferences, with the current options.
+		/// </summary>
 		public void ImportSiteSettingsFrom(string file)
 		{
-			throw new NotImplementedException();
+			GetSettingsImportOptionsFor(file);
+			SettingsManager.ImportSettings(file, CurrentSettingsImportOptions, ThreadHelper.AsyncExecute);
+			if (PreferencesImported != null) PreferencesImported();
 		}
 
+		/// <summary>
+		/// Writes the settings zip into the folder and returns its path.
+		/// </summary>
 		public string ExportSiteSettingsTo(string folder, SettingsManager.Settings items)
 		{
-			throw new NotImplementedException();
+			return SettingsManager.ExportSettings(folder, items);
 		}
 
 		/// <summary>
 		/// The settings dialog: the interface type, the connection mode and whether to connect at
-		/// start. Each choice is stored at once.
+		/// start, each stored at once; then the preference pages, the settings files, cloud sync and
+		/// the vehicles.
 		/// </summary>
 		public RootElement GetSettingsDialogFor(UIViewController context)
 		{
@@ -119,7 +135,21 @@ namespace WelmeBex.Mobile.Applications.Dictionary
 			return new RootElement("Settings")
 			{
 				new Section("Communications") { typeRoot, modeRoot, connectOnStart },
-				new Section { new StyledStringElement(Constants.Strings.Connect, () => settingsView?.OnConnectClicked()) }
+				new Section { new StyledStringElement(Constants.Strings.Connect, () => settingsView?.OnConnectClicked()) },
+				new Section("Preferences")
+				{
+					new RootElement("General", r => new GeneralPreferencesView()),
+					new RootElement("Units", r => new UnitsPreferencesView()),
+					new RootElement("Communications", r => new CommunicationsPreferencesView()),
+					new RootElement("Advanced", r => new AdvancedPreferencesView())
+				},
+				new Section("Settings Files")
+				{
+					new StyledStringElement("Import Settings", () => settingsView?.ImportSettings()),
+					new StyledStringElement("Export Settings", () => settingsView?.ExportSettings()),
+					new RootElement("Cloud Sync Settings", r => new Settings.DropboxSettingsView())
+				},
+				new Section { new RootElement("Vehicles", r => new Settings.VehicleManagementView(null)) }
 			};
 		}
 	}

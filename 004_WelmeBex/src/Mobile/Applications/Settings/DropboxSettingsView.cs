@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using Foundation;
 using UIKit;
@@ -109,8 +110,15 @@ namespace WelmeBex.Mobile.Applications.Settings
             this.InvokeOnMainThread(cleanupButtons);
         }
 
+        /// <summary>
+        /// The link and unlink buttons go, so a stale one cannot be tapped.
+        /// </summary>
         void cleanupButtons()
         {
+            if (Root != null)
+                foreach (var section in Root.Sections)
+                    foreach (var button in section.Elements.Where(e => e is UIButtonBackgroundColorStringElement || (e as StyledAppearanceElement)?.Tapped != null).ToList())
+                        section.Remove(button);
         }
 
         void HandleSyncCsvLogsValueChanged(Object sender, EventArgs e)
