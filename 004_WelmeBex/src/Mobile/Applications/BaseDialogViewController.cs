@@ -2,6 +2,7 @@ using System;
 using CoreGraphics;
 using MonoTouch.Dialog;
 using UIKit;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -54,14 +55,6 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// Puts the scan tool's connection state on the screen's navigation bar.
-		/// </summary>
-		public static void CreateScanToolElement(UIViewController controller)
-		{
-			controller.NavigationItem.RightBarButtonItem = new UIBarButtonItem(new ConnectDisconnectUIButton(WelmeBex.OBD2.OBD2Device.Current.State == WelmeBex.OBD2.ConnectionStatus.Connecting));
-		}
-
-		/// <summary>
 		/// Stores what the screen shows; preference pages save when they leave the screen.
 		/// </summary>
 		public virtual void SavePreferences() { }
@@ -80,6 +73,24 @@ namespace WelmeBex.Mobile.Applications
 		{
 			base.ViewDidDisappear(animated);
 			(Root as IShownRoot)?.Shown(false);
+		}
+
+		/// <summary>
+		/// Puts the scan tool's connection state at the top of the screen's dialog; tapping it connects.
+		/// </summary>
+		public static void CreateScanToolElement(UIViewController controller)
+		{
+			var root = (controller as DialogViewController)?.Root;
+			if (root == null) return;
+			if (root.Count > 0 && root[0].Caption == "Scan Tool") root.RemoveAt(0);
+			root.Insert(0, new Section("Scan Tool") { new ScanToolElement() });
+		}
+
+		private class ScanToolElement : StyledStringElement
+		{
+			public ScanToolElement() : base("Connection", () => { if (OBD2Device.Current.State == ConnectionStatus.Disconnected) OBD2Device.BeginReceivingData(); }) { }
+
+			public override string Summary() => OBD2Device.Current.State.ToString();
 		}
 
 		/// <summary>

@@ -44,17 +44,6 @@ namespace WelmeBex.Mobile.Applications
 		}
 	}
 
-	public static class ScanToolConnectionAgent
-	{
-		/// <summary>
-		/// The page shows the scan tool's connection state as it stands when the page appears.
-		/// </summary>
-		public static void AddScanToolConnectionDialog(UIViewController page)
-		{
-			BaseDialogViewController.CreateScanToolElement(page);
-		}
-	}
-
 	public static class ReadDataAction
 	{
 		/// <summary>
