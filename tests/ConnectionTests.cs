@@ -3,6 +3,7 @@ using UIKit;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.OBD2;
+using WelmeBex.Utilities.VehicleManagement;
 using Xunit;
 
 namespace WelmeBex.Tests
@@ -16,7 +17,7 @@ namespace WelmeBex.Tests
 			AcceptStartupPrompts();
 			StartAdapter();
 			Connect();
-			Assert.Equal(new[] { "ATI", "ATZ", "ATE0", "ATL0", "ATH1", "ATSP0", "0100", "0120", "0140" }, Adapter.Requests.Take(9));
+			Assert.Equal(new[] { "ATI", "ATZ", "AT@1", "ATE0", "ATL0", "ATH1", "ATSP0", "0100", "0120", "0140" }, Adapter.Requests.Take(10));
 			Assert.True(UIApplication.SharedApplication.IdleTimerDisabled);
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Assert.True(Screen.WaitFor(s => OBD2Device.Current.LatestValue(PIDs.EngineRpm) == 1726));
@@ -140,6 +141,28 @@ namespace WelmeBex.Tests
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Assert.True(Screen.WaitFor(s => OBD2Device.Current.LatestValue(PIDs.EngineRpm) == 1000));
+		}
+
+		[Fact]
+		public void ConnectingRegistersTheAdapterAndReportsTheVehicle()
+		{
+			var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			free.Start();
+			var port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			var service = new WebServiceStandIn(port, System.IO.TextWriter.Null);
+			try
+			{
+				Start();
+				AcceptStartupPrompts();
+				Foundation.NSUserDefaults.StandardUserDefaults.SetString("http://127.0.0.1:" + port + "/webservices/RegistrationService.asmx", "RegistrationServiceUrl");
+				StartAdapter();
+				Connect();
+				Assert.True(Screen.WaitFor(s => service.Received.Count > 0), Screen.Text);
+				Assert.Contains("<FirmwareId>ELM327 v1.5</FirmwareId>", service.Received[0]);
+				Assert.Equal("1G1JC5444R7252367", VehicleManagementBase.Current.ActiveVehicle.VIN);
+			}
+			finally { service.Stop(); }
 		}
 }
 }

@@ -49,6 +49,13 @@ namespace WelmeBex.OBD2
 
 		public string AdapterIdentity { get; private set; }
 
+		public string AdapterDescription { get; private set; }
+
+		/// <summary>
+		/// The vehicle's answers to 0100, 0120...: the bit map of the 32 PIDs after each.
+		/// </summary>
+		public Dictionary<int, uint> SupportedPIDBitmaps { get; } = new Dictionary<int, uint>();
+
 		/// <summary>
 		/// Setting Disconnected ends the connection, or cancels one being made.
 		/// </summary>
@@ -166,6 +173,7 @@ namespace WelmeBex.OBD2
 		private void SetUp()
 		{
 			AdapterIdentity = Send("ATZ");
+			AdapterDescription = Send("AT@1");
 			foreach (var command in new[] { "ATE0", "ATL0", "ATH1", "ATSP0" }) Send(command);
 			SelectedEcu = null;
 			lock (latest) latest.Clear();
@@ -184,8 +192,10 @@ namespace WelmeBex.OBD2
 		{
 			var supported = new List<int>();
 			var answer = first;
+			SupportedPIDBitmaps.Clear();
 			for (var range = 0; answer != null; range += 0x20)
 			{
+				SupportedPIDBitmaps[range] = (uint)(answer.Bytes[2] << 24 | answer.Bytes[3] << 16 | answer.Bytes[4] << 8 | answer.Bytes[5]);
 				for (var bit = 0; bit < 32; bit++)
 					if ((answer.Bytes[2 + bit / 8] & (0x80 >> (bit % 8))) != 0) supported.Add(range + bit + 1);
 				answer = null;

@@ -2,7 +2,9 @@
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Threading.Tasks;
+using WelmeBex.Mobile.Applications.Components.VehicleReporting;
 using Dropbox;
 using Foundation;
 using UIKit;
@@ -125,11 +127,29 @@ namespace WelmeBex.Mobile.Applications
 			{
 				if (e.CurrentStatus == ConnectionStatus.Connected) UIHelper.EnableKeepScreenOn();
 				else if (e.CurrentStatus == ConnectionStatus.Disconnected) UIHelper.DisableKeepScreenOn();
+				if (e.CurrentStatus == ConnectionStatus.Connected) registerAdapter(device);
 			};
+			// The connected vehicle is reported; the reports are kept and synchronised.
+			VehicleReportingHelper.Initialize();
+			VehicleManagementBase.Current.ActiveVehicleChanged += (sender, e) => { if (e.Vehicle != null) VehicleReportingHelper.NotifyVehicleBuildChanged(e.Vehicle); };
 			if (settings.ConnectOnStart) OBD2Device.BeginReceivingData();
 		}
 
 		private EventHandler<EventArgs> wifiNetworkChanged;
+
+		/// <summary>
+		/// The adapter that identified itself is registered with the registration service that the
+		/// setting RegistrationServiceUrl names.
+		/// </summary>
+		private static void registerAdapter(OBD2Device device)
+		{
+			if (NSUserDefaults.StandardUserDefaults.StringForKey("RegistrationServiceUrl") == null) return;
+			ThreadPool.QueueUserWorkItem(_ =>
+			{
+				try { WebServices.OBDLink.OBDLinkRegistrationHelper.RegisterDevice("OBDII", "ELM", device.AdapterIdentity, device.AdapterDescription, string.Empty, device.AdapterIdentity + " on " + device.Interface.GetType().Name); }
+				catch (Exception ex) { StatusDisplay.Current.LogError(ex); }
+			});
+		}
 
 		public override void WillTerminate(UIApplication application)
 		{

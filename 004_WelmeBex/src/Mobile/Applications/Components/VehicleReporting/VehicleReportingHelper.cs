@@ -7,7 +7,9 @@ using WelmeBex.OBD2;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.VehicleManagement;
 using WelmeBex.Utilities.VehicleReporting;
-using WelmeBex.WebServices.Vehicles.BLL;
+using System.Linq;
+using SupportedItemBitmap = WelmeBex.WebServices.VehicleReportingv2.SupportedItemBitmap;
+using SupportedItemKeys = WelmeBex.WebServices.VehicleReportingv2.SupportedItemKeys;
 
 namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 {
@@ -33,6 +35,8 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void Initialize()
 		{
+			OBD2Device.Current.StateChanged -= Status_AfterConnectionChanged;
+			OBD2Device.Current.StateChanged += Status_AfterConnectionChanged;
 			if (isInitialized)
 			{
 				return;
@@ -60,6 +64,12 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void NotifyVehicleBuildChanged(Vehicle vehicle)
 		{
+			// What the connection found out: the VIN and the supported PIDs of the vehicle's ECU.
+			var device = OBD2Device.Current;
+			var ecu = device.SelectedEcu == null ? string.Empty : device.SelectedEcu.Id;
+			var supported = device.SupportedPIDBitmaps.Select(b => new SupportedItemBitmap { Key = SupportedItemKeys.Mode01, Ecu = ecu, SupportedItemsRequest = b.Key, SupportedItems = b.Value }).ToList();
+			vehicleReporter.Report(new WebServices.VehicleReportingv2.Vehicle { Vin = vehicle.VIN }, device.AdapterIdentity, supported);
+			SynchronizeVehicleData();
 		}
 
 		/// <summary>
@@ -68,7 +78,12 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void SynchronizeVehicleData()
 		{
-			ThreadPool.QueueUserWorkItem(state => vehicleReporter.Synchronize());
+			var reporter = vehicleReporter;
+			ThreadPool.QueueUserWorkItem(state =>
+			{
+				try { reporter.Synchronize(); }
+				catch (System.Exception ex) { StatusDisplay.Current?.LogError(ex); }
+			});
 		}
 
 		/// <summary>
