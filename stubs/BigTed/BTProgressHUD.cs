@@ -18,6 +18,8 @@ namespace BigTed
 			hud.Status = status;
 		}
 
+		public static void ShowContinuousProgress(string status) => Show(status);
+
 		public static void SetStatus(string status)
 		{
 			if (hud != null) hud.Status = status;

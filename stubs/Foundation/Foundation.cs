@@ -101,6 +101,7 @@ namespace Foundation
 	public class NSIndexPath : NSObject
 	{
 		public static NSIndexPath FromRowSection(nint row, nint section) => new NSIndexPath { Row = (int)row, Section = (int)section };
+		public static NSIndexPath FromItemSection(nint item, nint section) => FromRowSection(item, section);
 		public int Row { get; private set; }
 		public int Section { get; private set; }
 	}

@@ -160,6 +160,7 @@ namespace UIKit
 		public bool AdjustsFontSizeToFitWidth { get; set; }
 		public nfloat MinimumScaleFactor { get; set; }
 		public nfloat PreferredMaxLayoutWidth { get; set; }
+		public bool Enabled { get; set; } = true;
 		internal override void Render(Screen s) { s.Line(Text ?? AttributedText?.Value); base.Render(s); }
 	}
 

@@ -12,6 +12,17 @@ namespace WelmeBex.Utilities
 	{
 		public enum LogItemType { Debug, Error, UserGenerated, UserActivityComplete }
 
+		public enum AlertPresentationOption { Access }
+
+		/// <summary>
+		/// Logs the message with its error (an exception or an NSError) and shows it to the user.
+		/// </summary>
+		public static void Log(string message, object error, LogItemType type, AlertPresentationOption option)
+		{
+			Log(message + ": " + error, type);
+			new UIKit.UIAlertView(message, (error as Exception)?.Message ?? (error as Foundation.NSError)?.LocalizedDescription, null, "OK").Show();
+		}
+
 		private static readonly List<string> unsaved = new List<string>();
 
 		public static void Log(string message, LogItemType type)

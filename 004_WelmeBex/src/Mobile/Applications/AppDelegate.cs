@@ -10,6 +10,7 @@ using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.Shared.InAppPurchasing;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.FileManagement;
 using WelmeBex.Utilities.VehicleManagement;
@@ -55,6 +56,11 @@ namespace WelmeBex.Mobile.Applications
 
 		public static void InvokeOnMainThread(Action action) => MainThread.Invoke(action);
 
+		/// <summary>
+		/// Opens the feedback e-mail to support.
+		/// </summary>
+		public static void SendSupportRequest() => AlertHelper.OpenEmailFeedbacklient();
+
 		public static void InvokeOnMainThreadDelayed(int milliseconds, Action action)
 		{
 			Task.Delay(milliseconds).ContinueWith(t => MainThread.Post(action));
@@ -65,6 +71,9 @@ namespace WelmeBex.Mobile.Applications
 			Instance = this;
 			OBD2Device.Current = new OBD2Device();
 			new StatusDisplay(AppDirectories.Documents).RegisterCommunicationErrorViewer(new DialogDisplay());
+			var store = new InAppPurchaseManager(StatusDisplay.Current);
+			store.RegisterTransactionObserver();
+			EnhancedDiagnosticProductHelper.InitializeInAppProductIdentifiers(store);
 			NotificationHelper.RegisterNotificationTypes();
 			GoogleAnalyticsHelper.Initialize();
 			DropboxSession = new DropboxSession(DropboxAppKey, DropboxAppSecret);

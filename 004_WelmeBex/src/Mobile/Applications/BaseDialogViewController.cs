@@ -18,6 +18,18 @@ namespace WelmeBex.Mobile.Applications
 
 		public BaseDialogViewController(RootElement root) : base(UITableViewStyle.Grouped, root) { }
 
+		public BaseDialogViewController(UITableViewStyle style, RootElement root) : base(style, root) { }
+
+		/// <summary>
+		/// The path of a resource file in the bundle.
+		/// </summary>
+		protected static string GetResourceFileFullPath(string name) => System.IO.Path.Combine(Foundation.NSBundle.MainBundle.BundlePath, name);
+
+		/// <summary>
+		/// Goes back to the first screen of this screen's navigation.
+		/// </summary>
+		protected void PopToHomeViewController() => NavigationController?.PopToRootViewController(true);
+
 		public UIToolbar Toolbar
 		{
 			get

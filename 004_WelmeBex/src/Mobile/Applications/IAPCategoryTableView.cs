@@ -7,6 +7,7 @@ using MonoTouch.Dialog;
 
 using WelmeBex.Shared.InAppPurchasing;
 using WelmeBex.Mobile.Applications.Components;
+using WelmeBex.Utilities;
 using BigTed;
 
 namespace WelmeBex.Mobile.Applications
@@ -114,6 +115,12 @@ namespace WelmeBex.Mobile.Applications
             helpSection.Add(new UIButtonBackgroundColorStringElement("Submit Feedback", () => App.SendSupportRequest(), CommonUIColors.DefaultTextColor, true, true));
             menu.Add(helpSection);
 
+            // The store's categories, each opening its products.
+            var categories = new Section(CatalogResources.GetCatalogCategoryViewTitle());
+            foreach (var category in appIAP.AvailableProductCategories ?? new System.Collections.Generic.List<InAppProductCategory>())
+                categories.Add(new StyledStringElement(category.Identifiers.Name, () => NavigationController.PushViewController(new IAPTableView(new InAppProductCategoryViewModel(category)), true)));
+            menu.Add(categories);
+
             // The section root is nested inside a second root with the same title, so the table
             // shows it one level down.
             var root = new RootElement(title) { menu };
@@ -124,6 +131,8 @@ namespace WelmeBex.Mobile.Applications
         {
             base.ViewWillAppear(animated);
             NavigationController.SetNavigationBarHidden(false, false);
+            appIAP.RestoreUserCancelled += HandleRestoreFinished;
+            appIAP.RestoreFailed += HandleRestoreFinished;
         }
 
         public override void ViewDidAppear(bool animated)
@@ -132,14 +141,20 @@ namespace WelmeBex.Mobile.Applications
             DialogCommonUIElements.AnalyticsReportScreen(this);
         }
 
-        /// <summary>
-        /// Clearing Root releases the element tree when leaving; ViewDidLoad rebuilds it, so
-        /// ViewDidAppear alone does not restore it.
-        /// </summary>
         public override void ViewWillDisappear(bool animated)
         {
-            Root = null;
+            appIAP.RestoreUserCancelled -= HandleRestoreFinished;
+            appIAP.RestoreFailed -= HandleRestoreFinished;
             base.ViewWillDisappear(animated);
+        }
+
+        /// <summary>
+        /// A restore that finds no purchase ends as a cancel; either way the user is told.
+        /// </summary>
+        void HandleRestoreFinished(object sender, InAppPurchaseErrorEventArgs e)
+        {
+            var message = e.ErrorType == InAppPurchaseErrorType.UserCancelled ? "There were no purchases to restore." : e.Error.Message;
+            new UIAlertView("Restore Purchases", message, null, "OK").Show();
         }
 
         public override void ViewDidDisappear(bool animated)

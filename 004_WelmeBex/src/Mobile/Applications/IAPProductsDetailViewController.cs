@@ -51,21 +51,6 @@ namespace WelmeBex.Mobile.Applications
 			descriptionTextView.Text = NSBundle.MainBundle.LocalizedString(productViewModel.LocalizedDescriptionResourceKey, "");
 			titleLabel.Text = Title;
 
-			// Every subscription here has a matching removal in ViewWillDisappear. Keep the two
-			// lists in sync when adding events.
-			InAppPurchaseManager.WaitingOnContentDownload += HandleWaitingOnContentDownload;
-			InAppPurchaseManager.ProductPurchasedOrRestored += HandleProductPurchasedOrRestored;
-			InAppPurchaseManager.PurchaseDeferred += HandlePurchaseDeferred;
-			InAppPurchaseManager.ProductContentDownloadUpdated += HandleContentDownloadUpdated;
-			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
-			InAppPurchaseManager.PurchaseFailedOrUserCanceled += HandlePurchaseFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreFailed += HandleRestoreFailedOrUserCanceled;
-			InAppPurchaseManager.RestoreUserCancelled += HandleRestoreFailedOrUserCanceled;
-			InAppPurchaseManager.UnableToDownloadContent += HandleUnableToDownloadContent;
-			InAppPurchaseManager.UnableToSaveDownloadedContent += HandleUnableToSaveDownloadedContent;
-
-			buyButton.TouchUpInside += HandleBuyButtonClicked;
-
 			// This only computes the state. The button is redrawn later by updateUIForButtonState
 			// when manager events arrive.
 			determineButtonState();
@@ -88,6 +73,21 @@ namespace WelmeBex.Mobile.Applications
 		public override void ViewWillAppear(bool animated)
 		{
 			base.ViewWillAppear(animated);
+
+			// Every subscription here has a matching removal in ViewWillDisappear, so they come back
+			// each time the screen does. Keep the two lists in sync when adding events.
+			InAppPurchaseManager.WaitingOnContentDownload += HandleWaitingOnContentDownload;
+			InAppPurchaseManager.ProductPurchasedOrRestored += HandleProductPurchasedOrRestored;
+			InAppPurchaseManager.PurchaseDeferred += HandlePurchaseDeferred;
+			InAppPurchaseManager.ProductContentDownloadUpdated += HandleContentDownloadUpdated;
+			InAppPurchaseManager.ProductContentDownloadRequiresRestoreOfAllProducts += HandleContentDownloadRequiresRestoreOfAllProducts;
+			InAppPurchaseManager.PurchaseFailedOrUserCanceled += HandlePurchaseFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreFailed += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.RestoreUserCancelled += HandleRestoreFailedOrUserCanceled;
+			InAppPurchaseManager.UnableToDownloadContent += HandleUnableToDownloadContent;
+			InAppPurchaseManager.UnableToSaveDownloadedContent += HandleUnableToSaveDownloadedContent;
+
+			buyButton.TouchUpInside += HandleBuyButtonClicked;
 
 			// Re-shows the download size when returning to a screen that is still downloading. For
 			// example, a ContentLength of 5,242,880 bytes / (1024 × 1024) shows "5MB".
@@ -115,9 +115,6 @@ namespace WelmeBex.Mobile.Applications
 			InAppPurchaseManager.UnableToSaveDownloadedContent -= HandleUnableToSaveDownloadedContent;
 
 			buyButton.TouchUpInside -= HandleBuyButtonClicked;
-
-			// Outlets are disposed and set to null together with the unsubscriptions above.
-			ReleaseDesignerOutlets();
 		}
 
 		#region Event Handlers
@@ -289,7 +286,7 @@ namespace WelmeBex.Mobile.Applications
 
 		void setupUITheme()
 		{
-			base.NavigationItem.RightBarButtonItem.TintColor = NavController.RightBarButtonColor;
+			base.NavigationItem.RightBarButtonItem?.TintColor = NavController.RightBarButtonColor;
 			base.NavigationController.NavigationBar.BarTintColor = NavController.NavBarBarTintColor;
 			base.NavigationController.NavigationBar.TintColor = NavController.NavBarTintColor;
 			base.NavigationController.NavigationBar.Translucent = NavController.NavBarTranslucent;

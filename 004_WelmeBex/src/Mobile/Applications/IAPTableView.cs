@@ -4,7 +4,6 @@ using Foundation;
 using UIKit;
 using MessageUI;
 using WelmeBex.Utilities;
-using WelmeBex.Utilities.Filesystem;
 using WelmeBex.Mobile.Common;
 using WelmeBex.Shared.InAppPurchasing;
 using WelmeBex.Mobile.Common.InAppPurchasing;
@@ -31,6 +30,11 @@ namespace WelmeBex.Mobile.Applications
 			// The source keeps the navigation controller so that row taps can push the detail
 			// screen.
 			TableView.Source = new InAppPurchaseTableSource(productCategoryViewModel, NavigationController);
+		}
+
+		public override void ViewWillAppear(bool animated)
+		{
+			base.ViewWillAppear(animated);
 
 			InAppPurchaseManager.WaitingOnContentDownload += HandleWaitingOnContentDownload;
 			InAppPurchaseManager.ProductPurchasedOrRestored += HandleProductPurchasedOrRestored;
@@ -46,11 +50,6 @@ namespace WelmeBex.Mobile.Applications
 			// ViewWillDisappear list must remove the same handlers.
 			InAppPurchaseManager.RemovedPaymentTransactions += HandleRemovedPaymentTransactions;
 			InAppPurchaseReceiptHelper.Instance.ReceiptVerified += HandleReceiptVerified;
-		}
-
-		public override void ViewWillAppear(bool animated)
-		{
-			base.ViewWillAppear(animated);
 
 			NavigationController.NavigationBar.BarTintColor = NavController.NavBarBarTintColor;
 			NavigationController.NavigationBar.TintColor = NavController.NavBarTintColor;

@@ -455,7 +455,8 @@ namespace WelmeBex.Mobile.Applications
 				                                       	},
 				                                       	new Section(Strings.About) {
 				                                       		new StyledMultilineElement(
-				                                       			"This Product uses iAP Receipts for authentication. Please provide your email address if you would like to submit an iAP Receipt to troubleshoot our servers: [ Please include the subject of your email as the iAP Receipt. ]")
+				                                       			"This Product uses iAP Receipts for authentication. Please provide your email address if you would like to submit an iAP Receipt to troubleshoot our servers: [ Please include the subject of your email as the iAP Receipt. ]",
+				                                       			() => Util.GetIndependentVisibleViewController().PresentViewController(new UINavigationController(new IAPCategoryTableView()), true, null))
 				                                       			{MultilineColor = UIColor.White },
 				                                       	},
 				                                       });

@@ -154,6 +154,11 @@ namespace WelmeBex.Mobile.Applications
 			Tapped += () => tapped(this, EventArgs.Empty);
 		}
 
+		public UIButtonBackgroundColorStringElement(string caption, Action tapped, UIColor textColor, bool a, bool b) : base(caption, tapped)
+		{
+			LabelTextColor = textColor;
+		}
+
 		public UIColor LabelTextColor { get; set; }
 	}
 

@@ -25,6 +25,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 
 		#region IDownloadInfo Members
 
+		public long ContentLength => Progress == null ? 0 : Progress.ContentLength;
+
 		public string ProductIdentifier
 		{
 			get { return this.m_productIdentifier; }

@@ -41,6 +41,8 @@ namespace WelmeBex.Shared.InAppPurchasing
         /// <value>The download percentage.</value>
         float DownloadPercentage { get; }
 
+        long ContentLength { get; }
+
         /// <summary>
         /// Stops the download.
         /// </summary>

@@ -7,7 +7,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 	/// Every property except HasRestrictions is write-only, so the caller fills the name,
 	/// description, products and restrictions.
 	/// </summary>
-	internal class InAppProductCategoryViewModel
+	internal partial class InAppProductCategoryViewModel
 	{
 		#region Fields
 

@@ -7,7 +7,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 	/// Wraps one InAppProduct, which only the constructor sets. Download info and supported
 	/// vehicles are set later by the caller.
 	/// </summary>
-	internal class InAppProductViewModel
+	internal partial class InAppProductViewModel
 	{
 		#region Fields
 
@@ -21,6 +21,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 
 		internal IDownloadInfo DownloadInfo
 		{
+			get { return this.downloadInfo; }
 			// When a product exists, the value is also pushed onto it. With a null product, only
 			// the local field changes.
 			set

@@ -164,6 +164,11 @@ namespace WelmeBex.Shared.InAppPurchasing
 		}
 
 		internal Dictionary<string, List<InAppProductIdentifierCategory>> ProductCategories { get; private set; }
+
+		/// <summary>
+		/// Why the store's answer could not be used; null when it could.
+		/// </summary>
+		internal QueryInventoryException QueryInventoryException { get; set; }
 	}
 
 	public class ReceiptRequestFailedEventArgs : EventArgs
