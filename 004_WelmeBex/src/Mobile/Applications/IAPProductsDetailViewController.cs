@@ -51,9 +51,10 @@ namespace WelmeBex.Mobile.Applications
 			descriptionTextView.Text = NSBundle.MainBundle.LocalizedString(productViewModel.LocalizedDescriptionResourceKey, "");
 			titleLabel.Text = Title;
 
-			// This only computes the state. The button is redrawn later by updateUIForButtonState
-			// when manager events arrive.
+			// The button shows the state now, and is redrawn by updateUIForButtonState when
+			// manager events arrive.
 			determineButtonState();
+			updateUIForButtonState();
 
 			setupUITheme();
 		}
