@@ -143,6 +143,7 @@ namespace WelmeBex.Mobile.Applications
 		public override void WillTerminate(UIApplication application)
 		{
 			WifiHelper.SSIDChanged -= wifiNetworkChanged;
+			StoreKit.SKPaymentQueue.DefaultQueue.RemoveTransactionObserver(InAppPurchaseManager.Current.transactionObserver);
 			StatusDisplay.Current.Shutdown();
 		}
 

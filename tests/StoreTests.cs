@@ -1,0 +1,56 @@
+using StoreKit;
+using UIKit;
+using WelmeBex.Shared.InAppPurchasing;
+using Xunit;
+
+namespace WelmeBex.Tests
+{
+	public class StoreTests : ScreenTest
+	{
+		static readonly string Ford2011 = EnhancedDiagnosticProductHelper.BundleIdentifier + "diagfordint2011";
+
+		/// <summary>
+		/// Help's purchase text opens the subscription screen with the store's categories.
+		/// </summary>
+		void openStore()
+		{
+			Start();
+			AcceptStartupPrompts();
+			Tap("Help & Support");
+			Tap("This Product uses iAP Receipts");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Ford\n")), Screen.Text);
+		}
+
+		[Fact]
+		public void StoreListsPricesAndAnUnpaidBuyFailsUnlockingNothing()
+		{
+			openStore();
+			Tap("Ford");
+			Assert.Contains("] Ford Enhanced Diagnostics 2011: $4.99", Screen.Text);
+			Tap("Ford Enhanced Diagnostics 2011");
+			Tap("$4.99");
+			Assert.True(Screen.WaitFor(s => s.Contains("** Purchase Error **") && s.Contains("The store took no payment.")), Screen.Text);
+			Tap("OK");
+			Assert.Contains("] $4.99", Screen.Text);
+			Assert.False(InAppPurchaseManager.Current.IsProductPurchased(Ford2011));
+			Assert.False(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Ford", 2011));
+			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
+		}
+
+		[Fact]
+		public void RestoreReportsNothingToRestore()
+		{
+			openStore();
+			Tap("Restore Purchases");
+			Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
+		}
+
+		[Fact]
+		public void SubscriptionScreenShowsTheFullVersionUnsubscribed()
+		{
+			openStore();
+			Assert.Contains("] Auto Renew Subscription: Disabled", Screen.Text);
+			Assert.Equal(IAPPurchaseState.NotPurchased, InAppPurchaseManager.Current.GetPurchasedFeatures().FullVersion);
+		}
+	}
+}
