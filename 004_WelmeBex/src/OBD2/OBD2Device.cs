@@ -18,6 +18,7 @@ namespace WelmeBex.OBD2
 		private readonly object line = new object();
 		private readonly Dictionary<object, PID[]> required = new Dictionary<object, PID[]>();
 		private readonly Dictionary<PID, double> latest = new Dictionary<PID, double>();
+		private readonly List<string> messages = new List<string>();
 		private ConnectionStatus state;
 		private int session;
 
@@ -118,11 +119,31 @@ namespace WelmeBex.OBD2
 			return SelectedEcu == null ? lines : lines.Where(l => l.Ecu.Equals(SelectedEcu)).ToList();
 		}
 
+		/// <summary>
+		/// The latest requests sent to the adapter, each with its answer (or its failure).
+		/// </summary>
+		public string[] Messages()
+		{
+			lock (messages) return messages.ToArray();
+		}
+
 		private string Send(string request)
 		{
 			var vehicleInterface = Interface;
 			if (vehicleInterface == null) throw new InvalidOperationException("No vehicle interface is chosen.");
-			lock (line) return vehicleInterface.SendCommand(request, Timeout);
+			string answer = null;
+			try
+			{
+				lock (line) return answer = vehicleInterface.SendCommand(request, Timeout);
+			}
+			finally
+			{
+				lock (messages)
+				{
+					messages.Add(DateTime.Now.ToString("HH:mm:ss.fff ") + request + " > " + (answer == null ? "(no answer)" : string.Join(" | ", answer.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))));
+					if (messages.Count > 200) messages.RemoveAt(0);
+				}
+			}
 		}
 
 		private void Run(int mySession)

@@ -27,6 +27,7 @@ namespace WelmeBex.OBD2
 				case "°C": unit = "°F"; return metricValue * 9 / 5 + 32;
 				case "kPa": unit = "psi"; return metricValue * 0.145038;
 				case "L/h": unit = "gal/h"; return metricValue * 0.264172;
+				case "L": unit = "gal"; return metricValue * 0.264172;
 				case "L/100km": unit = "mpg"; return metricValue > 0 ? 235.215 / metricValue : 0;
 				default: return metricValue;
 			}

@@ -24,6 +24,18 @@ namespace WelmeBex.Utilities
 		/// </summary>
 		public void Log(string message, string category, LogItemType type) => AppLogger.Log(message, category, type);
 
+		/// <summary>
+		/// Empties the log, the saved part too.
+		/// </summary>
+		public static void ClearLog()
+		{
+			lock (unsaved)
+			{
+				unsaved.Clear();
+				File.Delete(Path.Combine(AppDirectories.Library, "Messages.log"));
+			}
+		}
+
 		public static void SaveChanges()
 		{
 			lock (unsaved)

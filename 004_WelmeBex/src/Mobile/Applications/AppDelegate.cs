@@ -2,6 +2,7 @@
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading.Tasks;
 using Dropbox;
 using Foundation;
@@ -33,6 +34,11 @@ namespace WelmeBex.Mobile.Applications
 		public static AppDelegate Instance { get; private set; }
 
 		public static AppDelegate Singleton => Instance;
+
+		/// <summary>
+		/// True when a Wi-Fi network interface is up.
+		/// </summary>
+		public bool IsWifiAvailable => System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Any(n => n.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Wireless80211 && n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up);
 
 		/// <summary>
 		/// The app's Dropbox account link; the app's own key and secret are set when it is registered.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using CoreGraphics;
 using MonoTouch.Dialog;
 using UIKit;
@@ -27,6 +28,11 @@ namespace WelmeBex.Mobile.Applications
 			}
 			set { toolbar = value; }
 		}
+
+		/// <summary>
+		/// The vehicle connected, else the last one met.
+		/// </summary>
+		protected WelmeBex.Utilities.VehicleManagement.Vehicle MostRecentDisplayableVehicle => WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.ActiveVehicle ?? WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.Vehicles.LastOrDefault();
 
 		/// <summary>
 		/// True when the screen is shown with a search bar and a Done button.

@@ -1,3 +1,4 @@
+using System;
 using System.Resources;
 
 using UIKit;
@@ -13,9 +14,33 @@ namespace WelmeBex.Mobile.Applications
 	using WelmeBex.Utilities.VehicleManagement;
 	
 	using Foundation;
+	using WelmeBex.Mobile.Applications.LoggableItems;
 
 	public partial class LoggableItemTableHelper
 	{
+		private readonly Action<LoggableItem> chosen;
+
+		public LoggableItemTableHelper(Action<LoggableItem> chosen)
+		{
+			this.chosen = chosen;
+		}
+
+		/// <summary>
+		/// A row showing the selected item, which pushes the items to choose one from.
+		/// </summary>
+		public RootElement CreateRoot(string caption, LoggableItem selected)
+		{
+			var items = LoggableItems.LoggableItems.All;
+			var section = new SubviewSection(this);
+			foreach (var item in items)
+			{
+				var element = new LoggableItemRadioElement(item);
+				element.OnSelected += (sender, e) => chosen(element.LoggableItem);
+				section.Add(element);
+			}
+			return new LoggableItemRootElement(caption, new RadioGroup(Array.IndexOf(items, selected))) { section };
+		}
+
 		/// <summary>
 		/// Section that keeps the subview helper it was built for, so a selection can be passed
 		/// back to it.
@@ -34,6 +59,11 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		private class LoggableItemRadioElement : StyledRadioElement
 		{
+			public LoggableItemRadioElement(LoggableItem item) : base(item.Name)
+			{
+				LoggableItem = item;
+			}
+
 			public LoggableItem LoggableItem { get; private set; }
 		}
 
@@ -45,7 +75,9 @@ namespace WelmeBex.Mobile.Applications
 			public LoggableItem SelectedLoggableItem { set; private get; }
 			public bool IsSelectedLoggableItemAvailable { set; private get; }
 			
-			
+			public LoggableItemRootElement(string caption, Group group) : base(caption, group)
+			{
+			}
 			
 		}
 		/// <summary>

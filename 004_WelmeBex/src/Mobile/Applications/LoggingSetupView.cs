@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using Foundation;
 using UIKit;
 using MonoTouch.Dialog;
@@ -7,6 +9,8 @@ using WelmeBex.Utilities.OBD2;
 using WelmeBex.Mobile.Applications.Comm;
 using WelmeBex.Mobile.Applications.Logging;
 using WelmeBex.Device;
+using WelmeBex.Mobile.Applications.LoggableItems;
+using WelmeBex.Mobile.Applications.Logs;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -36,21 +40,43 @@ namespace WelmeBex.Mobile.Applications
       base.ViewDidDisappear(animated);
     }
 
+    /// <summary>
+    /// The rows: each logged item, which can be swapped for another, then the row choosing several
+    /// at once. The chosen items are the logged-items preference.
+    /// </summary>
+    void PushAvailability()
+    {
+      var items = new Section("Logged Items");
+      var logged = CSVLogRecorder.LoggedItems();
+      for (var i = 0; i < logged.Length; i++)
+      {
+        var slot = i;
+        items.Add(new LoggableItemTableHelper(item => { logged[slot] = item; Save(logged.Distinct().ToArray()); }).CreateRoot(logged[i].Name, logged[i]));
+      }
+      Root = new RootElement("Logging Setup") { items, new Section { new MultipleLoggableItemPushableElement(this) } };
+    }
+
+    void Save(LoggableItem[] items)
+    {
+      Preferences.SetPreference(AppPreferences.DataLogging_LoggedItems, string.Join(",", items.Select(i => i.Name)));
+      PushAvailability();
+      BaseViewController.AddOrWarnAboutScanToolConnectionDialog(this);
+    }
+
     void pushRoot(RootElement root)
     {
-      // The dialog controller is only attached as a child of a new controller, which is never
-      // presented.
-      UIViewController viewController = new UIViewController();
-      DialogViewController dvc = new DialogViewController(root)
+      DialogViewController dvc = new DialogViewController(root, true)
       {
         Autorotate = true
       };
 
-      viewController.AddChildViewController(dvc);
+      pushViewController(dvc);
     }
 
     void pushViewController(UIViewController viewController)
     {
+      if (NavigationController != null) NavigationController.PushViewController(viewController, true);
+      else NavigationHelper.ShowViewController(viewController);
     }
 
     /// <summary>
@@ -58,13 +84,25 @@ namespace WelmeBex.Mobile.Applications
     /// </summary>
     class MultipleLoggableItemPushableElement : CellStyledStringElement
     {
+      readonly LoggingSetupView view;
+      LoggableItem[] results = CSVLogRecorder.LoggedItems();
+
+      public MultipleLoggableItemPushableElement(LoggingSetupView view) : base("Choose Items")
+      {
+        this.view = view;
+        Value = results.Length + " chosen";
+        Tapped += HandleAccessoryTapped;
+      }
 
       public void ApplyResults()
       {
+        view.Save(results);
       }
 
       void HandleAccessoryTapped()
       {
+        var root = new MultipleLoggableItemTableHelper(items => { results = items; ApplyResults(); }).CreateRoot(Caption, results);
+        view.pushRoot(root);
       }
 
       protected override void Dispose(bool disposing)

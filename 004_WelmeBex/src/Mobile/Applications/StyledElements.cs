@@ -167,4 +167,20 @@ namespace WelmeBex.Mobile.Applications
 	public class TimeEntryElement : EntryElement { }
 
 	public class TimeSpanDialogElement : EntryElement { }
+
+	/// <summary>
+	/// A root row that shows its selection under its caption.
+	/// </summary>
+	public class StyledRootElementSubtitle : RootElement
+	{
+		public StyledRootElementSubtitle(string caption, Group group) : base(caption, group) { }
+	}
+
+	/// <summary>
+	/// A row with a caption and a value; the action runs when it is tapped.
+	/// </summary>
+	public class StyledAppearanceStringElement : StyledStringElement
+	{
+		public StyledAppearanceStringElement(string caption, Action tapped = null) : base(caption, tapped) { }
+	}
 }

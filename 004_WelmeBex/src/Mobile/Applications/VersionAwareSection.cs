@@ -10,6 +10,10 @@ namespace WelmeBex.Mobile.Applications
   /// </summary>
   public class VersionAwareSection: Section
   {
+    public VersionAwareSection()
+    {
+    }
+
     public VersionAwareSection(string headerText)
       : base(headerText)
     {

@@ -16,6 +16,12 @@ namespace WelmeBex.Utilities.VehicleManagement
 
 		public string VIN { get; private set; }
 
+		private VehicleDataStore dataStore;
+
+		public VehicleDataStore GetDataStore() => dataStore ?? (dataStore = new VehicleDataStore());
+
+		public WelmeBex.Mobile.Applications.Logging.MessageLogGraphView MessageLogGraphView { get; } = new WelmeBex.Mobile.Applications.Logging.MessageLogGraphView();
+
 		/// <summary>
 		/// The callback runs now and again whenever the vehicle's configuration changes.
 		/// </summary>

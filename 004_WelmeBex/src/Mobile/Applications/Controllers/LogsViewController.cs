@@ -4,6 +4,8 @@ using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Resources.General;
 using UIKit;
 using Foundation;
+using WelmeBex.Mobile.Applications.Constants;
+using WelmeBex.Mobile.Applications.Logs;
 
 namespace WelmeBex.Mobile.Applications.Controllers
 {
@@ -20,28 +22,33 @@ namespace WelmeBex.Mobile.Applications.Controllers
 		/// <summary>
 		/// Child tabs are created here and attached in ViewDidLoad.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public LogsViewController()
 		{
+			Title = Strings.MainView_Logs;
+			messageLogView = new MessageLogView { Title = "Messages" };
+			dataLogsView = new DataLogsView { Title = "Files" };
+			tripMeterView = new TripMeterView { Title = "Trips" };
+			graphingView = new GraphView();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void ViewDidLoad()
 		{
+			base.ViewDidLoad();
+			ViewControllers = new[] { messageLogView, dataLogsView, tripMeterView, graphingView };
 		}
 
 		/// <summary>
 		/// Implements IShowContentsButton so a parent can place a contents button on this
 		/// container's navigation bar.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddContentsButton(UIBarButtonItem button)
 		{
+			NavigationItem.LeftBarButtonItem = button;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void RemoveContentsButton()
 		{
+			NavigationItem.LeftBarButtonItem = null;
 		}
 	}
 }

@@ -55,6 +55,9 @@ namespace WelmeBex.Mobile.Applications.Logs
 			}
 			
 			sections.Add(sec);
+			// The Logs tabs (message log, trip meters, graphing), unless this is one of them.
+			if (!(ParentViewController is UITabBarController))
+				sections.Add(new Section { new StyledStringElement("Messages, Trip Meters and Graphing", () => NavigationHelper.ShowViewController(new Controllers.LogsViewController())) });
 			
 			// Root is assigned before decoration so the decorator works on the finished table.
 			Root = new RootElement (Strings.Logs_Title){sections};

@@ -2,6 +2,7 @@ using System;
 
 using UIKit;
 using MessageUI;
+using WelmeBex.Utilities;
 
 namespace WelmeBex.Mobile.Applications.Logs
 {
@@ -48,7 +49,11 @@ namespace WelmeBex.Mobile.Applications.Logs
 
         void promptAndSendDebugInformation()
         {
-            this.InvokeOnMainThread(() => EmailComposer.ShowEmailComposer("Info", "Near Completion"));
+            var alert = UIAlertController.Create("Send Debug Information", "Describe the problem:", UIAlertControllerStyle.Alert);
+            alert.AddTextField(field => field.Placeholder = "Problem");
+            alert.AddAction(UIAlertAction.Create("Cancel", UIAlertActionStyle.Cancel, null));
+            alert.AddAction(UIAlertAction.Create("Send", UIAlertActionStyle.Default, a => sendDebugInformation(alert.TextFields[0].Text)));
+            this.InvokeOnMainThread(() => PresentViewController(alert, true, null));
         }
 
         void sendDebugInformation(string problemDescription)
@@ -57,12 +62,13 @@ namespace WelmeBex.Mobile.Applications.Logs
 
                 var app = Application.Singleton;
 
-                // The handler is added on every send and never removed, so handlers pile up over
-                // repeated sends.
-                var whenDebugInfoIsSent = new EventHandler<MFComposeResultEventArgs>((sent, er) =>
+                // The handler removes itself, so none piles up over repeated sends.
+                EventHandler<MFComposeResultEventArgs> whenDebugInfoIsSent = null;
+                whenDebugInfoIsSent = (sent, er) =>
                 {
                     StatusBar.HideNetworkActivity();
-                }); 
+                    app.DebugInfoSent -= whenDebugInfoIsSent;
+                };
 
                 app.DebugInfoSent += whenDebugInfoIsSent; 
 
@@ -78,6 +84,14 @@ namespace WelmeBex.Mobile.Applications.Logs
 
         protected void SubscribePullToRefresh()
         {
+            RefreshRequested -= HandleRefreshRequested;
+            RefreshRequested += HandleRefreshRequested;
+        }
+
+        void HandleRefreshRequested(Object sender, EventArgs e)
+        {
+            RefreshData();
+            ReloadComplete();
         }
 
         #endregion

@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
 
 using Foundation;
+using WelmeBex.OBD2;
+using WelmeBex.OBD2.Logging;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.VehicleManagement;
 using WelmeBex.Mobile.Applications.Components;
@@ -27,17 +30,22 @@ namespace WelmeBex.Mobile.Applications.Logs
             refreshRoot();
 
             this.InvokeOnMainThread(refreshTripMeters);
+
+            OBD2Device.Current.RequirePIDs(this, TripMeters.RequiredPIDs);
+            OBD2Device.Current.PIDFrameCompleted += HandlePIDFrameCompleted;
         }
 
         public override void ViewWillDisappear(Boolean animated)
         {
             base.ViewWillDisappear(animated);
+            OBD2Device.Current.PIDFrameCompleted -= HandlePIDFrameCompleted;
+            OBD2Device.Current.ReleasePIDs(this);
         }
 
         void refreshRoot()
         {
-            // MostRecentDisplayableVehicle is assumed non-null here, unlike MessageLogView, which
-            // checks it.
+            // Nothing is shown until a displayable vehicle exists, as in MessageLogView.
+            if (MostRecentDisplayableVehicle == null) return;
             var trips = MostRecentDisplayableVehicle.GetDataStore().TripMeters;
             Root = trips.CreateDialogElement(NSBundle.MainBundle.LocalizedString("Vehicle Trip Meters", null), NSBundle.MainBundle.LocalizedString("", null));
         }
@@ -62,7 +70,7 @@ namespace WelmeBex.Mobile.Applications.Logs
             if (!App.Singleton.IsWifiAvailable)
             {
                 var promptMessage = NSBundle.MainBundle.LocalizedString("The current trip meter will reset, however, data for the meter may be lost because no WiFi is connected. \n\n"+
-                    "Would you like to connect to WiFi, meter will wait automatically 10 seconds, click No to launch the OBD Reports and WiFi Settings Panes?", null);
+                    "Reset the current trip meter anyway?", null);
 
                 ResetMeter(resetMeter, refreshTripMeter, promptTitle, promptMessage);
             }
@@ -93,6 +101,13 @@ namespace WelmeBex.Mobile.Applications.Logs
             alert.Show();
         }
 
+        void HandlePidItemCompleted(PIDDataItem[] items)
+        {
+            if (MostRecentDisplayableVehicle == null || Root == null) return;
+            MostRecentDisplayableVehicle.GetDataStore().TripMeters.HandlePidItemCompleted(items);
+            foreach (var element in Root.SelectMany(s => s.Elements).OfType<TripMeterStringElementBase>()) element.Refresh();
+        }
+
         void HandlePIDFrameCompleted(Object sender, PIDFrameCompletedEventArgs e)
         {
             HandlePidItemCompleted(e.PIDDataItems);
@@ -107,6 +122,12 @@ namespace WelmeBex.Mobile.Applications.Logs
 
         internal abstract class TripMeterStringElementBase : StyledAppearanceStringElement
         {
+            protected TripMeterStringElementBase(string caption) : base(caption)
+            {
+            }
+
+            protected abstract void FetchValue();
+
             #region Methods
 
             public void Refresh()
@@ -119,6 +140,10 @@ namespace WelmeBex.Mobile.Applications.Logs
 
         internal class TripMeterResetStringElement : StyledAppearanceStringElement
         {
+            public TripMeterResetStringElement(Action resetMeter, Action refreshTripMeter)
+                : base(NSBundle.MainBundle.LocalizedString("Reset Trip Meter", null), () => ResetTripMeter(resetMeter, refreshTripMeter))
+            {
+            }
         }
 
         #endregion
