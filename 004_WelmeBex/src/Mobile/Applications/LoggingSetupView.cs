@@ -51,7 +51,7 @@ namespace WelmeBex.Mobile.Applications
       for (var i = 0; i < logged.Length; i++)
       {
         var slot = i;
-        items.Add(new LoggableItemTableHelper(item => { logged[slot] = item; Save(logged.Distinct().ToArray()); }).CreateRoot(logged[i].Name, logged[i]));
+        items.Add(new LoggableItemTableHelper(item => { logged[slot] = item; Save(logged.Distinct().ToArray()); }).CreateRoot("Item " + (i + 1), logged[i]));
       }
       Root = new RootElement("Logging Setup") { items, new Section { new MultipleLoggableItemPushableElement(this) } };
     }
