@@ -164,5 +164,16 @@ namespace WelmeBex.Tests
 			}
 			finally { service.Stop(); }
 		}
+
+		[Fact]
+		public void StoppingTheAdapterOfAnIdleConnectionEndsItWithAMessage()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Connect();
+			Adapter.Stop();
+			Assert.True(Screen.WaitFor(s => s.Contains("Connection Lost") && OBD2Device.Current.State == ConnectionStatus.Disconnected), Screen.Text);
+		}
 }
 }

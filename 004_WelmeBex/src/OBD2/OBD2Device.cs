@@ -177,7 +177,7 @@ namespace WelmeBex.OBD2
 			}
 			try
 			{
-				while (mySession == session) Poll();
+				while (mySession == session) Poll(mySession);
 			}
 			catch (Exception e)
 			{
@@ -229,13 +229,16 @@ namespace WelmeBex.OBD2
 		/// <summary>
 		/// One round: each needed PID the vehicle supports is read and decoded.
 		/// </summary>
-		private void Poll()
+		private void Poll(int mySession)
 		{
 			PID[] wanted;
 			lock (required) wanted = required.Values.SelectMany(p => p).Distinct().Where(SupportedPIDs.Contains).ToArray();
 			if (wanted.Length == 0)
 			{
-				Thread.Sleep(200);
+				// Nothing to read: the adapter's voltage is asked now and then, so a link that
+				// dropped is noticed.
+				Thread.Sleep(1000);
+				if (mySession == session) Send("ATRV");
 				return;
 			}
 			var items = new List<PIDDataItem>();
