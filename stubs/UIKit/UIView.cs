@@ -316,6 +316,7 @@ namespace UIKit
 
 	public class UITabBar : UIView
 	{
+		public static UITabBar Appearance { get; } = new UITabBar();
 		public UIColor BarTintColor { get; set; }
 		public UIColor SelectedImageTintColor { get; set; }
 		public bool Translucent { get; set; }

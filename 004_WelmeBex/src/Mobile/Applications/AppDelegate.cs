@@ -69,6 +69,11 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		public static void SendSupportRequest() => AlertHelper.OpenEmailFeedbacklient();
 
+		/// <summary>
+		/// Puts the file in the app's Dropbox folder.
+		/// </summary>
+		public void ShareViaDropbox(string filePath) => ApplicationMain.MobileCloudManager.UploadFile(filePath, MobileCloudManager.AppFolder);
+
 		public static void InvokeOnMainThreadDelayed(int milliseconds, Action action)
 		{
 			Task.Delay(milliseconds).ContinueWith(t => MainThread.Post(action));
@@ -77,6 +82,7 @@ namespace WelmeBex.Mobile.Applications
 		public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
 		{
 			Instance = this;
+			ThemeManager.Initialize();
 			OBD2Device.Current = new OBD2Device();
 			new StatusDisplay(AppDirectories.Documents).RegisterCommunicationErrorViewer(new DialogDisplay());
 			var store = new InAppPurchaseManager(StatusDisplay.Current);

@@ -1,8 +1,6 @@
 using UIKit;
 using Google.Analytics;
 using CoreGraphics;
-using OxyPlot.Xamarin.iOS;
-using WelmeBex.Shared.Graphing;
 
 namespace WelmeBex.Mobile.Applications
 {

@@ -48,6 +48,8 @@ namespace WelmeBex.Mobile.Applications.Shared
 
 		public UINavigationController NavigationController => App.Instance.NavigationController;
 
+		public bool IsDropboxLinked => App.DropboxSession.IsLinked;
+
 		/// <summary>
 		/// The app's store page, where it is rated and updated.
 		/// </summary>

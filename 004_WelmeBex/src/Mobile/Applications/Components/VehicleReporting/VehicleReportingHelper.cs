@@ -41,14 +41,14 @@ namespace WelmeBex.Mobile.Applications.Components.VehicleReporting
 			{
 				return;
 			}
-			// The database's password is made once and kept with the settings; the setting
+			// The database's password is made once and kept in the keychain; the setting
 			// VehicleReportingServiceUrl names the reporting service.
 			NSUserDefaults defaults = NSUserDefaults.StandardUserDefaults;
-			string password = defaults.StringForKey("VehicleReportingDatabasePassword");
+			string password = KeyChain.GetValue("VehicleReportingDatabasePassword");
 			if (password == null)
 			{
 				password = System.Guid.NewGuid().ToString("N");
-				defaults.SetString(password, "VehicleReportingDatabasePassword");
+				KeyChain.SetValue("VehicleReportingDatabasePassword", password);
 			}
 			string library = NSFileManager.DefaultManager.GetUrls(NSSearchPathDirectory.LibraryDirectory, NSSearchPathDomain.User)[0].Path;
 			vehicleReporter = new VehicleReporter(Path.Combine(library, "VehicleReports.db3"), password, defaults.StringForKey("VehicleReportingServiceUrl"));
