@@ -11,7 +11,7 @@ namespace WelmeBex.OBD2
 	/// answers the AT set-up itself, as the device takes none, and sends each OBD request through the
 	/// device's property subscription, returning its answer.
 	/// </summary>
-	public class VinliSession : Stream
+	public class VinliSession : LinkStream
 	{
 		private const int Timeout = 5000;
 
@@ -90,14 +90,5 @@ namespace WelmeBex.OBD2
 			deviceManager.DisconnectPairedDevice();
 			base.Dispose(disposing);
 		}
-
-		public override bool CanRead => true;
-		public override bool CanSeek => false;
-		public override bool CanWrite => true;
-		public override long Length => throw new NotSupportedException();
-		public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-		public override void Flush() { }
-		public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
-		public override void SetLength(long value) => throw new NotSupportedException();
 	}
 }

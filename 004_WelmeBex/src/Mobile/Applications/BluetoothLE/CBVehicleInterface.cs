@@ -52,7 +52,7 @@ namespace WelmeBex.Mobile.Applications.BluetoothLE
 		/// <summary>
 		/// Writes go to the characteristic; reads take what its updates brought.
 		/// </summary>
-		private class CharacteristicStream : Stream
+		private class CharacteristicStream : LinkStream
 		{
 			private readonly CBCentralManager central;
 			private readonly CBPeripheral peripheral;
@@ -85,15 +85,6 @@ namespace WelmeBex.Mobile.Applications.BluetoothLE
 				central.CancelPeripheralConnection(peripheral);
 				base.Dispose(disposing);
 			}
-
-			public override bool CanRead => true;
-			public override bool CanSeek => false;
-			public override bool CanWrite => true;
-			public override long Length => throw new NotSupportedException();
-			public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-			public override void Flush() { }
-			public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
-			public override void SetLength(long value) => throw new NotSupportedException();
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		/// <summary>
 		/// The accessory session's two streams as one.
 		/// </summary>
-		private class AccessorySessionStream : Stream
+		private class AccessorySessionStream : LinkStream
 		{
 			private readonly NSInputStream input;
 			private readonly NSOutputStream output;
@@ -84,15 +84,6 @@ namespace WelmeBex.Mobile.Applications.Components
 				output.Close();
 				base.Dispose(disposing);
 			}
-
-			public override bool CanRead => true;
-			public override bool CanSeek => false;
-			public override bool CanWrite => true;
-			public override long Length => throw new NotSupportedException();
-			public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-			public override void Flush() { }
-			public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
-			public override void SetLength(long value) => throw new NotSupportedException();
 		}
 	}
 
