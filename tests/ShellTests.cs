@@ -14,7 +14,7 @@ namespace WelmeBex.Tests
 			var screen = Screen.Text;
 			foreach (var entry in new[] { "Connect", "Data Logs: (active)", "Quick Log", "Dashboard", "Monitor", "Trouble Codes", "Vehicle Information", "Directory View 1", "Help & Support", "Configuration" })
 				Assert.Contains("] " + entry + "\n", screen);
-			Assert.Contains("[[ detail ]]\n  == Logs ==\n  Recorded Data Logs", screen);
+			Assert.Matches(@"\[\[ detail \]\]\n  == Logs ==\n  \[\d+\] iPad/MainView/list.png\n  Recorded Data Logs", screen);
 		}
 
 		[Fact]

@@ -98,8 +98,18 @@ namespace WelmeBex.Mobile.Applications
 			}
 		}
 		
-		public class RotationAwareDialogViewController : BaseDialogViewController
+		public class RotationAwareDialogViewController : BaseDialogViewController, IShowContentsButton
 		{
+			public void AddContentsButton(UIBarButtonItem button)
+			{
+				NavigationItem.LeftBarButtonItem = button;
+			}
+			
+			public void RemoveContentsButton()
+			{
+				NavigationItem.LeftBarButtonItem = null;
+			}
+			
 			public override void DidRotate(UIInterfaceOrientation fromInterfaceOrientation)
 			{
 				base.DidRotate(fromInterfaceOrientation);

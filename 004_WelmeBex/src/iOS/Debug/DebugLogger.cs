@@ -100,8 +100,10 @@ namespace WelmeBex.iOS.Debug
 			if (DebugDirectory == null)
 				return;
 			var line = (time ?? DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + " " + text + Environment.NewLine;
+			// A log that cannot be written (its folder gone) loses the line rather than the app.
 			lock (this)
-				File.AppendAllText(Path.Combine(DebugDirectory, LogFileName), line);
+				try { File.AppendAllText(Path.Combine(DebugDirectory, LogFileName), line); }
+				catch (IOException) { }
 		}
 	}
 }
