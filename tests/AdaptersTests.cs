@@ -24,11 +24,10 @@ namespace WelmeBex.Tests
 			Tap(type);
 		}
 
-		static bool Reads(PID pid, double value) => Screen.WaitFor(s => OBD2Device.Current.LatestValue(pid) == value);
-
-		// B5: choosing Vinli connects: the user signs in, the device links up, and the vehicle's answers come through it.
-		[Fact]
-		public void VinliSignsInAndReadsTheVehicleThroughTheDevice()
+		/// <summary>
+		/// Chooses Vinli, signs in on the SDK's page and waits for the connection.
+		/// </summary>
+		void SignInToVinli()
 		{
 			Choose("Vinli");
 			Assert.True(Screen.WaitFor(s => s.Contains("Sign In")), Screen.Text);
@@ -36,6 +35,15 @@ namespace WelmeBex.Tests
 			Type("Password", "secret");
 			Tap("Sign In");
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+		}
+
+		static bool Reads(PID pid, double value) => Screen.WaitFor(s => OBD2Device.Current.LatestValue(pid) == value);
+
+		// B5: choosing Vinli connects: the user signs in, the device links up, and the vehicle's answers come through it.
+		[Fact]
+		public void VinliSignsInAndReadsTheVehicleThroughTheDevice()
+		{
+			SignInToVinli();
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Assert.True(Reads(PIDs.EngineRpm, 1726));
 			Assert.DoesNotContain("ATZ", Adapter.Requests);
@@ -67,12 +75,7 @@ namespace WelmeBex.Tests
 		[Fact]
 		public void ADroppedVinliLinkIsToldAndEndsTheConnection()
 		{
-			Choose("Vinli");
-			Assert.True(Screen.WaitFor(s => s.Contains("Sign In")), Screen.Text);
-			Type("E-mail", "driver@example.com");
-			Type("Password", "secret");
-			Tap("Sign In");
-			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			SignInToVinli();
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Adapter.Stop();
 			Assert.True(Screen.WaitFor(s => s.Contains("Connection is offline") && OBD2Device.Current.State == ConnectionStatus.Disconnected), Screen.Text);
