@@ -5,11 +5,13 @@ using System.Linq;
 using Foundation;
 using InAppReceiptVerification;
 using StoreKit;
+using UIKit;
 using WelmeBex.Shared.InAppPurchasing;
+using WelmeBex.Tests;
 using WelmeBex.Utilities;
 using Xunit;
 
-public class PurchasesTests : IDisposable
+public class PurchasesTests : ScreenTest
 {
 	class Log : IStatusLog
 	{
@@ -23,20 +25,20 @@ public class PurchasesTests : IDisposable
 
 	public PurchasesTests()
 	{
-		MainThread.Claim();
+		UIApplication.Launch("BindingsTestDelegate");
 		manager.RegisterTransactionObserver();
 		EnhancedDiagnosticProductHelper.InitializeInAppProductIdentifiers(manager);
 		MainThread.RunPending();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		SKPaymentQueue.DefaultQueue.RemoveTransactionObserver(manager.transactionObserver);
 		foreach (var t in SKPaymentQueue.DefaultQueue.Transactions)
 			SKPaymentQueue.DefaultQueue.FinishTransaction(t);
 		SKPaymentQueue.Answer = SKPaymentTransactionState.Failed;
-		SKPaymentQueue.AnswerErrorCode = 0;
 		MainThread.RunPending();
+		base.Dispose();
 	}
 
 	InAppPurchaseFailedOrUserCanceledEventArgs buy(string productIdentifier)
@@ -45,6 +47,7 @@ public class PurchasesTests : IDisposable
 		manager.PurchaseFailedOrUserCanceled += (s, e) => failure = e;
 		manager.PurchaseProduct(productIdentifier);
 		Assert.True(manager.IsBusy);
+		Tap("Buy");
 		MainThread.RunPending();
 		return failure;
 	}
@@ -85,14 +88,6 @@ public class PurchasesTests : IDisposable
 		Assert.False(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Ford", 2010));
 		Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
 		Assert.False(manager.IsBusy);
-	}
-
-	[Fact]
-	public void CancelledPaymentIsTheUsersOwnAndUnlocksNothing()
-	{
-		SKPaymentQueue.AnswerErrorCode = 2;
-		Assert.True(buy(Ford2010).UserCanceled);
-		Assert.False(manager.IsProductPurchased(Ford2010));
 	}
 
 	[Fact]

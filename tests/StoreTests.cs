@@ -29,11 +29,30 @@ namespace WelmeBex.Tests
 			Assert.Contains("] Ford Enhanced Diagnostics 2011: $4.99", Screen.Text);
 			Tap("Ford Enhanced Diagnostics 2011");
 			Tap("$4.99");
+			Assert.Contains("** Confirm Your In-App Purchase **", Screen.Text);
+			Tap("Buy");
 			Assert.True(Screen.WaitFor(s => s.Contains("** Purchase Error **") && s.Contains("The store took no payment.")), Screen.Text);
 			Tap("OK");
 			Assert.Contains("] $4.99", Screen.Text);
 			Assert.False(InAppPurchaseManager.Current.IsProductPurchased(Ford2011));
 			Assert.False(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Ford", 2011));
+			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
+		}
+
+		/// <summary>
+		/// Cancel on the store's sheet is the user's own: no error, the price again, nothing bought.
+		/// </summary>
+		[Fact]
+		public void CancelWhilePurchasingEndsThePaymentWithoutAnError()
+		{
+			openStore();
+			Tap("Ford");
+			Tap("Ford Enhanced Diagnostics 2011");
+			Tap("$4.99");
+			Tap("Cancel");
+			Assert.True(Screen.WaitFor(s => s.Contains("] $4.99") && !s.Contains("Confirm Your In-App Purchase")), Screen.Text);
+			Assert.DoesNotContain("Purchase Error", Screen.Text);
+			Assert.False(InAppPurchaseManager.Current.IsProductPurchased(Ford2011));
 			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
 		}
 

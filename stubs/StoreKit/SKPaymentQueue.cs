@@ -1,8 +1,9 @@
-// Stand-in for StoreKit's payment queue: it takes no payment (a payment ends Failed, restore finds nothing, downloads never come); only a test may set another answer.
+// Stand-in for StoreKit's payment queue: it takes no payment (the user confirms a payment on its sheet and it ends Failed, restore finds nothing, downloads never come); only a test may set another answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Foundation;
+using UIKit;
 
 namespace StoreKit
 {
@@ -53,10 +54,9 @@ namespace StoreKit
 		public static SKPaymentQueue DefaultQueue { get; } = new SKPaymentQueue();
 		public static bool CanMakePayments => true;
 
-		/// <summary>How the store ends a payment: Failed, as the store is unpaid. Only tests set another state, or the
-		/// error code 2 of a user's own cancel.</summary>
+		/// <summary>How the store ends a payment that the user confirms: Failed, as the store is unpaid. Only tests set
+		/// another state.</summary>
 		public static SKPaymentTransactionState Answer = SKPaymentTransactionState.Failed;
-		public static nint AnswerErrorCode = 0;
 
 		readonly List<SKPaymentTransactionObserver> observers = new List<SKPaymentTransactionObserver>();
 		readonly List<SKPaymentTransaction> transactions = new List<SKPaymentTransaction>();
@@ -77,12 +77,22 @@ namespace StoreKit
 			});
 		}
 
+		/// <summary>The store asks the user on its own sheet; Cancel ends the payment as the user's own cancel (error
+		/// code 2), Buy as the store answers.</summary>
 		public void AddPayment(SKPayment payment)
 		{
 			var transaction = new SKPaymentTransaction { Payment = payment, TransactionState = SKPaymentTransactionState.Purchasing };
 			lock (transactions) transactions.Add(transaction);
-			var state = Answer;
-			var code = AnswerErrorCode;
+			MainThread.Post(() =>
+			{
+				var sheet = new UIAlertView("Confirm Your In-App Purchase", payment.ProductIdentifier, null, "Cancel", "Buy");
+				sheet.Clicked += (s, e) => answer(transaction, e.ButtonIndex == sheet.CancelButtonIndex ? SKPaymentTransactionState.Failed : Answer, e.ButtonIndex == sheet.CancelButtonIndex ? 2 : 0);
+				sheet.Show();
+			});
+		}
+
+		void answer(SKPaymentTransaction transaction, SKPaymentTransactionState state, nint code)
+		{
 			notify(o => o.UpdatedTransactions(this, new[] { transaction }), () =>
 			{
 				transaction.TransactionState = state;
