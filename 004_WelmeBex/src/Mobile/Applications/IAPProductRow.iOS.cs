@@ -167,8 +167,8 @@ namespace WelmeBex.Mobile.Applications
 				downloadProgressBar.Hidden = false;
 				downloadStatusLabel.Hidden = false;
 				downloadActionButtonWidth.Constant = 31;
-				downloadProgressBar.Progress = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).Progress;
-				downloadStatusLabel.Text = ((Utility.InAppProducts.IAPDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).UIFileSize;
+				downloadProgressBar.Progress = ((InAppDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).Progress;
+				downloadStatusLabel.Text = ((InAppDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).UIFileSize;
 				break;
 
 			case IAPProductState.Waiting:

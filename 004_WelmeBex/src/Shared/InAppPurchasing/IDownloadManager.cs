@@ -22,5 +22,10 @@ namespace WelmeBex.Shared.InAppPurchasing
         /// </summary>
         /// <param name="productIdentifier">Product identifier.</param>
         void PauseDownload(string productIdentifier);
+
+        /// <summary>
+        /// The downloads under way, by product identifier.
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, InAppDownload> ActiveDownloads { get; }
     }
 }

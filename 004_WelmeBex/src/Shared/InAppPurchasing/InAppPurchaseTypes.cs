@@ -29,6 +29,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 		/// From 0 to 1.
 		/// </summary>
 		public float Progress { get; private set; }
+
+		public string UIFileSize => new DownloadProgress(0, 0, ContentLength).FormattedTotalBytesToReceive;
 	}
 
 	/// <summary>
@@ -303,6 +305,14 @@ namespace WelmeBex.Shared.InAppPurchasing
 		public bool IsProductPurchased(string productIdentifier)
 		{
 			return purchasedProductIdentifiers.Contains(productIdentifier);
+		}
+
+		public IDictionary<string, InAppDownload> ActiveDownloads {
+			get {
+				return DefaultQueue.Transactions.Where(t => t.Downloads != null).SelectMany(t => t.Downloads).Where(d => d.DownloadState == SKDownloadState.Active)
+					.GroupBy(d => d.Transaction.Payment.ProductIdentifier, (id, all) => all.First())
+					.ToDictionary(d => d.Transaction.Payment.ProductIdentifier, d => new InAppDownload(d.ContentIdentifier, d.ContentVersion, d.ContentUrl, d.ContentLength, d.Progress));
+			}
 		}
 
 		public InAppProduct FindOrCreateNewProduct(string productIdentifier)

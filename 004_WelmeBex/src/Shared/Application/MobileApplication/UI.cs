@@ -11,5 +11,7 @@ namespace WelmeBex.Shared.Application.MobileApplication
 		{
 			return UIFont.SystemFontOfSize(size);
 		}
+
+		public static UIColor OBDFusionBlue => WelmeBex.Mobile.Applications.ThemeManager.OBDFusionBlue;
 	}
 }
