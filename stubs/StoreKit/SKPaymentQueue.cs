@@ -86,18 +86,19 @@ namespace StoreKit
 			MainThread.Post(() =>
 			{
 				var sheet = new UIAlertView("Confirm Your In-App Purchase", payment.ProductIdentifier, null, "Cancel", "Buy");
-				sheet.Clicked += (s, e) => answer(transaction, e.ButtonIndex == sheet.CancelButtonIndex ? SKPaymentTransactionState.Failed : Answer, e.ButtonIndex == sheet.CancelButtonIndex ? 2 : 0);
+				sheet.Clicked += (s, e) => answer(transaction, e.ButtonIndex == sheet.CancelButtonIndex);
 				sheet.Show();
 			});
 		}
 
-		void answer(SKPaymentTransaction transaction, SKPaymentTransactionState state, nint code)
+		void answer(SKPaymentTransaction transaction, bool cancelled)
 		{
+			var state = cancelled ? SKPaymentTransactionState.Failed : Answer;
 			notify(o => o.UpdatedTransactions(this, new[] { transaction }), () =>
 			{
 				transaction.TransactionState = state;
 				if (state == SKPaymentTransactionState.Failed)
-					transaction.Error = new NSError(new NSString("SKErrorDomain"), code) { LocalizedDescription = code == 2 ? "The payment was cancelled." : "The store took no payment." };
+					transaction.Error = new NSError(new NSString("SKErrorDomain"), cancelled ? 2 : 0) { LocalizedDescription = cancelled ? "The payment was cancelled." : "The store took no payment." };
 				if (state == SKPaymentTransactionState.Purchased)
 				{
 					transaction.TransactionIdentifier = Guid.NewGuid().ToString();
