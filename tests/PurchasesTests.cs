@@ -128,8 +128,9 @@ public class PurchasesTests : ScreenTest
 		Directory.CreateDirectory(Path.GetDirectoryName(InAppReceiptVerifierAndParser.ReceiptPath));
 		File.WriteAllText(InAppReceiptVerifierAndParser.ReceiptPath,
 			"{\"bundle_id\":\"com.other.app\",\"application_version\":\"1.0\",\"in_app\":[{\"product_id\":\"" + Ford2010 + "\",\"quantity\":\"1\"}]}");
+		InAppReceiptVerifierAndParser.AcceptsSignatures = true;
 		try { InAppPurchaseReceiptHelper.Instance.VerifyReceipt(); }
-		finally { File.Delete(InAppReceiptVerifierAndParser.ReceiptPath); }
+		finally { File.Delete(InAppReceiptVerifierAndParser.ReceiptPath); InAppReceiptVerifierAndParser.AcceptsSignatures = false; }
 		Assert.Equal(InAppPurchaseReceiptStatus.SignatureValid, InAppPurchaseReceiptHelper.Instance.ReceiptStatus);
 		Assert.False(InAppPurchaseReceiptHelper.Instance.IsReceiptValid);
 		Assert.Empty(InAppPurchaseReceiptHelper.Instance.RestoredPurchases);

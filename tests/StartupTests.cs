@@ -15,13 +15,13 @@ namespace WelmeBex.Tests
 	public class StartupTests : ScreenTest
 	{
 		[Fact]
-		public void TheLicenceComesBeforeEveryOtherPromptAndIsRememberedAcrossARestart()
+		public void TheLicenceComesBeforeEveryOtherPromptCannotBeSwipedAwayAndIsRememberedAcrossARestart()
 		{
 			Start();
 			Assert.True(Screen.WaitFor(s => s.Contains("License-4.pdf")), Screen.Text);
 			Tap("Decline");
 			Tap("OK");
-			Assert.Contains("] Accept", Screen.Text);
+			Assert.Contains("] Accept", Screen.Do("back"));
 			Assert.DoesNotContain("Help Improve", Screen.Text);
 			Assert.Contains("** Help Improve WelmeBex **", Tap("Accept"));
 			Tap("No");

@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using StoreKit;
 using UIKit;
 using WelmeBex.Shared.InAppPurchasing;
@@ -56,12 +60,25 @@ namespace WelmeBex.Tests
 			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
 		}
 
+		/// <summary>
+		/// A receipt written by hand, right in all but the store's signature, is refused.
+		/// </summary>
 		[Fact]
-		public void RestoreReportsNothingToRestore()
+		public void RestoreRefusesAHandWrittenReceiptAndReportsNothingToRestore()
 		{
-			openStore();
-			Tap("Restore Purchases");
-			Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
+			var receipt = InAppReceiptVerification.InAppReceiptVerifierAndParser.ReceiptPath;
+			Directory.CreateDirectory(Path.GetDirectoryName(receipt));
+			File.WriteAllText(receipt, "{\"bundle_id\":\"" + InAppPurchaseReceiptHelper.BundleIdentifier + "\",\"application_version\":\"1.0\",\"sha1_hash\":\""
+				+ Convert.ToBase64String(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName))) + "\",\"in_app\":[{\"product_id\":\"" + Ford2011 + "\",\"quantity\":\"1\"}]}");
+			try
+			{
+				openStore();
+				Tap("Restore Purchases");
+				Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
+			}
+			finally { File.Delete(receipt); }
+			Assert.False(InAppPurchaseManager.Current.IsProductPurchased(Ford2011));
+			Assert.False(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Ford", 2011));
 		}
 
 		[Fact]

@@ -15,8 +15,9 @@ namespace InAppReceiptVerification
 
 	/// <summary>
 	/// Reads the receipt at StoreKit/receipt in the bundle, as the App Store leaves it. Here a receipt is unsigned JSON
-	/// with Apple's field names (bundle_id, application_version, sha1_hash in base 64, in_app); one that parses counts
-	/// as signed. The hash is the SHA-1 of this device's identifier.
+	/// with Apple's field names (bundle_id, application_version, sha1_hash in base 64, in_app). The store here signs
+	/// nothing, so every receipt's signature is refused unless a test accepts signatures. The hash is the SHA-1 of this
+	/// device's identifier.
 	/// </summary>
 	public class InAppReceiptVerifierAndParser
 	{
@@ -30,6 +31,9 @@ namespace InAppReceiptVerification
 			this.bundleVersions = bundleVersions;
 			this.assemblyVersion = assemblyVersion;
 		}
+
+		/// <summary>Whether a receipt that parses counts as signed by the store: only a test sets it.</summary>
+		public static bool AcceptsSignatures;
 
 		public static string ReceiptPath => Path.Combine(NSBundle.MainBundle.BundlePath, "StoreKit", "receipt");
 		public InAppReceiptStatus Status { get; private set; }
@@ -49,6 +53,7 @@ namespace InAppReceiptVerification
 			JsonElement receipt;
 			try { receipt = JsonDocument.Parse(File.ReadAllText(ReceiptPath)).RootElement; }
 			catch (JsonException) { return; }
+			if (!AcceptsSignatures) return;
 			Status = InAppReceiptStatus.SignatureValid;
 			if (text(receipt, "bundle_id") != bundleIdentifier) return;
 			Status = InAppReceiptStatus.BundleIdentifierValid;

@@ -20,7 +20,7 @@ namespace UIKit
 	{
 		readonly List<UIAlertAction> actions = new List<UIAlertAction>();
 		readonly List<UITextField> fields = new List<UITextField>();
-		public UIAlertController() { }
+		public UIAlertController() { ModalInPresentation = true; } // answered by its buttons only
 		public static UIAlertController Create(string title, string message, UIAlertControllerStyle preferredStyle)
 			=> new UIAlertController { Title = title, Message = message, PreferredStyle = preferredStyle };
 		public string Message { get; set; }
@@ -117,7 +117,7 @@ namespace UIKit
 		class AlertHost : UIViewController
 		{
 			readonly UIAlertView alert;
-			public AlertHost(UIAlertView alert) { this.alert = alert; }
+			public AlertHost(UIAlertView alert) { this.alert = alert; ModalInPresentation = true; }
 			internal override void Render(Screen s)
 			{
 				s.Line("** " + (alert.Title ?? "") + " **");

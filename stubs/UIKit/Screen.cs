@@ -111,14 +111,19 @@ namespace UIKit
 			}
 		}
 
+		/// <summary>
+		/// The back gesture: back one screen in the topmost navigation stack, the presented one's first; where that
+		/// stack holds one screen, dismisses the presented controller unless it is modal in presentation.
+		/// </summary>
 		static void Back()
 		{
 			var window = UIApplication.SharedApplication.KeyWindow;
-			if (window.Presented.Count > 0) { window.Presented.Last().DismissViewController(true, null); return; }
+			var top = window.Presented.LastOrDefault();
 			var navs = new List<UINavigationController>();
-			Collect(window.RootViewController, navs);
+			Collect(top ?? window.RootViewController, navs);
 			var nav = navs.LastOrDefault(n => n.ViewControllers.Length > 1);
-			nav?.PopViewController(true);
+			if (nav != null) nav.PopViewController(true);
+			else if (top != null && !top.ModalInPresentation) top.DismissViewController(true, null);
 		}
 
 		static void Collect(UIViewController vc, List<UINavigationController> navs)

@@ -57,6 +57,7 @@ namespace UIKit
 		public UIModalPresentationStyle ModalPresentationStyle { get; set; }
 		public UIModalTransitionStyle ModalTransitionStyle { get; set; }
 		public bool ModalInPopover { get; set; }
+		public bool ModalInPresentation { get; set; }
 		public CGSize PreferredContentSize { get; set; }
 		public CGSize ContentSizeForViewInPopover { get; set; }
 		public UIRectEdge EdgesForExtendedLayout { get; set; }

@@ -115,10 +115,11 @@ namespace WelmeBex.Mobile.Applications
             helpSection.Add(new UIButtonBackgroundColorStringElement("Submit Feedback", () => App.SendSupportRequest(), CommonUIColors.DefaultTextColor, true, true));
             menu.Add(helpSection);
 
-            // The store's categories, each opening its products.
+            // The store's categories, each opening its products as the root of their own navigation, where a
+            // product's detail is pushed.
             var categories = new Section(CatalogResources.GetCatalogCategoryViewTitle());
             foreach (var category in appIAP.AvailableProductCategories ?? new System.Collections.Generic.List<InAppProductCategory>())
-                categories.Add(new StyledStringElement(category.Identifiers.Name, () => NavigationController.PushViewController(new IAPTableView(new InAppProductCategoryViewModel(category)), true)));
+                categories.Add(new StyledStringElement(category.Identifiers.Name, () => PresentViewController(new UINavigationController(new IAPTableView(new InAppProductCategoryViewModel(category))), true, null)));
             menu.Add(categories);
 
             // The section root is nested inside a second root with the same title, so the table

@@ -14,6 +14,8 @@ namespace WelmeBex.Mobile.Applications
 		{
 			base.ViewDidLoad();
 			Title = "License Agreement";
+			// Answered with Accept or Decline: it cannot be swiped away.
+			ModalInPresentation = true;
 
 			// The agreement is a document in the bundle, shown by its file.
 			View.AddSubview(new UILabel { Text = Path.GetFileName(LicenseHelper.LicenseAgreementPath) });
