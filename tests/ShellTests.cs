@@ -1,5 +1,7 @@
+using System.Text.RegularExpressions;
 using UIKit;
 using WelmeBex.Mobile.Applications.Constants;
+using WelmeBex.OBD2;
 using Xunit;
 
 namespace WelmeBex.Tests
@@ -36,6 +38,37 @@ namespace WelmeBex.Tests
 			Assert.Contains("https://partner.example/blog/obdfusion/", UIApplication.SharedApplication.OpenedUrls);
 			Assert.Contains("] Dashboard: (active)", screen);
 			Assert.Contains("] Data Logs\n", screen);
+		}
+
+		[Fact]
+		public void TheWatchIsAnsweredFromWhatTheAppReads()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Connect();
+			Assert.Contains("(watch reply: Value = true)", Screen.Do("watch GetIsConnnected"));
+			Tap("Dashboard");
+			Assert.True(Screen.WaitFor(s => s.Contains("] Engine RPM: 1726 rpm\n")), Screen.Text);
+			Assert.Contains("(watch reply: Engine RPM = 1726 rpm)", Screen.Do("watch ReadPid 010C"));
+			Tap("Data Logs");
+			Tap("Messages, Trip Meters and Graphing");
+			Tap("tab Trips");
+			Assert.True(Screen.WaitFor(s => Regex.IsMatch(s, @"Distance: 0\.0[1-9] mi")), Screen.Text);
+			OBD2Device.Disconnect();
+			var meters = Regex.Match(Screen.Text, @"Distance: (.*)\n.*Time: (.*)\n.*Fuel: (.*)\n");
+			Assert.Contains($"(watch reply: Distance = {meters.Groups[1]}, Time = {meters.Groups[2]}, Fuel = {meters.Groups[3]})", Screen.Do("watch GetLastTripStats"));
+			Assert.Contains("(watch reply: Value = false)", Screen.Do("watch GetIsConnnected"));
+			Assert.Contains("(watch reply: Error = Unknown request: Sleep)", Screen.Do("watch Sleep"));
+		}
+
+		[Fact]
+		public void TheWatchIsToldWhatTheAppHasNotRead()
+		{
+			Start();
+			AcceptStartupPrompts();
+			Assert.Contains("(watch reply: Error = No diagnostic report has run)", Screen.Do("watch GetVehicleHealth"));
+			Assert.Contains("(watch reply: Error = No parked position is kept)", Screen.Do("watch GetLastParkedInformation"));
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the iOS display: the console is the screen. It lists what is visible, numbers what can be touched, and runs the commands tap, type, back and quit.
+// Stand-in for the iOS display: the console is the screen. It lists what is visible, numbers what can be touched, and runs the commands tap, type, back, watch (the watch sends a request to the app) and quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -105,8 +105,15 @@ namespace UIKit
 					}
 					last.touchables[n - 1](parts[0] == "type" ? (parts.Length > 2 ? parts[2] : "") : null);
 					return true;
+				case "watch":
+					// The watch's request: the code's name, and an argument when given; the reply shows under the screen.
+					var request = new NSDictionary { ["Request"] = new NSString(parts.Length > 1 ? parts[1] : "") };
+					if (parts.Length > 2) request["Argument"] = new NSString(parts[2]);
+					var app = UIApplication.SharedApplication;
+					app.Delegate.HandleWatchKitExtensionRequest(app, request, reply => Notice("watch reply: " + string.Join(", ", reply.Select(r => r.Key + " = " + r.Value))));
+					return true;
 				default:
-					Console.WriteLine("commands: tap N, type N text, back, quit");
+					Console.WriteLine("commands: tap N, type N text, back, watch CODE [argument], quit");
 					return true;
 			}
 		}

@@ -19,6 +19,7 @@ namespace UIKit
 		public virtual void WillTerminate(UIApplication application) { }
 		public virtual void ReceivedLocalNotification(UIApplication application, UILocalNotification notification) { }
 		public virtual bool OpenUrl(UIApplication app, NSUrl url, NSDictionary options) => false;
+		public virtual void HandleWatchKitExtensionRequest(UIApplication application, NSDictionary userInfo, Action<NSDictionary> reply) { }
 	}
 
 	public class UIApplication : UIResponder

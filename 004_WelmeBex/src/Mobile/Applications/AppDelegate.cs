@@ -11,8 +11,11 @@ using Foundation;
 using UIKit;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.Components.PeripheralTypeManager;
+using WelmeBex.Mobile.Applications.iOS.WatchKit;
+using WelmeBex.Mobile.Applications.LoggingAndReports;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.OBD2;
+using WelmeBex.OBD2.Logging;
 using WelmeBex.Shared.InAppPurchasing;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.FileManagement;
@@ -186,6 +189,58 @@ namespace WelmeBex.Mobile.Applications
 		public override void ReceivedLocalNotification(UIApplication application, UILocalNotification notification)
 		{
 			NotificationHelper.HandleReceivedLocalNotification(application, notification, Window.RootViewController);
+		}
+
+		/// <summary>
+		/// The watch's request: its code's name under "Request", an argument under "Argument". The reply is
+		/// made of what the app keeps, or says what it does not have.
+		/// </summary>
+		public override void HandleWatchKitExtensionRequest(UIApplication application, NSDictionary userInfo, Action<NSDictionary> reply)
+		{
+			WatchRequestCode code;
+			var argument = userInfo["Argument"]?.ToString();
+			var response = new WatchKitResponse();
+			if (!Enum.TryParse(userInfo["Request"]?.ToString(), out code) || !Enum.IsDefined(typeof(WatchRequestCode), code))
+				response.Error = "Unknown request: " + userInfo["Request"];
+			else switch (code)
+			{
+				case WatchRequestCode.GetIsConnnected:
+					response = new BoolWatchKitResponse(OBD2Device.Current.State == ConnectionStatus.Connected);
+					break;
+				case WatchRequestCode.ReadPid:
+					var pid = PIDs.FromRequest(argument?.ToUpperInvariant());
+					var value = pid == null ? null : OBD2Device.Current.LatestValue(pid);
+					if (value == null) response.Error = "No value of PID " + argument + " has been read";
+					else response.Values[pid.Name] = PIDGridViewCell.FormatValue(pid, value.Value, UnitsPreferencesHandlers.UnitSystem);
+					break;
+				case WatchRequestCode.GetLastTripStats:
+					var trip = BaseDialogViewController.MostRecentDisplayableVehicle?.GetDataStore().TripMeters;
+					if (trip == null) response.Error = "No vehicle has been met";
+					else
+					{
+						response.Values["Distance"] = TripMeters.format(trip.Distance, "km");
+						response.Values["Time"] = trip.Time.ToString(@"h\:mm\:ss");
+						response.Values["Fuel"] = TripMeters.format(trip.Fuel, "L");
+					}
+					break;
+				case WatchRequestCode.GetVehicleHealth:
+					// The report's first items are the monitor status and the trouble codes, each "name: text".
+					var report = DiagnosticReportSequencer.Report;
+					if (report == null) response.Error = "No diagnostic report has run";
+					else foreach (var item in report.Stored.Items.Take(2)) response.Values[item.Substring(0, item.IndexOf(": "))] = item.Substring(item.IndexOf(": ") + 2);
+					break;
+				case WatchRequestCode.GetLastParkedInformation:
+					response.Error = "No parked position is kept";
+					break;
+				case WatchRequestCode.ScheduleNotification:
+					if (string.IsNullOrEmpty(argument)) response.Error = "No notification text";
+					else NotificationHelper.DisplayWatchNotification(argument);
+					break;
+				case WatchRequestCode.ClearNotifications:
+					NotificationHelper.ClearNotifications();
+					break;
+			}
+			reply(response.ToDictionary());
 		}
 
 	}

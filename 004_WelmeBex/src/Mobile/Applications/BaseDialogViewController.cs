@@ -44,7 +44,7 @@ namespace WelmeBex.Mobile.Applications
 		/// <summary>
 		/// The vehicle connected, else the last one met.
 		/// </summary>
-		protected WelmeBex.Utilities.VehicleManagement.Vehicle MostRecentDisplayableVehicle => WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.ActiveVehicle ?? WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.Vehicles.LastOrDefault();
+		internal static WelmeBex.Utilities.VehicleManagement.Vehicle MostRecentDisplayableVehicle => WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.ActiveVehicle ?? WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current?.Vehicles.LastOrDefault();
 
 		/// <summary>
 		/// True when the screen is shown with a search bar and a Done button.

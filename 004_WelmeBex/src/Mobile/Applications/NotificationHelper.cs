@@ -107,5 +107,15 @@ namespace WelmeBex.Mobile.Applications
 			notif.CategoryIdentifier = FailedConnectionNotificationCategoryIdentifier;
 			UIApplication.SharedApplication.InvokeOnMainThread (() => UIApplication.SharedApplication.ScheduleLocalNotification (notif));
 		}
+
+		/// <summary>
+		/// The watch's notification: its text, posted now.
+		/// </summary>
+		public static void DisplayWatchNotification (string text)
+		{
+			UIApplication.SharedApplication.ScheduleLocalNotification (new UILocalNotification { FireDate = NSDate.Now, AlertBody = text });
+		}
+
+		public static void ClearNotifications () => UIApplication.SharedApplication.CancelAllLocalNotifications ();
 	}
 }

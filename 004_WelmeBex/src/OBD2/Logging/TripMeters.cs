@@ -66,7 +66,7 @@ namespace WelmeBex.OBD2.Logging
 			return new RootElement(caption) { meters, new Section { new TripMeterView.TripMeterResetStringElement(Reset, refresh) } };
 		}
 
-		private static string format(double metricValue, string metricUnit)
+		internal static string format(double metricValue, string metricUnit)
 		{
 			string unit;
 			return string.Format("{0:0.00} {1}", UnitConversion.Convert(metricValue, metricUnit, UnitsPreferencesHandlers.UnitSystem, out unit), unit);
