@@ -199,6 +199,36 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
+		public void AVehicleAndItsDeletionSurviveARestartAndAnExportThenImport()
+		{
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Connect();
+			OBD2Device.Disconnect();
+			UIApplication.Terminate();
+			Start();
+			Tap("Configuration");
+			Assert.Contains("] 1G1JC5444R7252367: >\n", Tap("Vehicles"));
+			Back();
+			Tap("Export Settings");
+			Tap("Done");
+			Tap("OK");
+			Tap("Vehicles");
+			Tap("1G1JC5444R7252367");
+			Tap("Delete Vehicle");
+			UIApplication.Terminate();
+			Start();
+			Tap("Configuration");
+			Assert.DoesNotContain("1G1JC5444R7252367", Tap("Vehicles"));
+			Back();
+			Directory.CreateDirectory(ImportFolder);
+			File.Copy(Path.Combine(Home, "Documents", "Settings", "Export", "WelmeBexSettings.zip"), Path.Combine(ImportFolder, "WelmeBexSettings.zip"));
+			ImportFromFiles();
+			Assert.Contains("] 1G1JC5444R7252367: >\n", Tap("Vehicles"));
+		}
+
+		[Fact]
 		public void TheMapDisplayModeIsReadBack()
 		{
 			Assert.Equal(MKMapType.Standard, new MapPreferences().DisplayMode);

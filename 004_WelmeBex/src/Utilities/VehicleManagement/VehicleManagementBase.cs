@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using Foundation;
 using WelmeBex.Device;
 using UIKit;
@@ -10,15 +13,18 @@ using WelmeBex.OBD2;
 namespace WelmeBex.Utilities.VehicleManagement
 {
 	/// <summary>
-	/// The vehicles the app knows and the active one.
+	/// The vehicles the app knows, each kept in a file of the vehicles' folder, and the active one.
 	/// </summary>
 	public class VehicleManagementBase
 	{
+		private static readonly Mobile.Applications.Components.UserSettingsFileNameHost Host = Mobile.Applications.Components.VehiclesHost.Instance;
+
 		private Vehicle activeVehicle;
 
 		public VehicleManagementBase()
 		{
 			Current = this;
+			LoadVehicles();
 			// The connected vehicle, known by the VIN it reports (empty when it reports none), becomes
 			// the active one.
 			OBD2Device.Current.StateChanged += (sender, e) =>
@@ -38,6 +44,15 @@ namespace WelmeBex.Utilities.VehicleManagement
 
 		public List<Vehicle> Vehicles { get; } = new List<Vehicle>();
 
+		/// <summary>
+		/// Adds the vehicles kept in the folder that are not known yet; a file is named by the VIN.
+		/// </summary>
+		public void LoadVehicles()
+		{
+			foreach (var vin in Directory.CreateDirectory(Host.Folder).GetFiles("*.xml").Select(f => Path.GetFileNameWithoutExtension(f.Name)))
+				if (!Vehicles.Exists(v => v.VIN == vin)) Vehicles.Add(new Vehicle(vin));
+		}
+
 		public event EventHandler<VehicleEventArgs> ActiveVehicleChanged;
 
 		public Vehicle ActiveVehicle
@@ -46,7 +61,11 @@ namespace WelmeBex.Utilities.VehicleManagement
 			set
 			{
 				activeVehicle = value;
-				if (value != null && !Vehicles.Contains(value)) Vehicles.Add(value);
+				if (value != null && !Vehicles.Contains(value))
+				{
+					Vehicles.Add(value);
+					new XElement("Vehicle", new XAttribute("VIN", value.VIN)).Save(Host.FileOf(value.VIN));
+				}
 				if (ActiveVehicleChanged != null) ActiveVehicleChanged(this, new VehicleEventArgs(value));
 			}
 		}
@@ -54,6 +73,7 @@ namespace WelmeBex.Utilities.VehicleManagement
 		public void DeleteVehicle(Vehicle vehicle)
 		{
 			Vehicles.Remove(vehicle);
+			File.Delete(Host.FileOf(vehicle.VIN));
 		}
 
 		private bool isLoadingVehicleData;

@@ -32,6 +32,11 @@ namespace WelmeBex.Mobile.Applications.Components
 
 		public string Folder => Path.Combine(AppDirectories.Library, folderName);
 
+		/// <summary>
+		/// The file of the item of that name, in the folder (made when missing).
+		/// </summary>
+		public string FileOf(string name) => Path.Combine(Directory.CreateDirectory(Folder).FullName, name + ".xml");
+
 		public List<Tuple<string, string>> ImportFromSourceDirectory(string sourceDirectory, bool overwriteExisting, bool clearExisting)
 		{
 			var imported = new List<Tuple<string, string>>();

@@ -89,6 +89,8 @@ namespace WelmeBex.Mobile.Applications.Dictionary
 		{
 			GetSettingsImportOptionsFor(file);
 			SettingsManager.ImportSettings(file, CurrentSettingsImportOptions, ThreadHelper.AsyncExecute);
+			// The vehicles the import brought join those known.
+			WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current.LoadVehicles();
 			if (PreferencesImported != null) PreferencesImported();
 		}
 
