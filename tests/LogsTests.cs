@@ -84,6 +84,10 @@ namespace WelmeBex.Tests
 			Tap("tab Trips");
 			Assert.True(Screen.WaitFor(s => Regex.IsMatch(s, @"Distance: 0\.0[1-9] mi")), Screen.Text);
 			OBD2Device.Disconnect();
+			UIApplication.Terminate();
+			Start();
+			Tap("Messages, Trip Meters and Graphing");
+			Assert.Matches(@"Distance: 0\.0[1-9] mi", Tap("tab Trips"));
 			Tap("Reset Trip Meter");
 			Assert.Contains("] Distance: 0.00 mi\n", Tap("Yes"));
 			Assert.Contains("] Time: 0:00:00\n", Screen.Text);

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using MonoTouch.Dialog;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.Mobile.Applications.Logs;
@@ -20,6 +22,21 @@ namespace WelmeBex.OBD2.Logging
 		public static readonly PID[] RequiredPIDs = { PIDs.VehicleSpeed, PIDs.FuelRate, PIDs.MassAirFlow };
 
 		private DateTime? last;
+
+		private readonly string fileName;
+
+		/// <summary>
+		/// The meters as last kept in the file; without one they are not kept.
+		/// </summary>
+		public TripMeters(string fileName = null)
+		{
+			this.fileName = fileName;
+			if (!File.Exists(fileName)) return;
+			var kept = XElement.Load(fileName);
+			Distance = (double)kept.Attribute("Distance");
+			Time = (TimeSpan)kept.Attribute("Time");
+			Fuel = (double)kept.Attribute("Fuel");
+		}
 
 		public double Distance { get; private set; }
 
@@ -44,6 +61,7 @@ namespace WelmeBex.OBD2.Logging
 			if (speed != null) Distance += speed.Value * interval.TotalHours;
 			if (rate != null) Fuel += rate.Value * interval.TotalHours;
 			else if (maf != null) Fuel += maf.Value / 14.7 / 740 * interval.TotalSeconds;
+			save();
 		}
 
 		public void Reset()
@@ -52,6 +70,12 @@ namespace WelmeBex.OBD2.Logging
 			Time = TimeSpan.Zero;
 			Fuel = 0;
 			last = null;
+			save();
+		}
+
+		private void save()
+		{
+			if (fileName != null) new XElement("TripMeters", new XAttribute("Distance", Distance), new XAttribute("Time", Time), new XAttribute("Fuel", Fuel)).Save(fileName);
 		}
 
 		public RootElement CreateDialogElement(string caption, string footer = null)

@@ -18,7 +18,7 @@ namespace WelmeBex.Utilities.VehicleManagement
 
 		private VehicleDataStore dataStore;
 
-		public VehicleDataStore GetDataStore() => dataStore ?? (dataStore = new VehicleDataStore());
+		public VehicleDataStore GetDataStore() => dataStore ?? (dataStore = new VehicleDataStore(VIN));
 
 		public WelmeBex.Mobile.Applications.Logging.MessageLogGraphView MessageLogGraphView { get; } = new WelmeBex.Mobile.Applications.Logging.MessageLogGraphView();
 

@@ -74,6 +74,7 @@ namespace WelmeBex.Utilities.VehicleManagement
 		{
 			Vehicles.Remove(vehicle);
 			File.Delete(Host.FileOf(vehicle.VIN));
+			File.Delete(Mobile.Applications.Components.TripStatisticsHost.Instance.FileOf(vehicle.VIN));
 		}
 
 		private bool isLoadingVehicleData;
