@@ -34,7 +34,7 @@ namespace WelmeBex.Tests
 		{
 			// A started process has fresh statics: the start-up prompts and the statistics tracker are
 			// set up once per process.
-			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper), typeof(WelmeBex.Mobile.Applications.Components.VehicleReporting.VehicleReportingHelper) })
+			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper), typeof(WelmeBex.Mobile.Applications.Components.VehicleReporting.VehicleReportingHelper), typeof(WelmeBex.Mobile.Applications.LoggingAndReports.DiagnosticReportSequencer) })
 				foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly && !f.IsLiteral))
 					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			UIApplication.Launch();
