@@ -71,5 +71,15 @@ namespace WelmeBex.Tests
 			Assert.Contains("] Auto Renew Subscription: Disabled", Screen.Text);
 			Assert.Equal(IAPPurchaseState.NotPurchased, InAppPurchaseManager.Current.GetPurchasedFeatures().FullVersion);
 		}
+
+		[Fact]
+		public void ProductListHasTheRestoreRowUnderItsHeaderAndItRestoresNothing()
+		{
+			openStore();
+			Tap("Ford");
+			Assert.Matches(@"\] Ford Enhanced Diagnostics 2016: \$4\.99\nIn App Purchase Table RestoreButtonTitleForHeader\n\[\d+\] Restore Purchases\n", Screen.Text);
+			Tap("Restore Purchases");
+			Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
+		}
 	}
 }

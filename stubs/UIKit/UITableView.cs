@@ -26,11 +26,11 @@ namespace UIKit
 		public bool Editing { get; set; }
 		public nint IndentationLevel { get; set; }
 		public virtual void PrepareForReuse() { }
+		/// <summary>The cell's text, then its detail unless hidden.</summary>
+		internal string Caption => string.IsNullOrEmpty(DetailTextLabel.Text) || DetailTextLabel.Hidden ? TextLabel.Text : (TextLabel.Text == null ? "" : TextLabel.Text + ": ") + DetailTextLabel.Text;
 		internal override void Render(Screen s)
 		{
-			var text = TextLabel.Text;
-			if (!string.IsNullOrEmpty(DetailTextLabel.Text)) text = (text == null ? "" : text + ": ") + DetailTextLabel.Text;
-			s.Line(text);
+			s.Line(Caption);
 			ContentView.Render(s);
 			AccessoryView?.Render(s);
 		}
@@ -97,9 +97,7 @@ namespace UIKit
 					var path = NSIndexPath.FromRowSection(row, sec);
 					var cell = Source.GetCell(this, path);
 					if (cell == null) continue;
-					var text = cell.TextLabel.Text;
-					if (!string.IsNullOrEmpty(cell.DetailTextLabel.Text)) text = (text == null ? "" : text + ": ") + cell.DetailTextLabel.Text;
-					s.Touch(text ?? "row", AllowsSelection ? () => Source.RowSelected(this, path) : (Action)null);
+					s.Touch(cell.Caption ?? "row", AllowsSelection ? () => Source.RowSelected(this, path) : (Action)null);
 					s.Nest(() => { cell.ContentView.Render(s); cell.AccessoryView?.Render(s); });
 				}
 				s.Line(Source.TitleForFooter(this, sec));

@@ -151,7 +151,7 @@ namespace WelmeBex.Mobile.Applications
         /// <summary>
         /// A restore that finds no purchase ends as a cancel; either way the user is told.
         /// </summary>
-        void HandleRestoreFinished(object sender, InAppPurchaseErrorEventArgs e)
+        internal static void HandleRestoreFinished(object sender, InAppPurchaseErrorEventArgs e)
         {
             var message = e.ErrorType == InAppPurchaseErrorType.UserCancelled ? "There were no purchases to restore." : e.Error.Message;
             new UIAlertView("Restore Purchases", message, null, "OK").Show();

@@ -36,6 +36,24 @@ namespace WelmeBex.Mobile.Applications
 			// Note: this .ctor should not contain any initialization logic.
 		}
 
+		/// <summary>
+		/// The cell with the outlets its nib would give it: the title and price are the cell's own labels, and the
+		/// download's progress and status show beneath them.
+		/// </summary>
+		internal static IAPProductRow Create ()
+		{
+			var row = new IAPProductRow (IntPtr.Zero) {
+				downloadActionButton = new UIButton (), downloadActionButtonWidth = new NSLayoutConstraint (),
+				downloadProgressBar = new UIProgressView (), downloadStatusLabel = new UILabel (), purchasedImage = new UIImageView (),
+				priceLabelTrailingMargin = new NSLayoutConstraint (), titleLabelLeadingMargin = new NSLayoutConstraint ()
+			};
+			row.titleLabel = row.TextLabel;
+			row.priceLabel = row.DetailTextLabel;
+			row.ContentView.AddSubview (row.downloadProgressBar);
+			row.ContentView.AddSubview (row.downloadStatusLabel);
+			return row;
+		}
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal void InitializeCell (InAppProductViewModel productViewModel, IDownloadManager downloadManager)
 		{
@@ -43,6 +61,7 @@ namespace WelmeBex.Mobile.Applications
 			this.downloadManager = downloadManager;
 
 			titleLabel.Text = productViewModel.Title;
+			priceLabel.Text = productViewModel.LocalizedPriceResourceKey;
 
 			setupUIStyles ();
 			updateUIForProduct ();

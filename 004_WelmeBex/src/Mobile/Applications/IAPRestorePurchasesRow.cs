@@ -21,6 +21,17 @@ namespace WelmeBex.Mobile.Applications
 		{
 		}
 
+		/// <summary>
+		/// The row with the outlet its nib would give it: its label is the cell's own.
+		/// </summary>
+		internal static IAPRestorePurchasesRow Create()
+		{
+			var row = new IAPRestorePurchasesRow(0);
+			row.restorePurchasesLabel = row.TextLabel;
+			row.restorePurchasesLabel.Text = "Restore Purchases";
+			return row;
+		}
+
 		public override void LayoutSubviews()
 		{
 			base.LayoutSubviews();

@@ -23,25 +23,27 @@ namespace WelmeBex.Mobile.Applications
 		{
 			enum Sections { Products, Restore }
 
-			/// <summary>
-			/// The restore row's place; the store screen restores from the subscription screen, so this table lists
-			/// the products alone.
-			/// </summary>
 			NSIndexPath[] GetNSIndexPathOfRestoreButton() => new[] { NSIndexPath.FromRowSection(0, (int)Sections.Restore) };
 
-			public override nint NumberOfSections(UITableView tableView) => 1;
+			public override nint NumberOfSections(UITableView tableView) => 2;
 
-			public override nint RowsInSection(UITableView tableview, nint section) => productCategoryViewModel.Items.Count;
+			public override nint RowsInSection(UITableView tableview, nint section) => section == (int)Sections.Restore ? RestoreButtonSectionNumberOfRows : productCategoryViewModel.Items.Count;
+
+			public override string TitleForHeader(UITableView tableView, nint section) => section == (int)Sections.Restore ? RestoreButtonTitleForHeader : null;
 
 			/// <summary>
-			/// A product's title with its price, or its state once purchased.
+			/// A product's row with its price and download, or the restore row.
 			/// </summary>
 			public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
 			{
-				var product = productCategoryViewModel.Items[indexPath.Row];
-				var cell = new UITableViewCell(UITableViewCellStyle.Value1, CellKey);
-				cell.TextLabel.Text = product.Title;
-				cell.DetailTextLabel.Text = product.State == IAPProductState.Purchased ? NSBundle.MainBundle.LocalizedString("Purchased", "") : product.LocalizedPriceResourceKey;
+				if (indexPath.Section == (int)Sections.Restore)
+				{
+					var restoreRow = IAPRestorePurchasesRow.Create();
+					restoreRow.SetIsEnabled(enableRestore);
+					return restoreRow;
+				}
+				var cell = IAPProductRow.Create();
+				cell.InitializeCell(productCategoryViewModel.Items[indexPath.Row], InAppPurchaseManager);
 				return cell;
 			}
 		}

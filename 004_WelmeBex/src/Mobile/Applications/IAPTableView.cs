@@ -50,6 +50,7 @@ namespace WelmeBex.Mobile.Applications
 			// ViewWillDisappear list must remove the same handlers.
 			InAppPurchaseManager.RemovedPaymentTransactions += HandleRemovedPaymentTransactions;
 			InAppPurchaseReceiptHelper.Instance.ReceiptVerified += HandleReceiptVerified;
+			determineIfRestoreEnabled();
 
 			NavigationController.NavigationBar.BarTintColor = NavController.NavBarBarTintColor;
 			NavigationController.NavigationBar.TintColor = NavController.NavBarTintColor;
@@ -188,7 +189,12 @@ namespace WelmeBex.Mobile.Applications
 					break;
 			}
 
-			if (e != null && e.Error != null)
+			// A restore that found nothing is told as the subscription screen tells it.
+			if (e != null && e.ErrorType == InAppPurchaseErrorType.UserCancelled)
+			{
+				IAPCategoryTableView.HandleRestoreFinished(sender, e);
+			}
+			else if (e != null && e.Error != null)
 			{
 				string message = NSBundle.MainBundle.LocalizedString("Restore could not be completed.", "");
 				if (!string.IsNullOrWhiteSpace(e.Error.Message))
@@ -269,9 +275,10 @@ namespace WelmeBex.Mobile.Applications
 
 			void reloadRowForProductIdentifier(UITableView tableView, string productIdentifier)
 			{
-				// productIdentifier must belong to this category. First throws
-				// InvalidOperationException when no item matches.
-				InAppProductViewModel productViewModel = productCategoryViewModel.Items.First(item => productIdentifier == item.ProductIdentifier);
+				// Products of other categories have no row here.
+				InAppProductViewModel productViewModel = productCategoryViewModel.Items.FirstOrDefault(item => productIdentifier == item.ProductIdentifier);
+				if (productViewModel == null)
+					return;
 				var indexPath = NSIndexPath.FromItemSection(productCategoryViewModel.Items.IndexOf(productViewModel), (int)Sections.Products);
 				tableView.ReloadRows(new NSIndexPath[] { indexPath }, UITableViewRowAnimation.Automatic);
 			}
@@ -285,6 +292,10 @@ namespace WelmeBex.Mobile.Applications
 					// Popping to root first keeps the stack at most one detail screen deep.
 					navigationController.PopToRootViewController(false);
 					navigationController.PushViewController(detailViewController, true);
+				}
+				else if (enableRestore)
+				{
+					InAppPurchaseManager.RestorePreviousPurchases();
 				}
 				// Deselects every tapped row, including the restore section.
 				tableView.DeselectRow(indexPath, true);
