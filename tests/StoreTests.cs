@@ -81,5 +81,28 @@ namespace WelmeBex.Tests
 			Tap("Restore Purchases");
 			Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
 		}
+
+		/// <summary>
+		/// Paid, a product with hosted content is downloaded: its row shows the progress, its detail the percentage
+		/// until it ends Purchased.
+		/// </summary>
+		[Fact]
+		public void APaidProductWithHostedContentShowsItsDownloadUntilPurchased()
+		{
+			SKPaymentQueue.Answer = SKPaymentTransactionState.Purchased;
+			try
+			{
+				openStore();
+				Tap("Toyota");
+				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2011");
+				Assert.Matches(@"\] Toyota Enhanced Diagnostics 2011: \$4\.99\n +progress: 0 ?%\n +3 MB\n", Tap("Buy"));
+				Assert.DoesNotContain("$4.99", Tap("Toyota Enhanced Diagnostics 2011"));
+				Assert.True(Screen.WaitFor(s => s.Contains("%  Downloading")), Screen.Text);
+				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n") && !s.Contains("Downloading")), Screen.Text);
+			}
+			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
+			Assert.True(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Toyota", 2011));
+			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
+		}
 	}
 }

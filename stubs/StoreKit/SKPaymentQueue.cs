@@ -1,7 +1,8 @@
-// Stand-in for StoreKit's payment queue: it takes no payment (the user confirms a payment on its sheet and it ends Failed, restore finds nothing, downloads never come); only a test may set another answer.
+// Stand-in for StoreKit's payment queue: it takes no payment (the user confirms a payment on its sheet and it ends Failed, restore finds nothing, so no hosted content comes); only a test may set another answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Foundation;
 using UIKit;
 
@@ -14,7 +15,8 @@ namespace StoreKit
 	{
 		public string ProductIdentifier { get; private set; }
 		public nint Quantity { get; private set; }
-		public static SKPayment CreateFrom(SKProduct product) => new SKPayment { ProductIdentifier = product.ProductIdentifier, Quantity = 1 };
+		internal long HostedContentLength { get; private set; }
+		public static SKPayment CreateFrom(SKProduct product) => new SKPayment { ProductIdentifier = product.ProductIdentifier, Quantity = 1, HostedContentLength = product.HostedContentLength };
 	}
 
 	public class SKPaymentTransaction : NSObject
@@ -78,7 +80,7 @@ namespace StoreKit
 		}
 
 		/// <summary>The store asks the user on its own sheet; Cancel ends the payment as the user's own cancel (error
-		/// code 2), Buy as the store answers.</summary>
+		/// code 2), Buy as the store answers. A paid transaction of a product with hosted content carries its download.</summary>
 		public void AddPayment(SKPayment payment)
 		{
 			var transaction = new SKPaymentTransaction { Payment = payment, TransactionState = SKPaymentTransactionState.Purchasing };
@@ -99,10 +101,12 @@ namespace StoreKit
 				transaction.TransactionState = state;
 				if (state == SKPaymentTransactionState.Failed)
 					transaction.Error = new NSError(new NSString("SKErrorDomain"), cancelled ? 2 : 0) { LocalizedDescription = cancelled ? "The payment was cancelled." : "The store took no payment." };
-				if (state == SKPaymentTransactionState.Purchased)
+				if (state == SKPaymentTransactionState.Purchased || state == SKPaymentTransactionState.Restored)
 				{
 					transaction.TransactionIdentifier = Guid.NewGuid().ToString();
 					transaction.TransactionDate = NSDate.Now;
+					if (transaction.Payment.HostedContentLength > 0)
+						transaction.Downloads = new[] { new SKDownload { Transaction = transaction, ContentIdentifier = transaction.Payment.ProductIdentifier, ContentVersion = "1.0", ContentLength = transaction.Payment.HostedContentLength } };
 				}
 			});
 		}
@@ -126,6 +130,15 @@ namespace StoreKit
 		{
 			foreach (var d in downloads) d.DownloadState = state;
 			notify(o => o.UpdatedDownloads(this, downloads));
+			if (state == SKDownloadState.Active) receive(downloads);
 		}
+
+		/// <summary>An active download receives a quarter of its content each half second, and ends Finished with all of it.</summary>
+		void receive(SKDownload[] downloads) => Task.Delay(500).ContinueWith(_ => notify(o => o.UpdatedDownloads(this, downloads), () =>
+		{
+			foreach (var d in downloads.Where(d => d.DownloadState == SKDownloadState.Active))
+				if ((d.Progress = Math.Min(1, d.Progress + 0.25f)) == 1) d.DownloadState = SKDownloadState.Finished;
+			if (downloads.Any(d => d.DownloadState == SKDownloadState.Active)) receive(downloads);
+		}));
 	}
 }

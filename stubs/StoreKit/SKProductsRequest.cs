@@ -1,4 +1,4 @@
-// Stand-in for StoreKit's requests: products come from the store's own small catalogue below; a receipt refresh finds no receipt to give.
+// Stand-in for StoreKit's requests: products come from the store's own small catalogue below (some with hosted content); a receipt refresh finds no receipt to give.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -14,6 +14,7 @@ namespace StoreKit
 		public string LocalizedDescription { get; internal set; }
 		public decimal Price { get; internal set; }
 		public CultureInfo PriceLocale { get; internal set; }
+		internal long HostedContentLength { get; set; }
 	}
 
 	public class SKProductsResponse : NSObject
@@ -47,13 +48,14 @@ namespace StoreKit
 	public class SKProductsRequest : SKRequest
 	{
 		/// <summary>The store's catalogue: for each make, its enhanced-diagnostics product for each model year, by the
-		/// last part of the product identifier (the app's own prefix comes before it), with title and price in US dollars.</summary>
-		static readonly Dictionary<string, (string Title, decimal Price)> catalogue = new (string Key, string Make, decimal Price)[]
+		/// last part of the product identifier (the app's own prefix comes before it), with title, price in US dollars and
+		/// the size of its hosted content (none where 0).</summary>
+		static readonly Dictionary<string, (string Title, decimal Price, long Content)> catalogue = new (string Key, string Make, decimal Price, long Content)[]
 		{
-			("diagfordint", "Ford", 4.99m), ("diaggmint", "GM", 4.99m), ("diagmazdaint", "Mazda", 3.99m),
-			("diagtoyotaint", "Toyota", 4.99m), ("diagnissint", "Nissan", 3.99m),
-		}.SelectMany(m => Enumerable.Range(2007, 10).Select(year => (Key: m.Key + year, Title: m.Make + " Enhanced Diagnostics " + year, m.Price)))
-			.ToDictionary(p => p.Key, p => (p.Title, p.Price));
+			("diagfordint", "Ford", 4.99m, 0), ("diaggmint", "GM", 4.99m, 0), ("diagmazdaint", "Mazda", 3.99m, 0),
+			("diagtoyotaint", "Toyota", 4.99m, 3145728), ("diagnissint", "Nissan", 3.99m, 2097152),
+		}.SelectMany(m => Enumerable.Range(2007, 10).Select(year => (Key: m.Key + year, Title: m.Make + " Enhanced Diagnostics " + year, m.Price, m.Content)))
+			.ToDictionary(p => p.Key, p => (p.Title, p.Price, p.Content));
 
 		readonly string[] identifiers;
 
@@ -65,7 +67,7 @@ namespace StoreKit
 			var invalid = new List<string>();
 			foreach (var id in identifiers)
 				if (catalogue.TryGetValue(id.Substring(id.LastIndexOf('.') + 1), out var p))
-					products.Add(new SKProduct { ProductIdentifier = id, LocalizedTitle = p.Title, LocalizedDescription = "", Price = p.Price, PriceLocale = CultureInfo.GetCultureInfo("en-US") });
+					products.Add(new SKProduct { ProductIdentifier = id, LocalizedTitle = p.Title, LocalizedDescription = "", Price = p.Price, PriceLocale = CultureInfo.GetCultureInfo("en-US"), HostedContentLength = p.Content });
 				else
 					invalid.Add(id);
 			(Delegate as SKProductsRequestDelegate)?.ReceivedResponse(this, new SKProductsResponse { Products = products.ToArray(), InvalidProducts = invalid.ToArray() });

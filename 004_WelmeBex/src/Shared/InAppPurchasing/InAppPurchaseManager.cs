@@ -237,7 +237,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
                 // but raise no event.
                 var isHostedContentAvailable = download.Transaction.TransactionState == SKPaymentTransactionState.Purchased || download.Transaction.TransactionState == SKPaymentTransactionState.Restored;
                 if (isHostedContentAvailable) {
-                    inAppPurchaseManager.OnSaveDownload(new InAppDownload(download.ContentIdentifier, download.ContentVersion, download.ContentUrl, download.ContentLength, download.Progress));
+                    inAppPurchaseManager.OnSaveDownload(new InAppDownload(download.ContentIdentifier, download.ContentVersion, download.ContentUrl, download.ContentLength, download.Progress, download.DownloadState));
                 }
             }
             foreach (var download in downloads) {
@@ -251,7 +251,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
 
             var completedDownloads = downloads.Where(d => d.DownloadState == SKDownloadState.Finished);
             foreach (var download in completedDownloads) {
-                inAppPurchaseManager.OnDownloadUpdated(new InAppDownload(download.ContentIdentifier, download.ContentVersion, download.ContentUrl, download.ContentLength, download.Progress));
+                inAppPurchaseManager.OnDownloadUpdated(new InAppDownload(download.ContentIdentifier, download.ContentVersion, download.ContentUrl, download.ContentLength, download.Progress, download.DownloadState));
                 // Matches the pending transaction that owns the download. SingleOrDefault throws if
                 // the same transaction is pending twice.
                 var pendingDownload = this.pendingDownloadTransactions.SingleOrDefault(t => t == download.Transaction);
@@ -660,6 +660,8 @@ namespace WelmeBex.Shared.InAppPurchasing {
             // payment of its own.
             string productIdentifier = (transaction.Payment != null) ? transaction.Payment.ProductIdentifier : transaction.OriginalTransaction.Payment.ProductIdentifier;
             OnWaitingOnContentDownload(new InAppPurchaseWaitingOnContentEventArgs(productIdentifier, isOnCellular));
+            // The hosted content is fetched at once; its progress comes through UpdatedDownloads.
+            StartDownload(productIdentifier);
         }
 
         public void OnTransactionDeferred(SKPaymentTransaction transaction) {

@@ -9,16 +9,29 @@ namespace WelmeBex.Shared.InAppPurchasing
 	/// <summary>
 	/// Hosted content of a purchased product, as the store reports its download.
 	/// </summary>
-	public class InAppDownload
+	public class InAppDownload : IDownloadInfo
 	{
-		public InAppDownload(string contentIdentifier, string contentVersion, NSUrl contentUrl, long contentLength, float progress)
+		public InAppDownload(string contentIdentifier, string contentVersion, NSUrl contentUrl, long contentLength, float progress, SKDownloadState state)
 		{
 			ContentIdentifier = contentIdentifier;
 			ContentVersion = contentVersion;
 			ContentUrl = contentUrl;
 			ContentLength = contentLength;
 			Progress = progress;
+			// The two enums share their order up to Failed.
+			State = state == SKDownloadState.Cancelled ? DownloadState.Canceled : (DownloadState)state;
 		}
+
+		/// <summary>
+		/// The store's hosted content is the product's own: its identifier is the product's.
+		/// </summary>
+		public string ProductIdentifier => ContentIdentifier;
+		public DownloadState State { get; private set; }
+		public float DownloadPercentage => Progress * 100;
+		public string FormattedDownloadStatusString => UIFileSize;
+		public string ErrorMessage => null;
+		public bool SupportsPause => true;
+		public void StopDownload() => InAppPurchaseManager.Current.PauseDownload(ProductIdentifier);
 
 		public string ContentIdentifier { get; private set; }
 		public string ContentVersion { get; private set; }
@@ -311,7 +324,7 @@ namespace WelmeBex.Shared.InAppPurchasing
 			get {
 				return DefaultQueue.Transactions.Where(t => t.Downloads != null).SelectMany(t => t.Downloads).Where(d => d.DownloadState == SKDownloadState.Active)
 					.GroupBy(d => d.Transaction.Payment.ProductIdentifier, (id, all) => all.First())
-					.ToDictionary(d => d.Transaction.Payment.ProductIdentifier, d => new InAppDownload(d.ContentIdentifier, d.ContentVersion, d.ContentUrl, d.ContentLength, d.Progress));
+					.ToDictionary(d => d.Transaction.Payment.ProductIdentifier, d => new InAppDownload(d.ContentIdentifier, d.ContentVersion, d.ContentUrl, d.ContentLength, d.Progress, d.DownloadState));
 			}
 		}
 

@@ -82,7 +82,8 @@ namespace WelmeBex.Shared.InAppPurchasing
 		internal string LocalizedPriceResourceKey => InAppProduct.FormattedPrice;
 		internal bool IsFree => InAppProduct.Product != null && InAppProduct.Product.Price == 0;
 
-		internal IAPProductState State => InAppPurchaseManager.Current.IsProductPurchased(ProductIdentifier) ? IAPProductState.Purchased : IAPProductState.NotPurchased;
+		internal IAPProductState State => InAppPurchaseManager.Current.ActiveDownloads.ContainsKey(ProductIdentifier) ? IAPProductState.Downloading
+			: InAppPurchaseManager.Current.IsProductPurchased(ProductIdentifier) ? IAPProductState.Purchased : IAPProductState.NotPurchased;
 
 		/// <summary>
 		/// Buys the product; true once the store completed the purchase, false when it failed or was cancelled.
