@@ -150,9 +150,16 @@ namespace WelmeBex.Mobile.Applications
         }
 
         /// <summary>
-        /// A restore that finds no purchase ends as a cancel; either way the user is told.
+        /// A restore that finds no purchase ends as a cancel; either way the user is told, by the products' list
+        /// where one is shown over this screen.
         /// </summary>
-        internal static void HandleRestoreFinished(object sender, InAppPurchaseErrorEventArgs e)
+        void HandleRestoreFinished(object sender, InAppPurchaseErrorEventArgs e)
+        {
+            if (NavigationController.PresentedViewController == null)
+                ShowRestoreFinished(e);
+        }
+
+        internal static void ShowRestoreFinished(InAppPurchaseErrorEventArgs e)
         {
             var message = e.ErrorType == InAppPurchaseErrorType.UserCancelled ? "There were no purchases to restore." : e.Error.Message;
             new UIAlertView("Restore Purchases", message, null, "OK").Show();

@@ -192,7 +192,7 @@ namespace WelmeBex.Mobile.Applications
 			// A restore that found nothing is told as the subscription screen tells it.
 			if (e != null && e.ErrorType == InAppPurchaseErrorType.UserCancelled)
 			{
-				IAPCategoryTableView.HandleRestoreFinished(sender, e);
+				IAPCategoryTableView.ShowRestoreFinished(e);
 			}
 			else if (e != null && e.Error != null)
 			{
