@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UIKit;
@@ -109,6 +110,22 @@ namespace WelmeBex.Tests
 			Assert.Matches(@"Page 1\n    \[\d+\] Engine RPM: -- rpm\n    \[\d+\] Remove Page\n", screen);
 			Assert.DoesNotContain("Page 2", screen);
 			Assert.Contains("] Gauge Template: Radial Plain\n", Tap("Engine RPM"));
+		}
+
+		[Fact]
+		public void FuelEconomyWithoutASpeedGaugePollsTheSpeedItNeeds()
+		{
+			Directory.CreateDirectory(Folder);
+			var location = "<Location><HeightPercentage>50</HeightPercentage><WidthPercentage>100</WidthPercentage><LeftPercentage>0</LeftPercentage><TopPercentage>0</TopPercentage><IsSquare>True</IsSquare></Location>";
+			Func<string, string, string> gauge = (pid, title) => "<RadialGauge><LoggableItem>" + pid + "</LoggableItem>" + location
+				+ "<GaugeConfiguration><Title>" + title + "</Title><Style>Plain</Style><NumberOfDecimals>One</NumberOfDecimals><ValueMultiplier>x1</ValueMultiplier><Color>1 1 1 1</Color></GaugeConfiguration></RadialGauge>";
+			File.WriteAllText(Path.Combine(Folder, "page.xml"), "<DashboardItems FileVersion=\"1\">" + gauge("0110", "Fuel Economy") + gauge("010C", "Engine RPM") + "</DashboardItems>");
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter();
+			Connect();
+			Dashboard();
+			Assert.True(Screen.WaitFor(s => s.Contains("] Fuel Economy: 71.1 mpg\n")), Screen.Text);
 		}
 
 		[Fact]

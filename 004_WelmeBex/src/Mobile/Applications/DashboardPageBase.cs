@@ -101,10 +101,9 @@ namespace WelmeBex.Mobile.Applications
                 // Store a list of all required PIDs
                 Dictionary<PID, PID> pids = new Dictionary<PID, PID>();
 
-                // Items with no PID are skipped, and the dictionary keeps each PID only once; two
-                // RPM gauges, for example, give one RPM entry.
-                DashboardItems.Where(totem => totem.LoggableItem.PID != null)
-                              .Select(totem => totem.LoggableItem.PID)
+                // Each item's PIDs are all it needs (Fuel Economy: air flow and speed), and the
+                // dictionary keeps each PID only once; two RPM gauges, for example, give one RPM entry.
+                DashboardItems.SelectMany(totem => totem.LoggableItem.RequiredPIDs)
                               .ToList()
                               .ForEach(pid =>
                               {
