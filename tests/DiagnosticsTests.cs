@@ -114,6 +114,21 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
+		public void AReportCountsNoItemThatFoundNothing()
+		{
+			Start();
+			AcceptStartupPrompts();
+			Tap("Trouble Codes");
+			RunReport("0 of 7 items found.");
+			Assert.Contains("PID Results: complete Not connected to a vehicle", Tap("Discard"));
+			StartAdapter(Vehicle(v => { v["020200"] = "42 02 00 00 00"; v["0500"] = "45 00 C0 00 00 00"; v["0600"] = "46 00 C0 00 00 01"; }));
+			Connect();
+			Tap("Run New Report");
+			Assert.True(Screen.WaitFor(s => s.Contains("6 of 7 items found.")), Screen.Text);
+			Assert.Contains("Freeze Frame: complete No freeze frame stored", Screen.Text);
+		}
+
+		[Fact]
 		public void DiagnosticsTabsShowTheFreezeFrameAndLivePIDs()
 		{
 			OpenTroubleCodes(Vehicle(v => { v["020200"] = "42 02 00 01 33"; v["020C00"] = "42 0C 00 1A F8"; }));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Foundation;
 using WelmeBex.Device;
+using WelmeBex.Mobile.Applications.Constants;
 using WelmeBex.Mobile.Applications.Diagnostics;
 using WelmeBex.Mobile.Applications.Reports;
 using WelmeBex.OBD2;
@@ -104,6 +105,12 @@ namespace WelmeBex.Mobile.Applications.LoggingAndReports
 				ReportView?.SetItemData(item, DiagnosticItemState.Completed, text);
 				return true;
 			}
+			catch (NothingFoundException e)
+			{
+				text = e.Message;
+				ReportView?.SetItemData(item, DiagnosticItemState.Completed, text);
+				return false;
+			}
 			catch (Exception e)
 			{
 				text = "Error: " + e.Message;
@@ -123,6 +130,7 @@ namespace WelmeBex.Mobile.Applications.LoggingAndReports
 					return "stored " + codes(TroubleCode.Read("03")) + ", pending " + codes(TroubleCode.Read("07"));
 				case DiagnosticItemType.FreezeFrame:
 					var frame = answer("020200", 5);
+					if (frame[3] == 0 && frame[4] == 0) throw new NothingFoundException("No freeze frame stored");
 					return "stored by " + TroubleCode.Decode(frame[3], frame[4]);
 				case DiagnosticItemType.Service05:
 				case DiagnosticItemType.Service06:
@@ -138,8 +146,17 @@ namespace WelmeBex.Mobile.Applications.LoggingAndReports
 						try { values.Add(pid.Name + " " + PIDGridViewCell.FormatValue(pid, pid.Decode(answer(pid.Request, 2 + pid.DataBytes).Skip(2).ToArray()), UnitsPreferencesHandlers.UnitSystem)); }
 						catch (ObdAnswerException) { }
 					}
+					if (values.Count == 0) throw new NothingFoundException(OBD2Device.Current.State == ConnectionStatus.Connected ? "No PID answered" : Strings.NotConnectedToVehicle);
 					return string.Join("; ", values);
 			}
+		}
+
+		/// <summary>
+		/// An item that was read and has nothing to show: it is not counted as found.
+		/// </summary>
+		private class NothingFoundException : Exception
+		{
+			public NothingFoundException(string message) : base(message) { }
 		}
 
 		private static string codes(List<TroubleCode> found) => found.Count == 0 ? "none" : string.Join(" ", found.Select(c => c.Code));
