@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UIKit;
 using WelmeBex.Mobile.Applications;
+using WelmeBex.Utilities.VehicleManagement;
 using Xunit;
 
 namespace WelmeBex.Tests
@@ -37,6 +39,39 @@ namespace WelmeBex.Tests
 			Connect();
 			Assert.DoesNotContain("Select a Data Log", Screen.Text);
 			Assert.Contains("] Select a Data Log: >", Tap("Data Logs"));
+		}
+
+		[Fact]
+		public void TheSecondVehiclesRootIsFilled()
+		{
+			Start();
+			AcceptStartupPrompts();
+			VehicleManagementBase.Current.Vehicles.Add(new Vehicle("1FTEW1E53JKE00001"));
+			StartAdapter();
+			Connect();
+			var roots = Regex.Matches(Tap("Data Logs"), @"\[(\d+)\] Select a Data Log");
+			Assert.Equal(2, roots.Count);
+			Assert.Contains("] Start Recording\n", Screen.Do("tap " + roots[1].Groups[1].Value));
+		}
+
+		[Fact]
+		public void DeleteRemovesADataLogAndAStoredReportFromTheirLists()
+		{
+			WriteLog("a.csv");
+			var reports = Path.Combine(Home, "Documents", "DiagnosticReports");
+			Directory.CreateDirectory(reports);
+			File.WriteAllText(Path.Combine(reports, "1.json"), "{\"VehicleItemId\":\"1\",\"VIN\":\"X\",\"Report\":{\"Created\":\"today\",\"DiagnosticItemsFound\":3}}");
+			Start();
+			AcceptStartupPrompts();
+			Assert.DoesNotContain("a.csv", Screen.Do("delete " + Number("a.csv")));
+			Assert.False(File.Exists(Path.Combine(Logs, "a.csv")));
+			Tap("Trouble Codes");
+			Tap("Diagnostics");
+			Tap("tab Diagnostic Report");
+			Tap("Menu");
+			Assert.DoesNotContain("[ 3 Items on today ]", Screen.Do("delete " + Number("[ 3 Items on today ]")));
+			Assert.Empty(Directory.GetFiles(reports));
+			Assert.DoesNotContain("X: 3 items on today", Screen.Do("back"));
 		}
 
 		[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for MonoTouch.Dialog's DialogViewController: shows its root's sections and elements on the console screen.
+// Stand-in for MonoTouch.Dialog's DialogViewController: shows its root's sections and elements on the console screen; its table source says which rows can be deleted.
 using System;
 using System.Linq;
 using Foundation;
@@ -39,6 +39,17 @@ namespace MonoTouch.Dialog
 		public event EventHandler RefreshRequested;
 
 		public override string Title { get => base.Title ?? root?.Caption; set => base.Title = value; }
+
+		/// <summary>What the table asks about the rows of the root, such as whether one can be deleted.</summary>
+		public class Source : UITableViewSource
+		{
+			protected readonly DialogViewController Container;
+			public Source(DialogViewController container) { Container = container; }
+			protected RootElement Root => Container.Root;
+		}
+		public virtual Source CreateSizingSource(bool unevenRows) => new Source(this);
+		Source source;
+		internal Source TableSource => source ?? (source = CreateSizingSource(false));
 
 		public void ReloadData() => TableView.ReloadData();
 		public void ReloadComplete() { }

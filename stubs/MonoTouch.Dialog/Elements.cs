@@ -50,7 +50,7 @@ namespace MonoTouch.Dialog
 		{
 			var value = Shown;
 			var label = string.IsNullOrEmpty(value) ? (Caption ?? "") : (Caption ?? "") + ": " + value;
-			s.Touch(label, () => Selected(dvc, dvc.TableView, IndexPath));
+			s.Touch(label, () => Selected(dvc, dvc.TableView, IndexPath), dvc.TableSource.Deletion(dvc.TableView, IndexPath));
 		}
 	}
 

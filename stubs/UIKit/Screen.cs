@@ -1,4 +1,4 @@
-// Stand-in for the iOS display: the console is the screen. It lists what is visible, numbers what can be touched, and runs the commands tap, type, back and quit.
+// Stand-in for the iOS display: the console is the screen. It lists what is visible, numbers what can be touched, and runs the commands tap, type, delete, back and quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +11,7 @@ namespace UIKit
 	{
 		readonly StringBuilder text = new StringBuilder();
 		readonly List<Action<string>> touchables = new List<Action<string>>();
+		readonly Dictionary<int, Action> deletions = new Dictionary<int, Action>();
 		int depth;
 		bool blocked;
 		static Screen last;
@@ -24,16 +25,17 @@ namespace UIKit
 			if (!string.IsNullOrEmpty(line)) text.Append(new string(' ', depth * 2)).Append(line.Replace("\n", " ")).Append('\n');
 		}
 
-		/// <summary>Something a finger can touch: it gets a number unless a modal screen covers it.</summary>
-		internal void Touch(string label, Action tap) => Add(label, tap == null ? null : new Action<string>(_ => tap()));
+		/// <summary>Something a finger can touch: it gets a number unless a modal screen covers it; a row that can be deleted also takes delete N.</summary>
+		internal void Touch(string label, Action tap, Action delete = null) => Add(label, tap == null ? null : new Action<string>(_ => tap()), delete);
 
 		/// <summary>Something that takes typed text (type N text).</summary>
 		internal void Entry(string label, Action<string> type) => Add(label, type);
 
-		void Add(string label, Action<string> act)
+		void Add(string label, Action<string> act, Action delete = null)
 		{
 			if (act == null || blocked) { Line(label); return; }
 			touchables.Add(act);
+			if (delete != null) deletions[touchables.Count] = delete;
 			Line($"[{touchables.Count}] {label}");
 		}
 
@@ -105,8 +107,16 @@ namespace UIKit
 					}
 					last.touchables[n - 1](parts[0] == "type" ? (parts.Length > 2 ? parts[2] : "") : null);
 					return true;
+				case "delete":
+					if (parts.Length < 2 || !int.TryParse(parts[1], out var d) || last == null || !last.deletions.TryGetValue(d, out var delete))
+					{
+						Console.WriteLine("nothing to delete: " + command);
+						return true;
+					}
+					delete();
+					return true;
 				default:
-					Console.WriteLine("commands: tap N, type N text, back, quit");
+					Console.WriteLine("commands: tap N, type N text, delete N, back, quit");
 					return true;
 			}
 		}

@@ -1,4 +1,4 @@
-// Stand-in for UIKit's table views: a source's cells are listed on the screen and a tap selects the row.
+// Stand-in for UIKit's table views: a source's cells are listed on the screen and a tap selects the row; delete N deletes a row the source can edit.
 using System;
 using System.Collections.Generic;
 using CoreGraphics;
@@ -47,6 +47,8 @@ namespace UIKit
 		public virtual nfloat GetHeightForRow(UITableView tableView, NSIndexPath indexPath) => 44;
 		public virtual bool CanEditRow(UITableView tableView, NSIndexPath indexPath) => false;
 		public virtual void CommitEditingStyle(UITableView tableView, UITableViewCellEditingStyle editingStyle, NSIndexPath indexPath) { }
+		/// <summary>The swipe that deletes a row, where the row can be edited.</summary>
+		internal Action Deletion(UITableView tableView, NSIndexPath indexPath) => indexPath != null && CanEditRow(tableView, indexPath) ? () => CommitEditingStyle(tableView, UITableViewCellEditingStyle.Delete, indexPath) : (Action)null;
 	}
 
 	public class UITableView : UIScrollView
@@ -99,7 +101,7 @@ namespace UIKit
 					if (cell == null) continue;
 					var text = cell.TextLabel.Text;
 					if (!string.IsNullOrEmpty(cell.DetailTextLabel.Text)) text = (text == null ? "" : text + ": ") + cell.DetailTextLabel.Text;
-					s.Touch(text ?? "row", AllowsSelection ? () => Source.RowSelected(this, path) : (Action)null);
+					s.Touch(text ?? "row", AllowsSelection ? () => Source.RowSelected(this, path) : (Action)null, Source.Deletion(this, path));
 					s.Nest(() => { cell.ContentView.Render(s); cell.AccessoryView?.Render(s); });
 				}
 				s.Line(Source.TitleForFooter(this, sec));

@@ -92,8 +92,8 @@ namespace WelmeBex.Mobile.Applications
     {
       StoredVehicleDataMgr storedVds = ObdManagementTools.StoredVehicleDataManager;
       List<StoredVehicleDataItem> vehicleDataItems;
-      // When no vehicle data items are returned, nothing is posted to the UI.
-      if (storedVds.GetVehicleDataItems(out vehicleDataItems))
+      // With no vehicle data items left, the list is emptied.
+      storedVds.GetVehicleDataItems(out vehicleDataItems);
       {
         UpdateControls(new Action(
           delegate
@@ -151,9 +151,8 @@ namespace WelmeBex.Mobile.Applications
 
       List<StoredVehicleDataItemRadioElement> radioElements =
         new List<StoredVehicleDataItemRadioElement>();
-      DialogViewController dvc = new DialogViewController(
-        new RootElement("Previous Reports")
-        ) { Autorotate = true };
+      DialogViewController dvc = new DeletableDialogViewController {
+        Root = new RootElement("Previous Reports"), Autorotate = true };
       BaseDialogViewController.CreateScanToolElement(dvc);
 
       // Each complete report becomes one radio row captioned like "[ 3 Items on <created> ]"; the
@@ -196,6 +195,15 @@ namespace WelmeBex.Mobile.Applications
           }
         }
         s.Add(radioElements[i]);
+        // A deleted report leaves the picker's choices, which go by position, and the stored list.
+        var row = radioElements[i];
+        row.DeleteFiles = () =>
+        {
+          ObdManagementTools.StoredVehicleDataManager.DeleteVehicleDataItem(row.VehicleDataItem);
+          radioElements.Remove(row);
+          rsg.Selected = -1;
+          ReadData();
+        };
       }
       dvc.Root.Add(s);
       this.NavigationController.PushViewController(dvc, true);

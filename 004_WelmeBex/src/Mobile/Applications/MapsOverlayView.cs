@@ -108,6 +108,10 @@ namespace WelmeBex.Mobile.Applications
 			{
 				section[indexPath.Row].Selected(null, tableView, indexPath);
 			}
+
+			public override bool CanEditRow(UITableView tableView, NSIndexPath indexPath) => ((IDeletable)section[indexPath.Row]).CanDelete;
+
+			public override void CommitEditingStyle(UITableView tableView, UITableViewCellEditingStyle editingStyle, NSIndexPath indexPath) => DeletableDialogViewController.Delete(section[indexPath.Row]);
 		}
 	}
 }

@@ -98,7 +98,7 @@ namespace WelmeBex.Mobile.Applications
 			}
 		}
 		
-		public class RotationAwareDialogViewController : BaseDialogViewController, IShowContentsButton
+		public class RotationAwareDialogViewController : DeletableDialogViewController, IShowContentsButton
 		{
 			public void AddContentsButton(UIBarButtonItem button)
 			{

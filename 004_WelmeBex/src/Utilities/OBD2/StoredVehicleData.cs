@@ -59,5 +59,7 @@ namespace WelmeBex.Utilities.OBD2
 			Directory.CreateDirectory(Folder);
 			File.WriteAllText(Path.Combine(Folder, report.Vehicle.VehicleItemId + ".json"), JsonSerializer.Serialize(report.Vehicle));
 		}
+
+		public void DeleteVehicleDataItem(StoredVehicleDataItem item) => File.Delete(Path.Combine(Folder, item.VehicleItemId + ".json"));
 	}
 }

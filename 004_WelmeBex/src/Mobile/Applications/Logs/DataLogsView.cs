@@ -86,13 +86,14 @@ namespace WelmeBex.Mobile.Applications.Logs
 		}
 		
 		/// <summary>
-		/// Only roots[0] is regenerated, whichever vehicle changed; with no roots there is none.
+		/// The root of the vehicle that changed is regenerated; a vehicle without a root has none.
 		/// </summary>
 		private void createRoot(Vehicle vehicle)
 		{
-			if (roots.Length == 0) return;
+			var index = Array.IndexOf(CSVLogging.targetVehicleVINs, vehicle.VIN);
+			if (index < 0 || index >= roots.Length) return;
 			var instance = new BeginRecordingController(vehicle);
-			instance.GenerateRoot(roots[0]);
+			instance.GenerateRoot(roots[index]);
 			// A change of units rebuilds the root on the main thread, because the event may arrive
 			// from another thread and table elements are UI objects.
 			instance.UnitsOfMeasureChanged += (a, b) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
