@@ -1,7 +1,6 @@
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using MapKit;
 using UIKit;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.OBD2;
@@ -196,14 +195,6 @@ namespace WelmeBex.Tests
 			Tap("Cloud Sync Settings");
 			Tap("Unlink Dropbox Account");
 			Assert.False(AppDelegate.DropboxSession.IsLinked);
-		}
-
-		[Fact]
-		public void TheMapDisplayModeIsReadBack()
-		{
-			Assert.Equal(MKMapType.Standard, new MapPreferences().DisplayMode);
-			new MapPreferences().DisplayMode = MKMapType.Satellite;
-			Assert.Equal(MKMapType.Satellite, new MapPreferences().DisplayMode);
 		}
 
 		[Fact]

@@ -135,6 +135,21 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
+		public void TheDisplayModeChosenOnTheMapsPageShowsOnTheMapViewsAfterARestart()
+		{
+			WriteLog("drive.csv", "2024-05-01 10:00:00.000,52.520000,13.405000,0");
+			Start();
+			AcceptStartupPrompts();
+			Tap("drive.csv");
+			Assert.Contains("Map: Standard\n", Tap("Open in Maps"));
+			Assert.Contains("Map: Satellite\n", Tap("( ) Satellite"));
+			UIApplication.Terminate();
+			Start();
+			Tap("drive.csv");
+			Assert.Contains("Map: Satellite\n", Tap("Open in Overlay View"));
+		}
+
+		[Fact]
 		public void ALogWithoutPositionsSaysSo()
 		{
 			WriteLog("garage.csv", "2024-05-01 10:00:00.000,,,800");

@@ -1,4 +1,4 @@
-// Stand-in for MapKit's map view, overlays and their renderers: positions become map points (Mercator, as MapKit's), and a map that shows an overlay asks its renderer to draw it once; drawing draws nothing.
+// Stand-in for MapKit's map view, overlays and their renderers: positions become map points (Mercator, as MapKit's), and a map that shows an overlay asks its renderer to draw it once; a map shows its map type, and drawing draws nothing.
 using System;
 using System.Collections.Generic;
 using CoreGraphics;
@@ -49,6 +49,8 @@ namespace MapKit
 	{
 		readonly List<IMKOverlay> overlays = new List<IMKOverlay>();
 		public Func<MKMapView, IMKOverlay, MKOverlayRenderer> OverlayRenderer { get; set; }
+		public MKMapType MapType { get; set; }
+		internal override void Render(Screen s) { s.Line("Map: " + MapType); base.Render(s); }
 		public IMKOverlay[] Overlays => overlays.ToArray();
 
 		public void AddOverlay(IMKOverlay overlay)

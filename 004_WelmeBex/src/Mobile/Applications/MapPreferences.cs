@@ -41,11 +41,11 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// The map type the map is shown with; Standard until one is chosen.
+		/// This property can only be written; reading the value means looking up DisplayModeKey
+		/// directly.
 		/// </summary>
 		public MKMapType DisplayMode
 		{
-			get { return (MKMapType)(long)NSUserDefaults.StandardUserDefaults.IntForKey(DisplayModeKey); }
 		    set 
 			{
 				SetInt (DisplayModeKey, (int)value);

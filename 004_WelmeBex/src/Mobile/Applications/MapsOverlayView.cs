@@ -43,6 +43,10 @@ namespace WelmeBex.Mobile.Applications
 			foreach (var file in CSVLogging.GetRecordedDataLogs()) section.Add(new CSVLogFileRadioElement(file, path));
 			logs.Add(section);
 			View.AddSubview(new UITableView { Source = new LogsSource(section) });
+			// The display mode chosen is saved, and the map shows in it.
+			var mode = new UISegmentedControl("Standard", "Satellite", "Hybrid") { SelectedSegment = (nint)(long)path.DisplayMode };
+			mode.ValueChanged += (sender, e) => { new MapPreferences().DisplayMode = (MapKit.MKMapType)(long)mode.SelectedSegment; path.ShowDisplayMode(); };
+			View.AddSubview(mode);
 			View.AddSubview(path);
 			var chosen = section.Elements.Cast<CSVLogFileRadioElement>().FirstOrDefault(e => e.CSVLogFile.FilePath == selected?.FilePath);
 			if (chosen != null) chosen.Selected(null, null, chosen.IndexPath);

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using Foundation;
 using MapKit;
 using UIKit;
 using WelmeBex.Utilities.Logging;
@@ -18,8 +19,19 @@ namespace WelmeBex.Mobile.Applications.Maps
 
 		public PathView()
 		{
+			ShowDisplayMode();
 			AddSubview(map);
 			AddSubview(lines);
+		}
+
+		public MKMapType DisplayMode => map.MapType;
+
+		/// <summary>
+		/// The map shows in the display mode saved under MapPreferences.DisplayModeKey.
+		/// </summary>
+		public void ShowDisplayMode()
+		{
+			map.MapType = (MKMapType)(long)NSUserDefaults.StandardUserDefaults.IntForKey(MapPreferences.DisplayModeKey);
 		}
 
 		public void Show(AccelerometerReadings readings, Func<PathOverlay, PathOverlayRenderer> createRenderer)
