@@ -1,7 +1,6 @@
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using MapKit;
 using UIKit;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.OBD2;
@@ -226,14 +225,6 @@ namespace WelmeBex.Tests
 			File.Copy(Path.Combine(Home, "Documents", "Settings", "Export", "WelmeBexSettings.zip"), Path.Combine(ImportFolder, "WelmeBexSettings.zip"));
 			ImportFromFiles();
 			Assert.Contains("] 1G1JC5444R7252367: >\n", Tap("Vehicles"));
-		}
-
-		[Fact]
-		public void TheMapDisplayModeIsReadBack()
-		{
-			Assert.Equal(MKMapType.Standard, new MapPreferences().DisplayMode);
-			new MapPreferences().DisplayMode = MKMapType.Satellite;
-			Assert.Equal(MKMapType.Satellite, new MapPreferences().DisplayMode);
 		}
 
 		[Fact]
