@@ -90,6 +90,18 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
+		public void TheResetWarnsOfLostDataOnlyWhenTheDeviceIsOnNoWifiNetwork()
+		{
+			OpenLogsTabs();
+			Tap("tab Trips");
+			Assert.Contains("no WiFi is connected", Tap("Reset Trip Meter"));
+			Tap("No");
+			SystemConfiguration.CaptiveNetwork.Join("Home");
+			try { Assert.Contains("Reset the current trip meter?", Tap("Reset Trip Meter")); }
+			finally { SystemConfiguration.CaptiveNetwork.Join(null); }
+		}
+
+		[Fact]
 		public void TheLogsTabsShowTheLoggedValuesOnTheGraphingTab()
 		{
 			OpenLogsTabs();

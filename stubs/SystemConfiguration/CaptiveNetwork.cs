@@ -1,4 +1,4 @@
-// Stand-in for SystemConfiguration's Wi-Fi network information: the network this device is joined to, which a test may change as a user would.
+// Stand-in for SystemConfiguration's Wi-Fi network information: the network this device is joined to, at start the one the SIMULATED_WIFI_NETWORK environment variable names (none without it), which a test may change as a user would.
 using CoreFoundation;
 using Foundation;
 
@@ -8,7 +8,7 @@ namespace SystemConfiguration
 
 	public static class CaptiveNetwork
 	{
-		static string ssid;
+		static string ssid = System.Environment.GetEnvironmentVariable("SIMULATED_WIFI_NETWORK");
 
 		public static NSString NetworkInfoKeySSID { get; } = new NSString("SSID");
 

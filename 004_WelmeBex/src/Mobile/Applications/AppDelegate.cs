@@ -39,9 +39,9 @@ namespace WelmeBex.Mobile.Applications
 		public static AppDelegate Singleton => Instance;
 
 		/// <summary>
-		/// True when a Wi-Fi network interface is up.
+		/// True when the device is on a Wi-Fi network.
 		/// </summary>
-		public bool IsWifiAvailable => System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Any(n => n.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Wireless80211 && n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up);
+		public bool IsWifiAvailable => WifiHelper.CurrentSSID != null;
 
 		/// <summary>
 		/// The app's Dropbox account link; the app's own key and secret are set when it is registered.
