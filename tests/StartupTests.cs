@@ -118,7 +118,7 @@ namespace WelmeBex.Tests
 			UIApplication.Terminate();
 			Start();
 			DialogCommonUIElements.AnalyticsReportScreen(new UIViewController { Title = "Trip Meters" });
-			Assert.Contains("UA-XXXXXXXX-X &cd=Trip Meters", Gai.SharedInstance.Sent);
+			Assert.Contains("UA-XXXXXXXX-X &cd=Trip Meters", File.ReadAllLines(Path.Combine(Home, "Library", "analytics.log")));
 		}
 
 		[Fact]

@@ -1,5 +1,7 @@
-// Stand-in for the Google Analytics SDK: the trackers keep what they were sent here; nothing leaves the machine.
+// Stand-in for the Google Analytics SDK: the trackers keep what they were sent here, and write each hit as a line to Library/analytics.log; nothing leaves the machine.
 using System.Collections.Generic;
+using System.IO;
+using Foundation;
 
 namespace Google.Analytics
 {
@@ -36,7 +38,16 @@ namespace Google.Analytics
 			readonly Gai gai;
 			readonly string trackingId;
 			public Tracker(Gai gai, string trackingId) { this.gai = gai; this.trackingId = trackingId; }
-			public void Set(string parameterName, string value) { lock (gai.Sent) gai.Sent.Add(trackingId + " " + parameterName + "=" + value); }
+			public void Set(string parameterName, string value)
+			{
+				var hit = trackingId + " " + parameterName + "=" + value;
+				lock (gai.Sent)
+				{
+					gai.Sent.Add(hit);
+					Directory.CreateDirectory(NSFileManager.LibraryDirectory);
+					File.AppendAllText(Path.Combine(NSFileManager.LibraryDirectory, "analytics.log"), hit + "\n");
+				}
+			}
 		}
 	}
 }
