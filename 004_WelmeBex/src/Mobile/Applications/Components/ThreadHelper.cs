@@ -15,6 +15,18 @@ namespace WelmeBex.Mobile.Applications.Components
 	internal static class ThreadHelper
 	{
 		/// <summary>
+		/// The delegate, with what it throws caught and handed to the report.
+		/// </summary>
+		private static Action Catching(Action del, Action<Exception> report)
+		{
+			return () =>
+			{
+				try { del(); }
+				catch (Exception ex) { report(ex); }
+			};
+		}
+
+		/// <summary>
 		/// The <c>NSObject</c> that is dispatched.
 		/// </summary>
 		private static NSObject dispatchObject;
@@ -36,6 +48,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecuteLogError(Action del)
 		{
+			UIApplication.SharedApplication.BeginInvokeOnMainThread(Catching(del, StatusDisplay.Current.LogError));
 		}
 
 		/// <summary>
@@ -46,6 +59,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecute(WaitCallback del, object argument)
 		{
+			UIApplication.SharedApplication.BeginInvokeOnMainThread(() => del(argument));
 		}
 
 		/// <summary>
@@ -56,6 +70,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecuteLogError(Action<object> del, object argument)
 		{
+			AsyncExecuteLogError(() => del(argument));
 		}
 
 		/// <summary>
@@ -67,6 +82,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecuteLogError<T>(Action<T> del, T argument)
 		{
+			AsyncExecuteLogError(() => del(argument));
 		}
 
 		/// <summary>
@@ -77,6 +93,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AsyncExecuteDisplayError(Action del)
 		{
+			UIApplication.SharedApplication.BeginInvokeOnMainThread(Catching(del, StatusDisplay.Current.DisplayError));
 		}
 
 		/// <summary>
@@ -86,6 +103,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SyncExecute(Action del)
 		{
+			UIApplication.SharedApplication.InvokeOnMainThread(del);
 		}
 
 		/// <summary>
@@ -96,6 +114,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SyncExecuteLogError(object nothing, Action del)
 		{
+			SyncExecuteLogError(del);
 		}
 
 		/// <summary>
@@ -105,6 +124,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SyncExecuteLogError(Action del)
 		{
+			UIApplication.SharedApplication.InvokeOnMainThread(Catching(del, StatusDisplay.Current.LogError));
 		}
 
 		/// <summary>
@@ -115,6 +135,7 @@ namespace WelmeBex.Mobile.Applications.Components
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SyncExecuteDisplayError(Action del)
 		{
+			UIApplication.SharedApplication.InvokeOnMainThread(Catching(del, StatusDisplay.Current.DisplayError));
 		}
 	}
 }
