@@ -1,3 +1,4 @@
+using System.Linq;
 using UIKit;
 using WelmeBex.Mobile.Applications;
 using WelmeBex.Mobile.Applications.Components;
@@ -12,11 +13,12 @@ namespace WelmeBex.Tests
 		/// Chooses the interface type on the Configuration page, with the adapter stand-in at the
 		/// communication preferences' host and port.
 		/// </summary>
-		void Choose(string type)
+		void Choose(string type, bool listening = true)
 		{
 			Start();
 			AcceptStartupPrompts();
 			StartAdapter();
+			if (!listening) Adapter.Stop();
 			Preferences.SetPreference(TcpIpVehicleInterface.HostPreference, "127.0.0.1");
 			Preferences.SetPreference(TcpIpVehicleInterface.PortPreference, Adapter.Port.ToString());
 			Tap("Configuration");
@@ -79,6 +81,19 @@ namespace WelmeBex.Tests
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
 			Adapter.Stop();
 			Assert.True(Screen.WaitFor(s => s.Contains("Connection is offline") && OBD2Device.Current.State == ConnectionStatus.Disconnected), Screen.Text);
+		}
+
+		[Fact]
+		public void CancellingReleasesTheAccessoryWaitAtOnce()
+		{
+			Choose("ExternalAccessory", listening: false);
+			var settingsConnect = "tap " + System.Text.RegularExpressions.Regex.Matches(Screen.Text, @"\[(\d+)\] Connect\n").Last().Groups[1].Value;
+			Screen.Do(settingsConnect);
+			Assert.False(Screen.WaitFor(s => !s.Contains("] Connecting\n"), 500), Screen.Text);
+			Screen.Do(settingsConnect);
+			var wait = System.Diagnostics.Stopwatch.StartNew();
+			AutomaticAdapterHelper.Instance.WaitForConnect(5000);
+			Assert.True(wait.ElapsedMilliseconds < 1000, wait.ElapsedMilliseconds + " ms");
 		}
 
 		[Fact]

@@ -66,9 +66,30 @@ namespace WelmeBex.Tests
 			Adapter.Stop();
 			PointAtAdapter(Adapter.Port);
 			Tap("Connect");
-			Assert.True(Screen.WaitFor(s => s.Contains("Connection refused")), Screen.Text);
+			Assert.True(Screen.WaitFor(s => s.Contains("Connection refused") && s.Contains("] OK\n")), Screen.Text);
+			Tap("OK");
 			Tap("Cancel");
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connect\n") && !s.Contains("**")), Screen.Text);
+		}
+
+		[Fact]
+		public void TheViewerShowsAFailedAttemptOverItsNotificationAndALostLink()
+		{
+			var file = System.IO.Path.Combine(Home, "vehicle.json");
+			System.IO.File.WriteAllText(file, "{ \"0100\": \"NO DATA\" }");
+			Start();
+			AcceptStartupPrompts();
+			StartAdapter(file);
+			PointAtAdapter(Adapter.Port);
+			Tap("Connect");
+			Assert.True(Screen.WaitFor(s => s.Contains("Try Again\n-- over it --\n** WelmeBex **\nThe adapter answered NO DATA.\n[1] OK\n") && !s.Contains("Finding the vehicle's protocol")), Screen.Text);
+			Tap("OK");
+			Tap("Cancel");
+			System.IO.File.Copy("vehicle.json", file, true);
+			Connect();
+			Assert.DoesNotContain("**", Screen.Text);
+			Adapter.Stop();
+			Assert.True(Screen.WaitFor(s => s.Contains("** WelmeBex **\nThe adapter closed the connection.\n")), Screen.Text);
 		}
 
 		[Fact]
@@ -137,6 +158,7 @@ namespace WelmeBex.Tests
 			PointAtAdapter(Adapter.Port);
 			Tap("Connect");
 			Assert.True(Screen.WaitFor(s => s.Contains("** Select ECU For Engine **")), Screen.Text);
+			Assert.Contains("Reading the PIDs the vehicle supports", Screen.Text);
 			Tap("ECU 7E9");
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);

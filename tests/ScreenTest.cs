@@ -32,9 +32,9 @@ namespace WelmeBex.Tests
 		/// </summary>
 		protected void Start()
 		{
-			// A started process has fresh statics: the start-up prompts and the statistics tracker are
-			// set up once per process.
-			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper), typeof(WelmeBex.Mobile.Applications.Components.VehicleReporting.VehicleReportingHelper) })
+			// A started process has fresh statics: the start-up prompts, the statistics tracker and the
+			// accessory helper (which follows the connection of its start) are set up once per process.
+			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper), typeof(WelmeBex.Mobile.Applications.Components.VehicleReporting.VehicleReportingHelper), typeof(AutomaticAdapterHelper) })
 				foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly && !f.IsLiteral))
 					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			UIApplication.Launch();

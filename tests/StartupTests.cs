@@ -117,7 +117,8 @@ namespace WelmeBex.Tests
 			Connect();
 			Adapter.Stop();
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
-			Assert.True(Screen.WaitFor(s => s.Contains("(notification: WelmeBex Connection Lost)")), Screen.Text);
+			Assert.True(Screen.WaitFor(s => s.Contains("(notification: WelmeBex Connection Lost)") && s.Contains("] OK\n")), Screen.Text);
+			Tap("OK");
 			StartAdapter();
 			PointAtAdapter(Adapter.Port);
 			Tap("Find OBD Device");

@@ -102,13 +102,13 @@ namespace UIKit
 		{
 			var h = host;
 			host = null;
-			h?.DismissViewController(animated, null);
+			h?.DismissAlone();
 			Delegate?.Dismissed(this, index);
 			Dismissed?.Invoke(this, new UIButtonEventArgs(index));
 		}
 		void Click(int index)
 		{
-			var h = host; host = null; h?.DismissViewController(false, null); // gone before its handlers run, as on iOS
+			var h = host; host = null; h?.DismissAlone(); // gone before its handlers run, as on iOS
 			Delegate?.Clicked(this, index);
 			Clicked?.Invoke(this, new UIButtonEventArgs(index));
 			DismissWithClickedButtonIndex(index, true);

@@ -114,6 +114,16 @@ namespace UIKit
 			if (animated) MainThread.Post(end); else end();
 		}
 
+		/// <summary>An alert goes alone, as iOS shows it in a window of its own: what was presented over it stays.</summary>
+		internal void DismissAlone()
+		{
+			if (!UIApplication.SharedApplication.KeyWindow.Presented.Remove(this)) return;
+			if (PresentedViewController != null) PresentedViewController.PresentingViewController = PresentingViewController;
+			if (PresentingViewController != null) PresentingViewController.PresentedViewController = PresentedViewController;
+			PresentingViewController = PresentedViewController = null;
+			Disappear();
+		}
+
 		public void DismissModalViewController(bool animated) => DismissViewController(animated, null);
 		public void PresentModalViewController(UIViewController modalViewController, bool animated) => PresentViewController(modalViewController, animated, null);
 

@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Foundation;
+using WelmeBex.Mobile.Applications;
+using WelmeBex.Mobile.Applications.Components;
 
 namespace WelmeBex.OBD2
 {
 	/// <summary>
 	/// The connection to the vehicle through the current interface: it opens the interface, sets
 	/// the adapter up, finds the PIDs the vehicle supports and then polls the PIDs the open
-	/// screens need. Its events are raised on the main thread.
+	/// screens need. Its events are raised on the main thread; the two that an adapter helper
+	/// waiting for its adapter follows are raised at once, so the wait ends before another attempt.
+	/// It shows its progress and its failures through the app's communication error viewer.
 	/// </summary>
 	public class OBD2Device
 	{
@@ -19,6 +25,7 @@ namespace WelmeBex.OBD2
 		private readonly Dictionary<object, PID[]> required = new Dictionary<object, PID[]>();
 		private readonly Dictionary<PID, double> latest = new Dictionary<PID, double>();
 		private readonly List<string> messages = new List<string>();
+		private readonly HashSet<PID> unusable = new HashSet<PID>();
 		private ConnectionStatus state;
 		private int session;
 
@@ -32,6 +39,24 @@ namespace WelmeBex.OBD2
 		public event EventHandler<ConnectionFailedEventArgs> ConnectionFailed;
 
 		public event EventHandler<PIDFrameCompletedEventArgs> PIDFrameCompleted;
+
+		/// <summary>
+		/// An error of the app's own ended an attempt or a connection: one that is no failure of the
+		/// link or the vehicle (those the viewer shows).
+		/// </summary>
+		public event EventHandler<Exception> Error;
+
+		/// <summary>
+		/// The connection was ended: by this app (a local event) or by the link (a remote one).
+		/// </summary>
+		public event EventHandler<ConnectionStatusDetailsEventArgs> ConnectionStatusDetailsChanged;
+
+		/// <summary>
+		/// A connection being made was cancelled.
+		/// </summary>
+		public event EventHandler<EventArgs> ConnectingCanceled;
+
+		private static IDialogDisplay Viewer => StatusDisplay.Current?.DialogDisplay;
 
 		/// <summary>
 		/// The interface the connection goes through.
@@ -63,17 +88,21 @@ namespace WelmeBex.OBD2
 		public ConnectionStatus State
 		{
 			get { return state; }
-			set
+			set { SetState(value, DetailCodes.DisconnectedDueToLocalEvent); }
+		}
+
+		private void SetState(ConnectionStatus value, DetailCodes detail)
+		{
+			var previous = state;
+			state = value;
+			if (value == ConnectionStatus.Disconnected)
 			{
-				var previous = state;
-				state = value;
-				if (value == ConnectionStatus.Disconnected)
-				{
-					Interlocked.Increment(ref session);
-					Interface?.Disconnect();
-				}
-				if (previous != value) Raise(StateChanged, new ConnectionStateEventArgs(previous, value));
+				Interlocked.Increment(ref session);
+				Interface?.Disconnect();
+				if (previous == ConnectionStatus.Connecting && detail == DetailCodes.DisconnectedDueToLocalEvent) ConnectingCanceled?.Invoke(this, EventArgs.Empty);
+				if (previous != value) ConnectionStatusDetailsChanged?.Invoke(this, new ConnectionStatusDetailsEventArgs { ConnectionStatusDetails = new ConnectionStatusDetails { Status = value, DetailCode = detail } });
 			}
+			if (previous != value) Raise(StateChanged, new ConnectionStateEventArgs(previous, value));
 		}
 
 		public static void Disconnect()
@@ -166,14 +195,19 @@ namespace WelmeBex.OBD2
 					if (State == ConnectionStatus.Disconnected) vehicleInterface.Disconnect();
 					return;
 				}
+				Viewer?.Dismiss(DialogId.ConnectionProgress);
 				State = ConnectionStatus.Connected;
 			}
 			catch (Exception e)
 			{
 				if (mySession != session) return;
-				State = ConnectionStatus.Disconnected;
-				Raise(ConnectionFailed, new ConnectionFailedEventArgs(e, false));
+				Fail(e, false);
 				return;
+			}
+			finally
+			{
+				// A failed or cancelled attempt takes its progress away, unless another attempt shows it now.
+				if (State == ConnectionStatus.Disconnected) Viewer?.Dismiss(DialogId.ConnectionProgress);
 			}
 			try
 			{
@@ -182,24 +216,41 @@ namespace WelmeBex.OBD2
 			catch (Exception e)
 			{
 				if (mySession != session) return;
-				State = ConnectionStatus.Disconnected;
-				Raise(ConnectionFailed, new ConnectionFailedEventArgs(e, true));
+				Fail(e, true);
 			}
 		}
 
 		/// <summary>
+		/// Ends the attempt or the connection: a failure of the link or the vehicle goes to the viewer,
+		/// any other error is raised as Error.
+		/// </summary>
+		private void Fail(Exception e, bool connectionLost)
+		{
+			SetState(ConnectionStatus.Disconnected, DetailCodes.DisconnectedDueToRemoteEvent);
+			Raise(ConnectionFailed, new ConnectionFailedEventArgs(e, connectionLost));
+			if (!(e is IOException || e is SocketException || e is TimeoutException || e is ObdAnswerException)) Raise(Error, e);
+			else Viewer?.Show(connectionLost ? DialogId.CommunicationError : DialogId.ConnectionFailure, e.Message);
+		}
+
+		/// <summary>
 		/// Resets the adapter, turns echo off and headers on, lets it find the protocol, and reads
-		/// which PIDs the vehicle supports.
+		/// which PIDs the vehicle supports. The progress shows from here: opening an adapter
+		/// through an SDK may show the SDK's own screens.
 		/// </summary>
 		private void SetUp()
 		{
+			Viewer?.Show(DialogId.ConnectionProgress, "Resetting the adapter");
 			AdapterIdentity = Send("ATZ");
 			AdapterDescription = Send("AT@1");
-			foreach (var command in new[] { "ATE0", "ATL0", "ATH1", "ATSP0" }) Send(command);
+			foreach (var command in new[] { "ATE0", "ATL0", "ATH1" }) Send(command);
 			SelectedEcu = null;
 			lock (latest) latest.Clear();
+			unusable.Clear();
+			Viewer?.SetMessage(DialogId.ConnectionProgress, "Finding the vehicle's protocol");
+			Send("ATSP0");
 			var answers = ObdAnswer.Parse(Send("0100")).Where(l => l.Bytes.Length >= 6 && l.Bytes[0] == 0x41 && l.Bytes[1] == 0).ToList();
 			if (answers.Count == 0) throw new ObdAnswerException("no supported PIDs");
+			Viewer?.SetMessage(DialogId.ConnectionProgress, "Reading the PIDs the vehicle supports");
 			if (answers.Count > 1 && SelectEcu != null)
 			{
 				var args = new SelectedECUEventArgs("Engine", answers.Select(a => a.Ecu).ToArray());
@@ -246,7 +297,12 @@ namespace WelmeBex.OBD2
 			{
 				List<ObdAnswerLine> lines;
 				try { lines = FromSelectedEcu(ObdAnswer.Parse(Send(pid.Request))); }
-				catch (ObdAnswerException) { continue; }
+				catch (ObdAnswerException e)
+				{
+					// An answer it cannot use is shown once for each PID in a connection.
+					if (unusable.Add(pid)) Viewer?.Show(DialogId.CommunicationError, e.Message);
+					continue;
+				}
 				var answer = lines.FirstOrDefault(l => l.Bytes.Length >= 2 + pid.DataBytes && l.Bytes[0] == 0x40 + pid.Mode && l.Bytes[1] == pid.Code);
 				if (answer != null) items.Add(new PIDDataItem(pid, pid.Decode(answer.Bytes.Skip(2).ToArray()), DateTime.Now));
 			}

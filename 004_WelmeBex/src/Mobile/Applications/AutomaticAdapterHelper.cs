@@ -27,7 +27,8 @@ namespace WelmeBex.Mobile.Applications
 
 		private AutomaticAdapterHelper()
 		{
-			
+			MainApplicationActivity.ScanTool.ConnectionStatusDetailsChanged += ScanTool_ConnectionStatusDetailsChanged;
+			MainApplicationActivity.ScanTool.ConnectingCanceled += ScanTool_ConnectingCanceled;
 		}
 
 		static AutomaticAdapterHelper _instance = null;
@@ -236,10 +237,10 @@ namespace WelmeBex.Mobile.Applications
 
 		private void ScanTool_ConnectingCanceled(object sender, EventArgs e)
 		{
-			// The flag is set before signalling, so signalMutex skips Set and the waiter runs
-			// until its timeout.
-			connectingCanceled = true;
+			// The waiter is released before the flag is set: with the flag set, signalMutex
+			// would not signal.
 			signalMutex ();
+			connectingCanceled = true;
 		}
 
 		/// <summary>
