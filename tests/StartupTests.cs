@@ -77,6 +77,25 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
+		public void TheThreadHelpersRunOnTheMainThreadAndLogOrShowWhatThrows()
+		{
+			Start();
+			AcceptStartupPrompts();
+			var onMain = false;
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				ThreadHelper.SyncExecute(() => onMain = Foundation.MainThread.IsMainThread);
+				ThreadHelper.SyncExecuteLogError(() => throw new InvalidOperationException("Only logged"));
+				ThreadHelper.AsyncExecuteDisplayError(() => throw new InvalidOperationException("Shown"));
+			});
+			Assert.True(Screen.WaitFor(s => s.Contains("InvalidOperationException: Shown - Error info stored in error log")), Screen.Text);
+			Assert.True(onMain);
+			Assert.DoesNotContain("Only logged", Screen.Text);
+			UIApplication.Terminate();
+			Assert.Contains("Only logged", File.ReadAllText(Path.Combine(Home, "Documents", "debug-info", "debug.log")));
+		}
+
+		[Fact]
 		public void TheWarningsDoNotShowAgainSwitchClearsDisplayNextTime()
 		{
 			Start();
@@ -98,7 +117,8 @@ namespace WelmeBex.Tests
 			Connect();
 			Adapter.Stop();
 			OBD2Device.Current.RequirePIDs(this, PIDs.EngineRpm);
-			Assert.True(Screen.WaitFor(s => s.Contains("(notification: WelmeBex Connection Lost)")), Screen.Text);
+			Assert.True(Screen.WaitFor(s => s.Contains("(notification: WelmeBex Connection Lost)") && s.Contains("] OK\n")), Screen.Text);
+			Tap("OK");
 			StartAdapter();
 			PointAtAdapter(Adapter.Port);
 			Tap("Find OBD Device");
@@ -118,7 +138,7 @@ namespace WelmeBex.Tests
 			UIApplication.Terminate();
 			Start();
 			DialogCommonUIElements.AnalyticsReportScreen(new UIViewController { Title = "Trip Meters" });
-			Assert.Contains("UA-XXXXXXXX-X &cd=Trip Meters", Gai.SharedInstance.Sent);
+			Assert.Contains("UA-XXXXXXXX-X &cd=Trip Meters", File.ReadAllLines(Path.Combine(Home, "Library", "analytics.log")));
 		}
 
 		[Fact]

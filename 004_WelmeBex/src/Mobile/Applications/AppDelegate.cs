@@ -42,9 +42,9 @@ namespace WelmeBex.Mobile.Applications
 		public static AppDelegate Singleton => Instance;
 
 		/// <summary>
-		/// True when a Wi-Fi network interface is up.
+		/// True when the device is on a Wi-Fi network.
 		/// </summary>
-		public bool IsWifiAvailable => System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Any(n => n.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Wireless80211 && n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up);
+		public bool IsWifiAvailable => WifiHelper.CurrentSSID != null;
 
 		/// <summary>
 		/// The app's Dropbox account link; the app's own key and secret are set when it is registered.
@@ -130,6 +130,7 @@ namespace WelmeBex.Mobile.Applications
 			var device = OBD2Device.Current;
 			device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
 			settings.InterfaceCommunicationTypeChanged += (sender, e) => device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
+			device.Error += StatusDisplay.Current.DisplayError;
 			device.SelectEcu = args => new EcuSelectionHelper(args).ShowSelectorAndWaitForResult(Util.GetIndependentVisibleViewController, () => Util.GetIndependentVisibleViewController().View);
 			// A failure or a lost connection is logged and posted as a notification, which the
 			// user sees with a button to try again.
