@@ -92,8 +92,8 @@ namespace WelmeBex.Mobile.Applications
     {
       StoredVehicleDataMgr storedVds = ObdManagementTools.StoredVehicleDataManager;
       List<StoredVehicleDataItem> vehicleDataItems;
-      // With no vehicle data items left, the list is emptied.
-      storedVds.GetVehicleDataItems(out vehicleDataItems);
+      // When no vehicle data items are returned, nothing is posted to the UI.
+      if (storedVds.GetVehicleDataItems(out vehicleDataItems))
       {
         UpdateControls(new Action(
           delegate
@@ -202,6 +202,7 @@ namespace WelmeBex.Mobile.Applications
           ObdManagementTools.StoredVehicleDataManager.DeleteVehicleDataItem(row.VehicleDataItem);
           radioElements.Remove(row);
           rsg.Selected = -1;
+          if (radioElements.Count == 0) storedVehicles.Clear();
           ReadData();
         };
       }
