@@ -137,8 +137,8 @@ namespace WelmeBex.Tests
 			AcceptStartupPrompts(shareStatistics: true);
 			UIApplication.Terminate();
 			Start();
-			DialogCommonUIElements.AnalyticsReportScreen(new UIViewController { Title = "Trip Meters" });
-			Assert.Contains("UA-XXXXXXXX-X &cd=Trip Meters", File.ReadAllLines(Path.Combine(Home, "Library", "analytics.log")));
+			Tap("Messages, Trip Meters and Graphing");
+			Assert.Contains("UA-XXXXXXXX-X &cd=Messages", File.ReadAllLines(Path.Combine(Home, "Library", "analytics.log")));
 		}
 
 		[Fact]
@@ -149,7 +149,7 @@ namespace WelmeBex.Tests
 			UIApplication.Terminate();
 			Start();
 			var sent = Gai.SharedInstance.Sent.Count;
-			DialogCommonUIElements.AnalyticsReportScreen(new UIViewController { Title = "Trip Meters" });
+			Tap("Messages, Trip Meters and Graphing");
 			Assert.Equal(sent, Gai.SharedInstance.Sent.Count);
 		}
 	}
