@@ -33,7 +33,8 @@ namespace WelmeBex.Tests
 		protected void Start()
 		{
 			// A started process has fresh statics: the start-up prompts, the statistics tracker, the last
-			// diagnostic report and the accessory helper (which follows the connection of its start) are set up once per process.
+			// diagnostic report and the accessory helper (which follows the connection of its start) are
+			// set up once per process.
 			foreach (var type in new[] { typeof(WelmeBex.Mobile.Applications.AlertHelper), typeof(WelmeBex.Mobile.Applications.GoogleAnalyticsHelper), typeof(WelmeBex.Mobile.Applications.Components.VehicleReporting.VehicleReportingHelper), typeof(AutomaticAdapterHelper), typeof(WelmeBex.Mobile.Applications.LoggingAndReports.DiagnosticReportSequencer) })
 				foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly && !f.IsLiteral))
 					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
