@@ -144,9 +144,11 @@ namespace WelmeBex.Mobile.Applications
 		private void signalMutex()
 		{
 			if (connectEvent != null && !connectingCanceled) {
-				connectEvent.Set();
-				connectEvent.Dispose ();
+				// Cleared before it is set, so the waiter it wakes finds no event left to dispose.
+				var signalled = connectEvent;
 				connectEvent = null;
+				signalled.Set();
+				signalled.Dispose ();
 				connectingCanceled = false;
 			}
 		}
