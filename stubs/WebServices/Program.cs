@@ -75,14 +75,20 @@ public class WebServiceStandIn
 				log.WriteLine(body);
 				log.Flush();
 			}
-			context.Response.StatusCode = status;
-			if (reply != null)
+			try
 			{
-				context.Response.ContentType = "text/xml; charset=utf-8";
-				byte[] bytes = Encoding.UTF8.GetBytes(reply);
-				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				context.Response.StatusCode = status;
+				if (reply != null)
+				{
+					context.Response.ContentType = "text/xml; charset=utf-8";
+					byte[] bytes = Encoding.UTF8.GetBytes(reply);
+					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				}
+				context.Response.Close();
 			}
-			context.Response.Close();
+			// The caller went away or the stand-in was stopped while answering.
+			catch (HttpListenerException) { }
+			catch (ObjectDisposedException) { }
 		}
 	}
 
