@@ -129,9 +129,11 @@ namespace WelmeBex.Tests
 			var zipped = Path.Combine(Home, "zipped");
 			Directory.CreateDirectory(Path.Combine(zipped, "Vehicles"));
 			Directory.CreateDirectory(Path.Combine(zipped, "UserPids"));
+			Directory.CreateDirectory(Path.Combine(zipped, "TripStatistics"));
 			File.WriteAllText(Path.Combine(zipped, "WelmeBexPrefs.txt"), "UnitSystem\nMetric\n");
 			File.WriteAllText(Path.Combine(zipped, "Vehicles", "car.xml"), "new");
 			File.WriteAllText(Path.Combine(zipped, "UserPids", "pid.xml"), "new");
+			File.WriteAllText(Path.Combine(zipped, "TripStatistics", "car.xml"), "<TripMeters Distance='1.609344' Time='PT1M' Fuel='0' />");
 			Directory.CreateDirectory(ImportFolder);
 			ZipFile.CreateFromDirectory(zipped, Path.Combine(ImportFolder, "settings.zip"));
 			var car = Path.Combine(Home, "Library", "Vehicles", "car.xml");
@@ -145,9 +147,11 @@ namespace WelmeBex.Tests
 			Start();
 			AcceptStartupPrompts();
 			Tap("Configuration");
+			Assert.Contains("Distance = 0.00 mi", Screen.Do("watch GetLastTripStats"));
 
 			ImportFromFiles();
 			Assert.Equal(new[] { "old", "old", "US", "set" }, new[] { File.ReadAllText(car), File.ReadAllText(pid), Preferences.GetPreference("UnitSystem", null), Preferences.GetPreference("Other", null) });
+			Assert.Contains("Distance = 1.00 mi, Time = 0:01:00", Screen.Do("watch GetLastTripStats"));
 
 			ImportFromFiles(keepVehicles: false);
 			Assert.Equal(new[] { "new", "old", "US" }, new[] { File.ReadAllText(car), File.ReadAllText(pid), Preferences.GetPreference("UnitSystem", null) });

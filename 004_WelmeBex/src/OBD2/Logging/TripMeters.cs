@@ -31,6 +31,14 @@ namespace WelmeBex.OBD2.Logging
 		public TripMeters(string fileName = null)
 		{
 			this.fileName = fileName;
+			Read();
+		}
+
+		/// <summary>
+		/// Reads the meters kept in the file again, when there is one.
+		/// </summary>
+		public void Read()
+		{
 			if (!File.Exists(fileName)) return;
 			var kept = XElement.Load(fileName);
 			Distance = (double)kept.Attribute("Distance");

@@ -46,9 +46,11 @@ namespace WelmeBex.Utilities.VehicleManagement
 
 		/// <summary>
 		/// Adds the vehicles kept in the folder that are not known yet; a file is named by the VIN.
+		/// The known ones read their trip meters again.
 		/// </summary>
 		public void LoadVehicles()
 		{
+			foreach (var vehicle in Vehicles) vehicle.GetDataStore().TripMeters.Read();
 			foreach (var vin in Directory.CreateDirectory(Host.Folder).GetFiles("*.xml").Select(f => Path.GetFileNameWithoutExtension(f.Name)))
 				if (!Vehicles.Exists(v => v.VIN == vin)) Vehicles.Add(new Vehicle(vin));
 		}

@@ -89,7 +89,7 @@ namespace WelmeBex.Mobile.Applications.Dictionary
 		{
 			GetSettingsImportOptionsFor(file);
 			SettingsManager.ImportSettings(file, CurrentSettingsImportOptions, ThreadHelper.AsyncExecute);
-			// The vehicles the import brought join those known.
+			// The vehicles the import brought join those known, and the known ones read their trip meters again.
 			WelmeBex.Utilities.VehicleManagement.VehicleManagementBase.Current.LoadVehicles();
 			if (PreferencesImported != null) PreferencesImported();
 		}
