@@ -167,6 +167,8 @@ namespace WelmeBex.Mobile.Applications
 		{
 			if (productViewModel.ProductIdentifier == e.ProductIdentifier)
 			{
+				// A download under way is the product's download info; a finished one leaves none.
+				productViewModel.DownloadInfo = e.Download.State == DownloadState.Completed ? null : e.Download;
 				determineButtonState();
 				this.InvokeOnMainThread(() =>
 				{

@@ -140,6 +140,7 @@ namespace WelmeBex.Mobile.Applications
 		void HandleContentDownloadUpdated(object sender, InAppPurchaseDownloadEventArgs e)
 		{
 			determineIfRestoreEnabled();
+			productCategoryViewModel.Items.FirstOrDefault(item => item.ProductIdentifier == e.ProductIdentifier)?.DownloadInfo = e.Download.State == DownloadState.Completed ? null : e.Download;
 			InvokeOnMainThread(() => updateTableSourceForProductIdentifier(e.ProductIdentifier));
 		}
 

@@ -4,8 +4,8 @@ using System.Runtime.CompilerServices;
 namespace WelmeBex.Shared.InAppPurchasing
 {
 	/// <summary>
-	/// Wraps one InAppProduct, which only the constructor sets. Download info follows the
-	/// manager's download events; supported vehicles are set later by the caller.
+	/// Wraps one InAppProduct, which only the constructor sets. Download info and supported
+	/// vehicles are set later by the caller.
 	/// </summary>
 	internal partial class InAppProductViewModel
 	{
@@ -54,11 +54,6 @@ namespace WelmeBex.Shared.InAppPurchasing
 		internal InAppProductViewModel(InAppProduct product)
 		{
 			this.InAppProduct = product;
-			// A download under way is the product's download info; a finished one leaves none.
-			InAppPurchaseManager.Current.ProductContentDownloadUpdated += (sender, e) => {
-				if (e.ProductIdentifier == product.ProductIdentifier)
-					DownloadInfo = e.Download.State == DownloadState.Completed ? null : e.Download;
-			};
 		}
 
 		#endregion
