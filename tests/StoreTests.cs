@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using StoreKit;
 using UIKit;
 using WelmeBex.Shared.InAppPurchasing;
@@ -116,6 +117,12 @@ namespace WelmeBex.Tests
 				Assert.DoesNotContain("$4.99", Tap("Toyota Enhanced Diagnostics 2011"));
 				Assert.True(Screen.WaitFor(s => s.Contains("%  Downloading")), Screen.Text);
 				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n") && !s.Contains("Downloading")), Screen.Text);
+				// With the list open, the store reports the finished transaction removed once.
+				Screen.Do("back");
+				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2012");
+				Tap("Buy");
+				Assert.True(Screen.WaitFor(s => s.Contains("** Purchase Removed **")), Screen.Text);
+				Assert.Single(Regex.Matches(Screen.Text, "Purchase Removed"));
 			}
 			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
 			Assert.True(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Toyota", 2011));

@@ -101,7 +101,7 @@ namespace StoreKit
 				transaction.TransactionState = state;
 				if (state == SKPaymentTransactionState.Failed)
 					transaction.Error = new NSError(new NSString("SKErrorDomain"), cancelled ? 2 : 0) { LocalizedDescription = cancelled ? "The payment was cancelled." : "The store took no payment." };
-				if (state == SKPaymentTransactionState.Purchased || state == SKPaymentTransactionState.Restored)
+				if (state == SKPaymentTransactionState.Purchased)
 				{
 					transaction.TransactionIdentifier = Guid.NewGuid().ToString();
 					transaction.TransactionDate = NSDate.Now;
@@ -115,7 +115,7 @@ namespace StoreKit
 		{
 			if (transaction.TransactionState == SKPaymentTransactionState.Purchasing)
 				throw new InvalidOperationException("Cannot finish a purchasing transaction");
-			lock (transactions) transactions.Remove(transaction);
+			lock (transactions) if (!transactions.Remove(transaction)) return;
 			notify(o => o.RemovedTransactions(this, new[] { transaction }));
 		}
 
