@@ -70,8 +70,6 @@ namespace WelmeBex.Tests
 			Tap("tab Diagnostic Report");
 			Assert.True(Screen.WaitFor(s => s.Contains("X: 3 items on today")), Screen.Text);
 			Tap("Menu");
-			// The picker reads the stored reports again in the background: that read lands before the delete.
-			Screen.WaitFor(s => false, 500);
 			Assert.DoesNotContain("[ 3 Items on today ]", Screen.Do("delete " + Number("[ 3 Items on today ]")));
 			Assert.Empty(Directory.GetFiles(reports));
 			Assert.DoesNotContain("X: 3 items on today", Screen.Do("back"));

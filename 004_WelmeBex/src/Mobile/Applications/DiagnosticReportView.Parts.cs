@@ -9,6 +9,7 @@ namespace WelmeBex.Mobile.Applications
   public partial class DiagnosticReportView
   {
     private readonly Section storedVehicles = new Section("Stored Reports");
+    private readonly System.Collections.Generic.HashSet<string> deletedReports = new System.Collections.Generic.HashSet<string>();
     private bool ChangeMadeToOverridePrefs;
     private bool previousDiagOverridePref = AppPreferences.DiagnosticReport_DiagnosticReportOverride;
 

@@ -98,6 +98,8 @@ namespace WelmeBex.Mobile.Applications
         UpdateControls(new Action(
           delegate
           {
+            // A report deleted after this read began stays deleted, whenever the read lands.
+            vehicleDataItems.RemoveAll(di => deletedReports.Contains(di.VehicleItemId));
             storedVehicles.Clear();
             foreach (StoredVehicleDataItem di in vehicleDataItems)
             {
@@ -200,6 +202,7 @@ namespace WelmeBex.Mobile.Applications
         row.DeleteFiles = () =>
         {
           ObdManagementTools.StoredVehicleDataManager.DeleteVehicleDataItem(row.VehicleDataItem);
+          deletedReports.Add(row.VehicleDataItem.VehicleItemId);
           radioElements.Remove(row);
           rsg.Selected = -1;
           if (radioElements.Count == 0) storedVehicles.Clear();
