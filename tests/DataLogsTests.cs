@@ -58,6 +58,8 @@ namespace WelmeBex.Tests
 		public void DeleteRemovesADataLogAndAStoredReportFromTheirLists()
 		{
 			WriteLog("a.csv");
+			WriteLog("b.csv");
+			WriteLog("c.csv");
 			var reports = Path.Combine(Home, "Documents", "DiagnosticReports");
 			Directory.CreateDirectory(reports);
 			File.WriteAllText(Path.Combine(reports, "1.json"), "{\"VehicleItemId\":\"1\",\"VIN\":\"X\",\"Report\":{\"Created\":\"today\",\"DiagnosticItemsFound\":3}}");
@@ -65,6 +67,13 @@ namespace WelmeBex.Tests
 			AcceptStartupPrompts();
 			Assert.DoesNotContain("a.csv", Screen.Do("delete " + Number("a.csv")));
 			Assert.False(File.Exists(Path.Combine(Logs, "a.csv")));
+			Tap("c.csv");
+			Tap("Open in Maps");
+			var maps = Screen.Do("delete " + Number("b.csv"));
+			Assert.Contains("] c.csv: (selected)\n", maps);
+			Assert.DoesNotContain("b.csv", maps);
+			Screen.Do("back");
+			Screen.Do("back");
 			Tap("Trouble Codes");
 			Tap("Diagnostics");
 			Tap("tab Diagnostic Report");

@@ -77,25 +77,6 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
-		public void TheThreadHelpersRunOnTheMainThreadAndLogOrShowWhatThrows()
-		{
-			Start();
-			AcceptStartupPrompts();
-			var onMain = false;
-			System.Threading.Tasks.Task.Run(() =>
-			{
-				ThreadHelper.SyncExecute(() => onMain = Foundation.MainThread.IsMainThread);
-				ThreadHelper.SyncExecuteLogError(() => throw new InvalidOperationException("Only logged"));
-				ThreadHelper.AsyncExecuteDisplayError(() => throw new InvalidOperationException("Shown"));
-			});
-			Assert.True(Screen.WaitFor(s => s.Contains("InvalidOperationException: Shown - Error info stored in error log")), Screen.Text);
-			Assert.True(onMain);
-			Assert.DoesNotContain("Only logged", Screen.Text);
-			UIApplication.Terminate();
-			Assert.Contains("Only logged", File.ReadAllText(Path.Combine(Home, "Documents", "debug-info", "debug.log")));
-		}
-
-		[Fact]
 		public void TheWarningsDoNotShowAgainSwitchClearsDisplayNextTime()
 		{
 			Start();

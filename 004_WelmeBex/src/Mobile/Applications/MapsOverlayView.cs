@@ -24,7 +24,7 @@ namespace WelmeBex.Mobile.Applications
 	/// <summary>
 	/// The Maps page: the recorded logs to choose from, and the chosen log's path.
 	/// </summary>
-	public partial class MapsOverlayView : UIViewController, IShowContentsButton
+	public partial class MapsOverlayView : DeletableDialogViewController, IShowContentsButton
 	{
 		private readonly RootElement logs = new RootElement(Strings.RecordedDataLogs, new RadioGroup(-1)) { PopOnRadioSelection = false };
 		private readonly PathView path = new PathView();
@@ -39,10 +39,10 @@ namespace WelmeBex.Mobile.Applications
 		public override void ViewDidLoad()
 		{
 			base.ViewDidLoad();
-			var section = new Section();
+			var section = new Section(Strings.RecordedDataLogs);
 			foreach (var file in CSVLogging.GetRecordedDataLogs()) section.Add(new CSVLogFileRadioElement(file, path));
 			logs.Add(section);
-			View.AddSubview(new UITableView { Source = new LogsSource(section) });
+			Root = logs;
 			// The display mode chosen is saved, and the map shows in it.
 			var mode = new UISegmentedControl("Standard", "Satellite", "Hybrid") { SelectedSegment = (nint)(long)path.DisplayMode };
 			mode.ValueChanged += (sender, e) => { new MapPreferences().DisplayMode = (MapKit.MKMapType)(long)mode.SelectedSegment; path.ShowDisplayMode(); };
@@ -80,42 +80,15 @@ namespace WelmeBex.Mobile.Applications
 			public bool Delete()
 			{
 				File.Delete(CSVLogFile.FilePath);
-				((Section)Parent).Remove(this);
+				// The log leaves Data Logs too; the selection, kept by position, stays with its log.
+				Logs.DataLogsView.LogDeleted(CSVLogFile);
+				var root = GetImmediateRootElement();
+				var section = (Section)Parent;
+				var selectedRow = section.Elements.ElementAtOrDefault(root.RadioSelected);
+				section.Remove(this);
+				root.RadioSelected = section.Elements.IndexOf(selectedRow);
 				return true;
 			}
-		}
-
-		/// <summary>
-		/// The log rows as a table; a tap selects the row.
-		/// </summary>
-		private class LogsSource : UITableViewSource
-		{
-			private readonly Section section;
-
-			public LogsSource(Section section)
-			{
-				this.section = section;
-			}
-
-			public override nint RowsInSection(UITableView tableview, nint sectionIndex) => section.Count;
-
-			public override string TitleForHeader(UITableView tableView, nint sectionIndex) => Strings.RecordedDataLogs;
-
-			public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
-			{
-				var cell = section[indexPath.Row].GetCell(tableView);
-				cell.DetailTextLabel.Text = section[indexPath.Row].Summary();
-				return cell;
-			}
-
-			public override void RowSelected(UITableView tableView, NSIndexPath indexPath)
-			{
-				section[indexPath.Row].Selected(null, tableView, indexPath);
-			}
-
-			public override bool CanEditRow(UITableView tableView, NSIndexPath indexPath) => ((IDeletable)section[indexPath.Row]).CanDelete;
-
-			public override void CommitEditingStyle(UITableView tableView, UITableViewCellEditingStyle editingStyle, NSIndexPath indexPath) => DeletableDialogViewController.Delete(section[indexPath.Row]);
 		}
 	}
 }

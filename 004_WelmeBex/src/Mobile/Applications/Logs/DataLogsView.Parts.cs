@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MonoTouch.Dialog;
 using UIKit;
 using WelmeBex.Mobile.Applications.Constants;
@@ -17,7 +18,8 @@ namespace WelmeBex.Mobile.Applications.Logs
 		private static VehicleManagementBase instance => VehicleManagementBase.Current;
 
 		/// <summary>
-		/// The Data Logs loaded last, the one on the screen: a finished log joins its list.
+		/// The Data Logs loaded last, the one on the screen: a finished log joins its list, and a log
+		/// deleted on the Maps page leaves it.
 		/// </summary>
 		private static DataLogsView loaded;
 
@@ -29,6 +31,8 @@ namespace WelmeBex.Mobile.Applications.Logs
 		{
 			CSVLogRecorder.LogCreated += file => loaded?.recordedLogs.Add(new DataLogElement(file));
 		}
+
+		internal static void LogDeleted(CSVLogFile file) => loaded?.recordedLogs.Elements.OfType<DataLogElement>().FirstOrDefault(e => e.CSVLogFile.FilePath == file.FilePath)?.Delete();
 
 		private partial class DataLogsDetailView
 		{

@@ -155,8 +155,8 @@ namespace WelmeBex.Mobile.Applications.Logs
 				Caption = csvLogFile.FileName;
 				Details = string.Format("Data log {0}, recorded {1:g}", csvLogFile.FileName, File.GetLastWriteTime(csvLogFile.FilePath));
 				Tapped += HandleTapped;
-				// Deleting removes the log's file and its row.
-				DeleteFiles = () => { File.Delete(csvLogFile.FilePath); ((Section)Parent).Remove(this); };
+				// Deleting removes the log's file and its row, unless the Maps page removed them first.
+				DeleteFiles = () => { File.Delete(csvLogFile.FilePath); (Parent as Section)?.Remove(this); };
 			}
 			
 			public CSVLogFile CSVLogFile { get; private set; }
