@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using UIKit;
 using WelmeBex.Mobile.Applications.Constants;
@@ -8,6 +10,12 @@ namespace WelmeBex.Tests
 {
 	public class ShellTests : ScreenTest
 	{
+		public override void Dispose()
+		{
+			Environment.SetEnvironmentVariable("SIMULATED_LOCATION_ROUTE", null);
+			base.Dispose();
+		}
+
 		[Fact]
 		public void StartShowsTheMenuBesideTheDataLogs()
 		{
@@ -43,6 +51,8 @@ namespace WelmeBex.Tests
 		[Fact]
 		public void TheWatchIsAnsweredFromWhatTheAppReads()
 		{
+			File.WriteAllLines(Path.Combine(Home, "route.txt"), new[] { "52.520000,13.405000" });
+			Environment.SetEnvironmentVariable("SIMULATED_LOCATION_ROUTE", Path.Combine(Home, "route.txt"));
 			Start();
 			AcceptStartupPrompts();
 			StartAdapter();
@@ -60,15 +70,26 @@ namespace WelmeBex.Tests
 			Assert.Contains($"(watch reply: Distance = {meters.Groups[1]}, Time = {meters.Groups[2]}, Fuel = {meters.Groups[3]})", Screen.Do("watch GetLastTripStats"));
 			Assert.Contains("(watch reply: Value = false)", Screen.Do("watch GetIsConnnected"));
 			Assert.Contains("(watch reply: Error = Unknown request: Sleep)", Screen.Do("watch Sleep"));
+			// Where and when the connection ended is kept across a restart.
+			var parked = Regex.Match(Screen.Do("watch GetLastParkedInformation"), @"\(watch reply: Latitude = 52\.520000, Longitude = 13\.405000, Time = \d{4}-\d\d-\d\d \d\d:\d\d:\d\d\)");
+			Assert.True(parked.Success, Screen.Text);
+			UIApplication.Terminate();
+			Start();
+			Assert.Contains(parked.Value, Screen.Do("watch GetLastParkedInformation"));
 		}
 
 		[Fact]
-		public void TheWatchIsToldWhatTheAppHasNotRead()
+		public void TheWatchIsToldWhatTheAppHasNotReadOrTheNewestStoredReport()
 		{
 			Start();
 			AcceptStartupPrompts();
 			Assert.Contains("(watch reply: Error = No diagnostic report has run)", Screen.Do("watch GetVehicleHealth"));
 			Assert.Contains("(watch reply: Error = No parked position is kept)", Screen.Do("watch GetLastParkedInformation"));
+			var reports = Path.Combine(Home, "Documents", "DiagnosticReports");
+			Directory.CreateDirectory(reports);
+			foreach (var (id, codes) in new[] { ("1", "none"), ("2", "stored P0133") })
+				File.WriteAllText(Path.Combine(reports, id + ".json"), "{\"VehicleItemId\":\"" + id + "\",\"Report\":{\"Items\":[\"Monitor Status: MIL off\",\"Trouble Codes: " + codes + "\"]}}");
+			Assert.Contains("(watch reply: Monitor Status = MIL off, Trouble Codes = stored P0133)", Screen.Do("watch GetVehicleHealth"));
 		}
 	}
 }

@@ -108,7 +108,7 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
-		public void ALostConnectionPostsItsNotificationWhichOffersToConnect()
+		public void ALostConnectionPostsItsNotificationWhichOffersToConnectAndAWatchNotificationDoesNot()
 		{
 			Start();
 			AcceptStartupPrompts();
@@ -128,6 +128,8 @@ namespace WelmeBex.Tests
 			Assert.Contains("(notification: WelmeBex - No adapter answered. Connection failed)", Screen.Text);
 			Tap("Try Again");
 			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+			// A notification of neither category offers only its dismiss button.
+			Assert.Contains("Check the tyres\n[1] Cancel\n(", Screen.Do("watch ScheduleNotification Check the tyres"));
 		}
 
 		[Fact]

@@ -2,10 +2,12 @@
 global using App = WelmeBex.Mobile.Applications.AppDelegate;
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using WelmeBex.Mobile.Applications.Components.VehicleReporting;
+using CoreLocation;
 using Dropbox;
 using Foundation;
 using UIKit;
@@ -153,6 +155,14 @@ namespace WelmeBex.Mobile.Applications
 				if (e.CurrentStatus == ConnectionStatus.Connected) UIHelper.EnableKeepScreenOn();
 				else if (e.CurrentStatus == ConnectionStatus.Disconnected) UIHelper.DisableKeepScreenOn();
 				if (e.CurrentStatus == ConnectionStatus.Connected) registerAdapter(device);
+				// Where and when a connection ended is kept as the parked position, none without a position.
+				if (e.CurrentStatus == ConnectionStatus.Connected) location.StartUpdatingLocation();
+				else if (e.PreviousStatus == ConnectionStatus.Connected)
+				{
+					var position = location.Location;
+					Preferences.SetPreference(AppPreferences.LastParkedInformation, position == null ? null : string.Format(CultureInfo.InvariantCulture, "{0:0.000000},{1:0.000000},{2:yyyy-MM-dd HH:mm:ss}", position.Coordinate.Latitude, position.Coordinate.Longitude, DateTime.Now));
+					location.StopUpdatingLocation();
+				}
 			};
 			// The connected vehicle is reported; the reports are kept and synchronised.
 			VehicleReportingHelper.Initialize();
@@ -161,6 +171,8 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		private EventHandler<EventArgs> wifiNetworkChanged;
+
+		private readonly CLLocationManager location = new CLLocationManager();
 
 		/// <summary>
 		/// The adapter that identified itself is registered with the registration service that the
@@ -225,13 +237,22 @@ namespace WelmeBex.Mobile.Applications
 					}
 					break;
 				case WatchRequestCode.GetVehicleHealth:
-					// The report's first items are the monitor status and the trouble codes, each "name: text".
+					// The report's first items are the monitor status and the trouble codes, each "name: text";
+					// with none run since the start, the newest stored report answers.
 					var report = DiagnosticReportSequencer.Report;
+					if (report == null) DiagnosticReportWorker.EnumerateCompleteReports((vehicle, stored) => report = new Reports.DiagnosticReport(vehicle));
 					if (report == null) response.Error = "No diagnostic report has run";
 					else foreach (var item in report.Stored.Items.Take(2)) response.Values[item.Substring(0, item.IndexOf(": "))] = item.Substring(item.IndexOf(": ") + 2);
 					break;
 				case WatchRequestCode.GetLastParkedInformation:
-					response.Error = "No parked position is kept";
+					var parked = Preferences.GetPreference(AppPreferences.LastParkedInformation, null)?.Split(',');
+					if (parked == null) response.Error = "No parked position is kept";
+					else
+					{
+						response.Values["Latitude"] = parked[0];
+						response.Values["Longitude"] = parked[1];
+						response.Values["Time"] = parked[2];
+					}
 					break;
 				case WatchRequestCode.ScheduleNotification:
 					if (string.IsNullOrEmpty(argument)) response.Error = "No notification text";

@@ -14,6 +14,11 @@ namespace WelmeBex.Mobile.Applications
 		public const string DataLogging_LoggedItems = "DataLoggingItems";
 
 		/// <summary>
+		/// Where and when the last connection ended: "latitude,longitude,time".
+		/// </summary>
+		public const string LastParkedInformation = "LastParkedInformation";
+
+		/// <summary>
 		/// Whether an import replaces the preferences that are already set.
 		/// </summary>
 		public static bool OverwriteExistingSettings

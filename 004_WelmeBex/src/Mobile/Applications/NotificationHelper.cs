@@ -51,14 +51,16 @@ namespace WelmeBex.Mobile.Applications
 		public static void HandleReceivedLocalNotification (UIApplication application, UILocalNotification notification, UIViewController viewController)
 		{
 			// The notification's category gives its button: Find OBD Device for a lost connection (and a
-			// beacon), Try Again for a failed one. Either button starts connecting.
+			// beacon), Try Again for a failed one. Either button starts connecting; a notification of
+			// neither category has none.
 			var failed = notification.CategoryIdentifier == FailedConnectionNotificationCategoryIdentifier;
 			var alert = UIAlertController.Create (ApplicationStatusHelper.BundleDisplayName, notification.AlertBody, UIAlertControllerStyle.Alert);
 			alert.AddAction (UIAlertAction.Create (Localizations.General.Cancel, UIAlertActionStyle.Cancel, null));
-			alert.AddAction (UIAlertAction.Create (failed ? Localizations.Connections.TryAgain : Localizations.Connections.FindOBDDevice, UIAlertActionStyle.Default, (x) => {
-				if (OBD2Device.Current.State == ConnectionStatus.Disconnected)
-					OBD2Device.BeginReceivingData ();
-			}));
+			if (failed || notification.CategoryIdentifier == ConnectionNotificationCategoryIdentifier)
+				alert.AddAction (UIAlertAction.Create (failed ? Localizations.Connections.TryAgain : Localizations.Connections.FindOBDDevice, UIAlertActionStyle.Default, (x) => {
+					if (OBD2Device.Current.State == ConnectionStatus.Disconnected)
+						OBD2Device.BeginReceivingData ();
+				}));
 			viewController.PresentViewController (alert, true, null);
 		}
 
