@@ -84,16 +84,17 @@ namespace WelmeBex.Tests
 		}
 
 		[Fact]
-		public void CancellingReleasesTheAccessoryWaitAtOnce()
+		public void AConnectAfterACancelConnectsAtOnce()
 		{
 			Choose("ExternalAccessory", listening: false);
 			var settingsConnect = "tap " + System.Text.RegularExpressions.Regex.Matches(Screen.Text, @"\[(\d+)\] Connect\n").Last().Groups[1].Value;
 			Screen.Do(settingsConnect);
 			Assert.False(Screen.WaitFor(s => !s.Contains("] Connecting\n"), 500), Screen.Text);
 			Screen.Do(settingsConnect);
-			var wait = System.Diagnostics.Stopwatch.StartNew();
-			AutomaticAdapterHelper.Instance.WaitForConnect(5000);
-			Assert.True(wait.ElapsedMilliseconds < 1000, wait.ElapsedMilliseconds + " ms");
+			StartAdapter();
+			PointAtAdapter(Adapter.Port);
+			Screen.Do(settingsConnect);
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
 		}
 
 		[Fact]

@@ -84,6 +84,7 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		public void BeginConnectToAdapter()
 		{
+			connectingCanceled = false;
 			connectEvent = new ManualResetEvent(false);
 			eaSession = null;
 			accessory = IsAutomaticAdapterAccessoryConnected ? EAAccessoryManager.SharedAccessoryManager.ConnectedAccessories[0] : null;
@@ -143,10 +144,9 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		private void signalMutex()
 		{
-			if (connectEvent != null && !connectingCanceled) {
-				// Cleared before it is set, so the waiter it wakes finds no event left to dispose.
-				var signalled = connectEvent;
-				connectEvent = null;
+			// Taken and cleared in one step: a second signal finds no event, nor does the waiter it wakes.
+			var signalled = connectingCanceled ? null : Interlocked.Exchange(ref connectEvent, null);
+			if (signalled != null) {
 				signalled.Set();
 				signalled.Dispose ();
 				connectingCanceled = false;
