@@ -245,7 +245,7 @@ namespace WelmeBex.OBD2
 			foreach (var command in new[] { "ATE0", "ATL0", "ATH1" }) Send(command);
 			SelectedEcu = null;
 			lock (latest) latest.Clear();
-			unusable.Clear();
+			lock (unusable) unusable.Clear();
 			Viewer?.SetMessage(DialogId.ConnectionProgress, "Finding the vehicle's protocol");
 			Send("ATSP0");
 			var answers = ObdAnswer.Parse(Send("0100")).Where(l => l.Bytes.Length >= 6 && l.Bytes[0] == 0x41 && l.Bytes[1] == 0).ToList();
@@ -300,7 +300,8 @@ namespace WelmeBex.OBD2
 				catch (ObdAnswerException e)
 				{
 					// An answer it cannot use is shown once for each PID in a connection.
-					if (unusable.Add(pid)) Viewer?.Show(DialogId.CommunicationError, e.Message);
+					lock (unusable) if (!unusable.Add(pid)) continue;
+					Viewer?.Show(DialogId.CommunicationError, e.Message);
 					continue;
 				}
 				var answer = lines.FirstOrDefault(l => l.Bytes.Length >= 2 + pid.DataBytes && l.Bytes[0] == 0x40 + pid.Mode && l.Bytes[1] == pid.Code);
