@@ -130,7 +130,7 @@ namespace WelmeBex.Mobile.Applications
 			var device = OBD2Device.Current;
 			device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
 			settings.InterfaceCommunicationTypeChanged += (sender, e) => device.Interface = OBDPeripheralTypeManager.Instance.GetCurrentVehicleInterfaceForConnectionMode(settings.ConnectionMode);
-			device.Error += StatusDisplay.Current.DisplayError;
+			device.Error += (sender, ex) => StatusDisplay.Current.DisplayErrorDialog(ex);
 			device.SelectEcu = args => new EcuSelectionHelper(args).ShowSelectorAndWaitForResult(Util.GetIndependentVisibleViewController, () => Util.GetIndependentVisibleViewController().View);
 			// A failure or a lost connection is logged and posted as a notification, which the
 			// user sees with a button to try again.
