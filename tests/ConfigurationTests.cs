@@ -142,19 +142,22 @@ namespace WelmeBex.Tests
 			Directory.CreateDirectory(Path.GetDirectoryName(pid));
 			File.WriteAllText(car, "old");
 			File.WriteAllText(pid, "old");
+			File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(Home, "Library", "TripStatistics")).FullName, "car.xml"), "<TripMeters Distance='3.218688' Time='PT2M' Fuel='0' />");
 			Preferences.SetPreference(AppPreferences.Defaults_UnitSystemPreference, "US");
 			Preferences.SetPreference("Other", "set");
 			Start();
 			AcceptStartupPrompts();
 			Tap("Configuration");
-			Assert.Contains("Distance = 0.00 mi", Screen.Do("watch GetLastTripStats"));
+			Assert.Contains("Distance = 2.00 mi", Screen.Do("watch GetLastTripStats"));
 
 			ImportFromFiles();
 			Assert.Equal(new[] { "old", "old", "US", "set" }, new[] { File.ReadAllText(car), File.ReadAllText(pid), Preferences.GetPreference("UnitSystem", null), Preferences.GetPreference("Other", null) });
-			Assert.Contains("Distance = 1.00 mi, Time = 0:01:00", Screen.Do("watch GetLastTripStats"));
+			Assert.Contains("Distance = 2.00 mi, Time = 0:02:00", Screen.Do("watch GetLastTripStats"));
 
+			// Replacing the vehicles replaces their trip meters too, which the known vehicle reads again.
 			ImportFromFiles(keepVehicles: false);
 			Assert.Equal(new[] { "new", "old", "US" }, new[] { File.ReadAllText(car), File.ReadAllText(pid), Preferences.GetPreference("UnitSystem", null) });
+			Assert.Contains("Distance = 1.00 mi, Time = 0:01:00", Screen.Do("watch GetLastTripStats"));
 
 			ImportFromFiles(keepModules: false);
 			Assert.Equal(new[] { "new", "US" }, new[] { File.ReadAllText(pid), Preferences.GetPreference("UnitSystem", null) });

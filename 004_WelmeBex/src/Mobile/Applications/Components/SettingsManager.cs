@@ -238,12 +238,12 @@ namespace WelmeBex.Mobile.Applications.Components
 
 			if (fileNameHost != null)
 			{
-				// Each host takes its own options: user PIDs theirs, vehicles the vehicle option, the
-				// others the dashboard ones.
+				// Each host takes its own options: user PIDs theirs, vehicles and their trip meters the
+				// vehicle option, the others the dashboard ones.
 				var importedItems = fileNameHost
 					.ImportFromSourceDirectory(
 						fromDirectory,
-						setting == Settings.UserDefinedPids ? importOptions.OverwriteExistingUserPids : setting == Settings.VehicleDatabase ? importOptions.ReplaceExistingVehicles : importOptions.OverwriteExistingDashboards,
+						setting == Settings.UserDefinedPids ? importOptions.OverwriteExistingUserPids : setting == Settings.VehicleDatabase || setting == Settings.TripStatistics ? importOptions.ReplaceExistingVehicles : importOptions.OverwriteExistingDashboards,
 						setting == Settings.UserDefinedPids ? importOptions.ClearExistingUserPids : setting != Settings.VehicleDatabase && importOptions.ClearExistingDashboards);
 				// Skips the success message when nothing was imported, so an empty directory logs
 				// nothing.
