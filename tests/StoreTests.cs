@@ -128,5 +128,25 @@ namespace WelmeBex.Tests
 			Assert.True(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Toyota", 2011));
 			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
 		}
+
+		/// <summary>
+		/// A product whose content is downloading is not yet purchased: its detail's button offers the download (or
+		/// shows its progress) and never says Purchased before the purchase ends.
+		/// </summary>
+		[Fact]
+		public void ADetailOpenedDuringTheDownloadDoesNotSayPurchased()
+		{
+			SKPaymentQueue.Answer = SKPaymentTransactionState.Purchased;
+			try
+			{
+				openStore();
+				Tap("Toyota");
+				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2011");
+				Tap("Buy");
+				Assert.Matches(@"\n\[\d+\] (Download|\d+%  Downloading)\n", Tap("Toyota Enhanced Diagnostics 2011"));
+				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n")), Screen.Text);
+			}
+			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
+		}
 	}
 }

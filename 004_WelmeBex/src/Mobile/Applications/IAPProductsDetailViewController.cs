@@ -420,13 +420,13 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// The Download state reuses the "Purchased" title but leaves the button enabled, so a tap
-		/// goes to PurchaseAsync.
+		/// The Download state is titled Download and leaves the button enabled, so a tap goes to
+		/// PurchaseAsync.
 		/// </summary>
 		void showDownloadUI()
 		{
-      string title = NSBundle.MainBundle.LocalizedString("Purchased", "");
-      UIColor color = buyButton.BackgroundColor;
+			string title = NSBundle.MainBundle.LocalizedString("Download", "");
+			UIColor color = buyButton.BackgroundColor;
 			updateButtonTitleAndColor(title, color, true);
 		}
 
