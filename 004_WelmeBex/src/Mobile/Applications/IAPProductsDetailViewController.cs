@@ -142,19 +142,20 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// A deferral carries no product identifier, so every open detail screen reacts. IsBusy
-		/// picks between the purchasing and buy titles. The UI change is marshalled to the main
-		/// thread.
+		/// A deferral carries no product identifier, so every open detail screen reacts. The state is
+		/// recomputed: IsBusy shows the purchasing title, otherwise the product's own state. The UI
+		/// change is marshalled to the main thread.
 		/// </summary>
 		void HandlePurchaseDeferred(object sender, EventArgs e)
 		{
+			determineButtonState();
 			if (InAppPurchaseManager.IsBusy)
 			{
 				this.InvokeOnMainThread(showPurchasingUI);
 			}
 			else
 			{
-				this.InvokeOnMainThread(showBuyUI);
+				UpdateUIAnimated(updateUIForButtonState);
 			}
 		}
 
@@ -189,8 +190,8 @@ namespace WelmeBex.Mobile.Applications
 		}
 
 		/// <summary>
-		/// This has no product filter, so an alert appears here for every failure event that the
-		/// user did not cancel. A null or blank error description falls back to the generic text.
+		/// An alert appears here for a failure of this product that the user did not cancel. A null
+		/// or blank error description falls back to the generic text.
 		/// </summary>
 		void HandlePurchaseFailedOrUserCanceled(object sender, InAppPurchaseFailedOrUserCanceledEventArgs e)
 		{
@@ -199,7 +200,7 @@ namespace WelmeBex.Mobile.Applications
 			{
 				message = e.Error.LocalizedDescription;
 			}
-			if (!e.UserCanceled)
+			if (!e.UserCanceled && productViewModel.ProductIdentifier == e.ProductIdentifier)
 				showMsg(NSBundle.MainBundle.LocalizedString("Purchase Error", ""), message, null, null, null, null);
 			determineButtonState();
 			UpdateUIAnimated(updateUIForButtonState);
