@@ -70,6 +70,11 @@ namespace WelmeBex.Mobile.Applications
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void updateUIForProduct ()
 		{
+			// A reused cell shows its price and the button's own tint again; only the purchased state
+			// hides the one and tints the other blue.
+			priceLabel.Hidden = false;
+			downloadActionButton.TintColor = null;
+
 			switch (productViewModel.State)
 			{
 			case IAPProductState.FailedDownload:
@@ -165,6 +170,7 @@ namespace WelmeBex.Mobile.Applications
 			priceLabelTrailingMargin.Constant = 16f;
 			titleLabelLeadingMargin.Constant = 16f;
 			purchasedImage.Hidden = true;
+			purchasedImage.Image = null;
 			purchasedImage.UserInteractionEnabled = true;
 			downloadActionButtonWidth.Constant = 0;
 			downloadProgressBar.Hidden = true;
