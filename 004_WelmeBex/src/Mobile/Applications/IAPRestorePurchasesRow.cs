@@ -9,9 +9,9 @@ namespace WelmeBex.Mobile.Applications
 	[Foundation.Register("IAPRestorePurchasesRow")]
 	public class IAPRestorePurchasesRow : UITableViewCell
 	{
-		public static readonly string CellReuseIdentifier;
-		public static readonly UINib Nib;
-		public static readonly NSString Key;
+		public static readonly string CellReuseIdentifier = "IAPRestorePurchasesRow";
+		public static readonly UINib Nib = UINib.FromName(CellReuseIdentifier, NSBundle.MainBundle);
+		public static readonly NSString Key = new NSString(CellReuseIdentifier);
 		bool isEnabled;
 
 		[Outlet]
