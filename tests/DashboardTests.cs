@@ -181,5 +181,40 @@ namespace WelmeBex.Tests
 				Tap("Data Logs");
 			base.Dispose();
 		}
+
+		[Fact]
+		public void APageWithAnItemThatCannotBeReadIsSkippedAndItsFileKept()
+		{
+			Directory.CreateDirectory(Folder);
+			Func<string, string, string> gauge = (pid, width) => "<DigitalGauge><LoggableItem>" + pid + "</LoggableItem><Location><HeightPercentage>50</HeightPercentage><WidthPercentage>" + width
+				+ "</WidthPercentage><LeftPercentage>0</LeftPercentage><TopPercentage>0</TopPercentage><IsSquare>True</IsSquare></Location><GaugeConfiguration><Title>" + pid + "</Title><Style>Dark</Style><NumberOfDecimals>Zero</NumberOfDecimals><ValueMultiplier>x1</ValueMultiplier><Color>1 1 1 1</Color></GaugeConfiguration></DigitalGauge>";
+			var file = Path.Combine(Folder, "page.xml");
+			File.WriteAllText(file, "<DashboardItems FileVersion=\"1\">" + gauge("010C", "50") + gauge("010D", "half") + gauge("0111", "50") + "</DashboardItems>");
+			var text = File.ReadAllText(file);
+			Start();
+			AcceptStartupPrompts();
+			Dashboard();
+			Assert.True(Saved("<LoggableItem>0110</LoggableItem>"));
+			Assert.Equal(text, File.ReadAllText(file));
+		}
+
+		[Fact]
+		public void ASaveThatCannotWriteThePageFileFailsQuietly()
+		{
+			Start();
+			AcceptStartupPrompts();
+			Dashboard();
+			Assert.True(Saved("<LoggableItem>0110</LoggableItem>"));
+			Tap("Engine RPM");
+			Tap("Number of Decimals");
+			using (File.Open(Directory.GetFiles(Folder).Single(), FileMode.Open, FileAccess.Read, FileShare.None))
+			{
+				Tap("2");
+				System.Threading.Thread.Sleep(1000);
+			}
+			Tap("Number of Decimals");
+			Tap("1");
+			Assert.True(Saved("<NumberOfDecimals>One</NumberOfDecimals>"));
+		}
 	}
 }

@@ -312,16 +312,17 @@ namespace WelmeBex.Mobile.Applications
                     if (gauge == null)
                         continue;
 
-                    // Entries that come back null are skipped. An exception stops the loop but
-                    // keeps the items added before it.
+                    // Entries that come back null are skipped. An exception stops the loop and
+                    // the page.
                     this.DashboardItems.Add(gauge);
                 }
             }
             catch(Exception ex)
             {
-                // The exception is logged rather than thrown, so Load still marks the page as
-                // loaded.
+                // The exception is logged and thrown on, so Load does not mark the page as loaded
+                // and the page is not made from a part of its file.
                 ex.Log();
+                throw;
             }
         }
         #endregion
@@ -330,10 +331,17 @@ namespace WelmeBex.Mobile.Applications
         internal void SaveAsync()
         {
             // Returns at once. The write runs on a pool thread, and the caller is not told when it
-            // finishes or whether it failed.
+            // finishes or whether it failed; a failed write is logged.
             ThreadPool.QueueUserWorkItem(new WaitCallback((o) =>
             {
-                Save();
+                try
+                {
+                    Save();
+                }
+                catch (Exception ex)
+                {
+                    ex.Log();
+                }
             }));
         }
     }
