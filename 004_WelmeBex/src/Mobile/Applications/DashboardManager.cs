@@ -100,9 +100,8 @@ namespace WelmeBex.Mobile.Applications
                 {
                     DashboardPage page = new DashboardPage(fi.FullName);
                     pages.Add(page);
-                    // The file is removed and then written again on a pool thread from the page
-                    // object just built.
-                    page.Delete();
+                    // The file is written again in place on a pool thread from the page object
+                    // just built.
                     page.SaveAsync();
                 }
                 catch
