@@ -25,6 +25,7 @@ namespace WelmeBex.Tests
 			foreach (var entry in new[] { "Connect", "Data Logs: (active)", "Quick Log", "Dashboard", "Monitor", "Trouble Codes", "Vehicle Information", "Directory View 1", "Help & Support", "Configuration" })
 				Assert.Contains("] " + entry + "\n", screen);
 			Assert.Matches(@"\[\[ detail \]\]\n  == Logs ==\n  \[\d+\] iPad/MainView/list.png\n  Recorded Data Logs", screen);
+			Assert.Same(WelmeBex.Mobile.Applications.ThemeManager.OBDFusionBlue, WelmeBex.Mobile.Applications.ThemeManager.General.OBDFusionBlue);
 		}
 
 		[Fact]

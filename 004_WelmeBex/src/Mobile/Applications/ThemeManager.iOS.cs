@@ -18,6 +18,7 @@ namespace WelmeBex.Mobile.Applications
 			// Dark.SetTabBarTintColor reads this field, so Initialize must run before Dark.Apply
 			// or the tab bar tint is set to null.
 			OBDFusionBlue = UIColor.FromRGB (0x22, 0xAB, 0xDB);
+			General.OBDFusionBlue = OBDFusionBlue;
 
 			MainPage.BackgroundColor = UIColor.FromRGB (236, 240, 241);
 			MainPage.BackgroundColor2 = UIColor.FromRGB (0x40, 0x49, 0x6A);
@@ -75,7 +76,8 @@ namespace WelmeBex.Mobile.Applications
 
 		/// <summary>
 		/// The static constructor runs before the first use of any static member, including
-		/// Initialize, so it copies OBDFusionBlue as it stands at that moment.
+		/// Initialize, so it copies OBDFusionBlue as it stands at that moment; Initialize copies
+		/// it again once it is set.
 		/// </summary>
 		static ThemeManager ()
 		{
