@@ -37,10 +37,11 @@ namespace WelmeBex.Mobile.Applications
 
     void configureNewRoot()
     {
-      // The built root is swapped for the page's preferences root, reloaded with a left slide.
+      // The built root is swapped for the page's preferences root, whose sections are then
+      // reloaded with a left slide.
       RootElement newRoot = CreatePreferencesRoot();
-      newRoot.Reload(Root, UITableViewRowAnimation.Left);
       Root = newRoot;
+      foreach (Section section in newRoot) newRoot.Reload(section, UITableViewRowAnimation.Left);
     }
     /// <summary>
     /// A bar button with the picture that runs the handler.
