@@ -111,9 +111,10 @@ namespace WelmeBex.Mobile.Applications
             {
                 activityViewController.ModalPresentationStyle = UIModalPresentationStyle.Popover;
                 var popper = activityViewController.PopoverPresentationController;
-                // With no source view, the popover uses an empty rectangle.
+                // With no source view, the popover points at an empty rectangle of the presenting
+                // controller's view.
                 popper.SourceRect = sourceViewForPopover?.Bounds ?? CGRect.Empty;
-                popper.SourceView = sourceViewForPopover;
+                popper.SourceView = sourceViewForPopover ?? viewController.View;
                 popper.Delegate = new ActivityControllerPopoverDelegate(activityViewController);
                 viewController.PresentViewController(activityViewController, animated: true, completionHandler: null);
             }
