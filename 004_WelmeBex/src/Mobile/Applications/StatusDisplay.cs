@@ -114,9 +114,8 @@ namespace WelmeBex.Mobile.Applications
             {
                 logger.WriteException(ex, stream);
                 byte[] buffer = stream.ToArray();
-                // The bytes are decoded as ASCII, so characters outside ASCII will not appear as
-                // written.
-                message = Encoding.ASCII.GetString(buffer);
+                // The bytes are decoded as UTF-8, as the logger writes them.
+                message = Encoding.UTF8.GetString(buffer);
             }
 
             message += " - Error info stored in error log";

@@ -73,9 +73,8 @@ namespace WelmeBex.Mobile.Applications
 
 			var view = alert.View;
 			view.AddConstraint (NSLayoutConstraint.Create (view, NSLayoutAttribute.Width, NSLayoutRelation.Equal, null, NSLayoutAttribute.NoAttribute, 1.0f, width));
-			// The height comes only from DisplayNextTime, not from hideDoNotShowAgainOption. A
-			// hidden switch therefore still leaves its 35-point row.
-			view.AddConstraint (NSLayoutConstraint.Create (view, NSLayoutAttribute.Height, NSLayoutRelation.Equal, null, NSLayoutAttribute.NoAttribute, 1.0f, DisplayNextTime ? (buttonHeight * buttonCount + switchHeight) : (buttonHeight * buttonCount)));
+			// The switch row is reserved only when the switch is shown below.
+			view.AddConstraint (NSLayoutConstraint.Create (view, NSLayoutAttribute.Height, NSLayoutRelation.Equal, null, NSLayoutAttribute.NoAttribute, 1.0f, DisplayNextTime && !hideDoNotShowAgainOption ? (buttonHeight * buttonCount + switchHeight) : (buttonHeight * buttonCount)));
 			
 			// A new switch is created on each Show, replacing any earlier one, and it always
 			// starts off.
