@@ -96,6 +96,9 @@ namespace WelmeBex.Tests
 			openStore();
 			Tap("Ford");
 			Assert.Matches(@"\] Ford Enhanced Diagnostics 2016: \$4\.99\nIn App Purchase Table RestoreButtonTitleForHeader\n\[\d+\] Restore Purchases\n", Screen.Text);
+			// Back from a product's detail, the list hears the restore's answer again.
+			Tap("Ford Enhanced Diagnostics 2011");
+			Screen.Do("back");
 			Tap("Restore Purchases");
 			Assert.True(Screen.WaitFor(s => s.Contains("There were no purchases to restore.")), Screen.Text);
 		}
@@ -117,12 +120,17 @@ namespace WelmeBex.Tests
 				Assert.DoesNotContain("$4.99", Tap("Toyota Enhanced Diagnostics 2011"));
 				Assert.True(Screen.WaitFor(s => s.Contains("%  Downloading")), Screen.Text);
 				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n") && !s.Contains("Downloading")), Screen.Text);
-				// With the list open, the store reports the finished transaction removed once.
+				// The list of another category, open when the next download ends, stays as it is, and tells the
+				// finished purchase as no removed one.
 				Screen.Do("back");
 				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2012");
 				Tap("Buy");
-				Assert.True(Screen.WaitFor(s => s.Contains("** Purchase Removed **")), Screen.Text);
-				Assert.Single(Regex.Matches(Screen.Text, "Purchase Removed"));
+				Assert.True(Screen.WaitFor(s => Regex.IsMatch(s, @"\] Toyota Enhanced Diagnostics 2012: \$4\.99\n +progress: [1-9]")), Screen.Text);
+				Screen.Do("back");
+				Tap("Ford");
+				Assert.True(Screen.WaitFor(s => SKPaymentQueue.DefaultQueue.Transactions.Length == 0), Screen.Text);
+				Assert.DoesNotContain("Purchase Removed", Screen.Text);
+				Assert.Contains("] Ford Enhanced Diagnostics 2011: $4.99", Screen.Text);
 			}
 			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
 			Assert.True(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Toyota", 2011));

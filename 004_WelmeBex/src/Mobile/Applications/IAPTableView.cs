@@ -3,6 +3,7 @@ using System.Linq;
 using Foundation;
 using UIKit;
 using MessageUI;
+using StoreKit;
 using WelmeBex.Utilities;
 using WelmeBex.Mobile.Common;
 using WelmeBex.Shared.InAppPurchasing;
@@ -230,6 +231,11 @@ namespace WelmeBex.Mobile.Applications
 		{
 			determineIfRestoreEnabled();
 			InvokeOnMainThread(() => TableView.ReloadData());
+
+			// The queue reports every finished transaction removed: a completed purchase or restore is no removed
+			// purchase.
+			if (e.Transactions.All(t => t.TransactionState == SKPaymentTransactionState.Purchased || t.TransactionState == SKPaymentTransactionState.Restored))
+				return;
 
 			string title = NSBundle.MainBundle.LocalizedString("Purchase Removed", "");
 			string message = NSBundle.MainBundle.LocalizedString("Your remove the purchases for some items.", "");
