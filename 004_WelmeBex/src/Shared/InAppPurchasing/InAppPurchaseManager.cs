@@ -726,7 +726,7 @@ namespace WelmeBex.Shared.InAppPurchasing {
                 // are left for UpdatedDownloads to complete.
                 List<SKPaymentTransaction> transactionsReadyForDownload = DefaultQueue.Transactions.Where(t =>
                     t.TransactionState == SKPaymentTransactionState.Restored &&
-                    (t.Downloads.FirstOrDefault() == null || t.Downloads.FirstOrDefault().DownloadState == SKDownloadState.Finished)).ToList();
+                    (t.Downloads == null || t.Downloads.FirstOrDefault() == null || t.Downloads.FirstOrDefault().DownloadState == SKDownloadState.Finished)).ToList();
 
                 transactionsReadyForDownload.ForEach(t => finishTransaction(t));
                 restorePurchasesInProgress = false;
