@@ -107,5 +107,22 @@ namespace WelmeBex.Tests
 			Assert.True(Screen.WaitFor(s => s.Contains("did not connect")), Screen.Text);
 			Assert.False(AutomaticAdapterHelper.Instance.IsSessionActive);
 		}
+
+		[Fact]
+		public void AVinliSignInWaitsForTheDeviceToLinkUp()
+		{
+			Choose("Vinli");
+			Assert.True(Screen.WaitFor(s => s.Contains("Sign In")), Screen.Text);
+			Type("E-mail", "driver@example.com");
+			Type("Password", "secret");
+			// The device links up once it joins the SDK's cloud, which is held here for a second.
+			var cloud = typeof(JaldeVel.Native.CloudService).GetField("store", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			lock (cloud)
+			{
+				Tap("Sign In");
+				Assert.False(Screen.WaitFor(s => s.Contains("Resetting the adapter"), 1000), Screen.Text);
+			}
+			Assert.True(Screen.WaitFor(s => s.Contains("] Connected\n")), Screen.Text);
+		}
 	}
 }

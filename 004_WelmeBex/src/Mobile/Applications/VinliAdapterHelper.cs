@@ -77,9 +77,11 @@ namespace WelmeBex.Mobile.Applications
 			);
 			var loginViewController = VLLoginViewController.Alloc().InitWithConfiguration(configuration);
 			loginViewController.Delegate = this;
-			// Any disappearance of the login navigation controller releases a waiting connect.
-			// This covers the user closing it without logging in.
-			var loginNavigationController = new CustomNavigationController(loginViewController, signalMutexSafe);
+			// A disappearance of the login navigation controller with no new device session releases
+			// a waiting connect. This covers the user closing it without logging in; after a login,
+			// the device's connection or its failure releases it.
+			var observer = deviceObserver;
+			var loginNavigationController = new CustomNavigationController(loginViewController, () => { if (deviceObserver == observer) signalMutexSafe(); });
 			UIViewController mainView = UIApplication.SharedApplication.KeyWindow.RootViewController;
 			// Login is shown only when nothing else is presented. Otherwise no screen appears, and
 			// the wait ends by timeout.
