@@ -11,7 +11,7 @@ namespace WelmeBex.Mobile.Applications
 {
     /// <summary>
     /// Shows an ECU picker on the main thread and blocks the calling thread until the user confirms
-    /// a choice.
+    /// or declines a choice.
     /// </summary>
     class EcuSelectionHelper
     {
@@ -29,8 +29,8 @@ namespace WelmeBex.Mobile.Applications
         /// </summary>
         public void ShowSelectorAndWaitForResult(Func<UIViewController> getViewControllerToShowIn, Func<UIView> getViewToShowIn)
         {
-            // A new event is created for each call. Calls that overlap would overwrite the shared
-            // field.
+            // A new event is created for each call, and disposed once its wait ends. Calls that
+            // overlap would overwrite the shared field.
             mutex = new ManualResetEvent (false);
 
             App.InvokeOnMainThread(() =>
@@ -60,10 +60,10 @@ namespace WelmeBex.Mobile.Applications
                     presentationController.SourceView = topView;
                     presentationController.PermittedArrowDirections = UIPopoverArrowDirection.Any;
                     // Anchors at the horizontal centre, a quarter of the way down the view's
-                    // frame, with a rectangle of zero size.
+                    // bounds, with a rectangle of zero size.
                     presentationController.SourceRect = new CGRect (
-                        x: topView.Frame.Location.X + (topView.Frame.Width / 2),
-                        y: topView.Frame.Location.Y + (topView.Frame.Height / 4),
+                        x: topView.Bounds.Location.X + (topView.Bounds.Width / 2),
+                        y: topView.Bounds.Location.Y + (topView.Bounds.Height / 4),
                         width: 0,
                         height: 0);
                 }
@@ -71,9 +71,11 @@ namespace WelmeBex.Mobile.Applications
                 topController.PresentViewController (alertControler, animated: true, completionHandler: null);
             });
 
-            // Has no timeout, so the wait lasts until an ECU is confirmed. The selection is stored
-            // before Set is called, so callers can read it as soon as WaitOne returns.
+            // Has no timeout, so the wait lasts until an ECU is confirmed or the confirmation is
+            // declined. The selection is stored before Set is called, so callers can read it as
+            // soon as WaitOne returns.
             mutex.WaitOne();
+            mutex.Dispose();
         }
 
         void signalMutex()
@@ -111,10 +113,13 @@ namespace WelmeBex.Mobile.Applications
                         parent.mutex.Set ();
                     });
 
-                    // "No" only closes the confirmation and does not signal the event, so the
-                    // waiting thread keeps waiting.
-                    UIAlertAction cancel = UIAlertAction.Create ("No", UIAlertActionStyle.Cancel,
-                        _ => attachedAlert.DismissViewController (animated: true, completionHandler: null));
+                    // "No" closes the confirmation and releases the waiting thread with no ECU
+                    // selected, so the setting is left unchanged.
+                    UIAlertAction cancel = UIAlertAction.Create ("No", UIAlertActionStyle.Cancel, _ =>
+                    {
+                        attachedAlert.DismissViewController (animated: true, completionHandler: null);
+                        parent.mutex.Set ();
+                    });
 
                     attachedAlert.AddAction (okay);
                     attachedAlert.AddAction (cancel);
