@@ -50,10 +50,11 @@ namespace JaldeVel
 		}
 
 		/// <summary>
-		/// Overriding Dispose without calling base skips the base cleanup of the native handle.
+		/// Calls base so that the base cleanup releases the native handle.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			base.Dispose (disposing);
 		}
 	}
 }

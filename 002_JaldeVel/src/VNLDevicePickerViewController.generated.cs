@@ -107,10 +107,11 @@ namespace JaldeVel
 		}
 
 		/// <summary>
-		/// As with the cell, base.Dispose is not called here.
+		/// As with the cell, base.Dispose releases the native handle.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			base.Dispose (disposing);
 		}
 	}
 
