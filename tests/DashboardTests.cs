@@ -71,8 +71,11 @@ namespace WelmeBex.Tests
 			Assert.True(Saved("<NumberOfDecimals>Two</NumberOfDecimals>"));
 			Tap("Data Logs");
 			UIApplication.Terminate();
+			var restarted = DateTime.UtcNow;
 			Start();
 			Dashboard();
+			// The start writes each page file again in the background; the removal below comes after it.
+			Assert.True(Screen.WaitFor(_ => Directory.GetFiles(Folder).All(f => File.GetLastWriteTimeUtc(f) >= restarted)));
 			Assert.True(Saved("<NumberOfDecimals>Two</NumberOfDecimals>"));
 			Assert.Contains("] Number of Decimals: 2\n", Tap("Engine RPM"));
 			Screen.Do("back");
