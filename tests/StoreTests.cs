@@ -117,7 +117,10 @@ namespace WelmeBex.Tests
 				Tap("Toyota");
 				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2011");
 				Assert.Matches(@"\] Toyota Enhanced Diagnostics 2011: \$4\.99\n +progress: 0 ?%\n +3 MB\n", Tap("Buy"));
-				Assert.DoesNotContain("$4.99", Tap("Toyota Enhanced Diagnostics 2011"));
+				// Not yet purchased while its content downloads: the detail's button offers the download or shows its progress.
+				var detail = Tap("Toyota Enhanced Diagnostics 2011");
+				Assert.DoesNotContain("$4.99", detail);
+				Assert.Matches(@"\n\[\d+\] (Download|\d+%  Downloading)\n", detail);
 				Assert.True(Screen.WaitFor(s => s.Contains("%  Downloading")), Screen.Text);
 				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n") && !s.Contains("Downloading")), Screen.Text);
 				// The list of another category, open when the next download ends, stays as it is, and tells the
@@ -135,26 +138,6 @@ namespace WelmeBex.Tests
 			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
 			Assert.True(EnhancedDiagnosticProductHelper.IsEnhancedDiagnosticPurchased("Toyota", 2011));
 			Assert.Empty(SKPaymentQueue.DefaultQueue.Transactions);
-		}
-
-		/// <summary>
-		/// A product whose content is downloading is not yet purchased: its detail's button offers the download (or
-		/// shows its progress) and never says Purchased before the purchase ends.
-		/// </summary>
-		[Fact]
-		public void ADetailOpenedDuringTheDownloadDoesNotSayPurchased()
-		{
-			SKPaymentQueue.Answer = SKPaymentTransactionState.Purchased;
-			try
-			{
-				openStore();
-				Tap("Toyota");
-				InAppPurchaseManager.Current.PurchaseProduct(EnhancedDiagnosticProductHelper.BundleIdentifier + "diagtoyotaint2011");
-				Tap("Buy");
-				Assert.Matches(@"\n\[\d+\] (Download|\d+%  Downloading)\n", Tap("Toyota Enhanced Diagnostics 2011"));
-				Assert.True(Screen.WaitFor(s => s.Contains("\nPurchased\n")), Screen.Text);
-			}
-			finally { SKPaymentQueue.Answer = SKPaymentTransactionState.Failed; }
 		}
 	}
 }
