@@ -192,8 +192,8 @@ namespace WelmeBex.Mobile.Applications
 				downloadProgressBar.Hidden = false;
 				downloadStatusLabel.Hidden = false;
 				downloadActionButtonWidth.Constant = 31;
-				downloadProgressBar.Progress = ((InAppDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).Progress;
-				downloadStatusLabel.Text = ((InAppDownload)downloadManager.ActiveDownloads [productViewModel.ProductIdentifier]).UIFileSize;
+				downloadProgressBar.Progress = downloadManager.ActiveDownloads [productViewModel.ProductIdentifier].Progress;
+				downloadStatusLabel.Text = downloadManager.ActiveDownloads [productViewModel.ProductIdentifier].UIFileSize;
 				break;
 
 			case IAPProductState.Waiting:
