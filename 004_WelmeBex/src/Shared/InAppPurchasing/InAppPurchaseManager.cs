@@ -515,10 +515,10 @@ namespace WelmeBex.Shared.InAppPurchasing {
             // Only products whose content has not been downloaded are started. The first download
             // of the first queued transaction for that product is used, and if none is queued
             // nothing happens.
-            var matchingFreeProduct = availableProductCategories.SelectMany(category => category.Products)
+            var matchingUndownloadedProduct = availableProductCategories.SelectMany(category => category.Products)
                 .FirstOrDefault(product => product.ProductIdentifier == productIdentifier && !product.WasContentDownloaded);
 
-            if (matchingFreeProduct != null) {
+            if (matchingUndownloadedProduct != null) {
                 var download = DefaultQueue.Transactions
                     .Where(t => t.Downloads != null && t.Payment.ProductIdentifier == productIdentifier)
                     .SelectMany(t => t.Downloads)
