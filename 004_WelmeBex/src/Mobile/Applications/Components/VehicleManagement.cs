@@ -170,7 +170,7 @@ namespace WelmeBex.Mobile.Applications.Components
                 var alert = new CRAlertView(promptTitle, message, new string[] { "Configure", "Okay" }, UIAlertViewStyle.Default);
                     alert.DismissWithClickedButtonIndex(1, true);
                 alert.AddButton("Okay", (buttonIndex) => {});
-                alert.AddButton("Configure", (obj) => { NavigationHelper.ShowViewController(new WelmeBex.Mobile.Applications.Settings.ManualDiagnosticVersionDialog()); 
+                alert.AddButton("Configure", (buttonIndex) => { NavigationHelper.ShowViewController(new WelmeBex.Mobile.Applications.Settings.ManualDiagnosticVersionDialog()); 
                 });
 				alert.DestructiveButtonIndex = 0;
                 alert.Show();
