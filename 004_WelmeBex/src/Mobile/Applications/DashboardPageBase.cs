@@ -8,6 +8,7 @@ using WelmeBex.OBD2;
 using WelmeBex.Utilities;
 using WelmeBex.Utilities.Sensors;
 using System.Linq;
+using WelmeBex.Mobile.Applications.Components;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -124,12 +125,12 @@ namespace WelmeBex.Mobile.Applications
         /// <summary>
         /// This property returns all the unique Sensors that are currently used in the DashboardPage
         /// </summary>
-        internal SensorMeasuringDevice[] RequiredSensors
+        internal SensorType[] RequiredSensors
         {
             get
             {
                 // Store a list of all required sensors
-                Dictionary<SensorMeasuringDevice, SensorLoggableItem> requiredSensors = new Dictionary<SensorMeasuringDevice, SensorLoggableItem>();
+                Dictionary<SensorType, SensorLoggableItem> requiredSensors = new Dictionary<SensorType, SensorLoggableItem>();
 
                 // Only items whose LoggableItem is a SensorLoggableItem count. The first item
                 // found for each measuring device is kept, and only the device keys are returned.
@@ -144,7 +145,7 @@ namespace WelmeBex.Mobile.Applications
                                    });
 
                 // Convert the List<> at hand to an array
-                SensorMeasuringDevice[] sensors = new SensorMeasuringDevice[requiredSensors.Count];
+                SensorType[] sensors = new SensorType[requiredSensors.Count];
                 requiredSensors.Keys.CopyTo(sensors, 0);
                 return sensors;
             }

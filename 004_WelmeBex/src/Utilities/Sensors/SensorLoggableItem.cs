@@ -1,5 +1,5 @@
-global using SensorMeasuringDevice = WelmeBex.Mobile.Applications.Components.SensorType;
 using System;
+using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.LoggableItems;
 using WelmeBex.OBD2;
 
@@ -10,12 +10,12 @@ namespace WelmeBex.Utilities.Sensors
 	/// </summary>
 	public class SensorLoggableItem : LoggableItem
 	{
-		public SensorLoggableItem(string name, string unit, double maximumValue, SensorMeasuringDevice device, Func<double?> read)
+		public SensorLoggableItem(string name, string unit, double maximumValue, SensorType device, Func<double?> read)
 			: base(name, unit, maximumValue, null, new PID[0], latestValue => read())
 		{
 			SensorMeasuringDevice = device;
 		}
 
-		public SensorMeasuringDevice SensorMeasuringDevice { get; private set; }
+		public SensorType SensorMeasuringDevice { get; private set; }
 	}
 }
