@@ -18,7 +18,7 @@ using WelmeBex.Utilities.VehicleManagement;
 
 namespace WelmeBex.Mobile.Applications.Logs
 {
-	// What the data logs' detail screen and recording root do with a log (job C2-C4).
+	// What the data logs' detail screen and recording root do with a log.
 
 	/// <summary>
 	/// Records the chosen items into a new CSV data log, one line per poll, with the device's
