@@ -42,13 +42,13 @@ namespace WelmeBex.Mobile.Applications.Logs
 			
 			// Each recorded log becomes one row in a single section placed after the per-vehicle
 			// roots; no logs leaves that section empty.
-			var file = CSVLogging.GetRecordedDataLogs();
+			var files = CSVLogging.GetRecordedDataLogs();
 			
 			var sec = new Section(Strings.RecordedDataLogs);
 			sec.Add(new DataLogHeaderElement());
 			recordedLogs = sec;
 			
-			foreach (var f in file)
+			foreach (var f in files)
 			{
 				DataLogElement el = new DataLogElement(f);
 				sec.Add(el);
@@ -92,11 +92,11 @@ namespace WelmeBex.Mobile.Applications.Logs
 		{
 			var index = Array.IndexOf(CSVLogging.targetVehicleVINs, vehicle.VIN);
 			if (index < 0 || index >= roots.Length) return;
-			var instance = new BeginRecordingController(vehicle);
-			instance.GenerateRoot(roots[index]);
+			var recordingController = new BeginRecordingController(vehicle);
+			recordingController.GenerateRoot(roots[index]);
 			// A change of units rebuilds the root on the main thread, because the event may arrive
 			// from another thread and table elements are UI objects.
-			instance.UnitsOfMeasureChanged += (a, b) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
+			recordingController.UnitsOfMeasureChanged += (a, b) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
 		}
 		
 		
