@@ -96,7 +96,7 @@ namespace WelmeBex.Mobile.Applications.Logs
 			recordingController.GenerateRoot(roots[index]);
 			// A change of units rebuilds the root on the main thread, because the event may arrive
 			// from another thread and table elements are UI objects.
-			recordingController.UnitsOfMeasureChanged += (a, b) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
+			recordingController.UnitsOfMeasureChanged += (sender, e) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
 		}
 		
 		
@@ -104,16 +104,16 @@ namespace WelmeBex.Mobile.Applications.Logs
 		/// Re-registers for configuration changes of the new active vehicle so createRoot follows
 		/// whichever vehicle is active.
 		/// </summary>
-		private void activeVehicleChanged(object a, VehicleEventArgs b)
+		private void activeVehicleChanged(object sender, VehicleEventArgs e)
 		{
 			instance.ActiveVehicle.RegisterVehicleConfigurationChanged(createRoot);
 		}
 		
-		private void connectionStateChanged(object a,ConnectionStateEventArgs b)
+		private void connectionStateChanged(object sender,ConnectionStateEventArgs e)
 		{
 			// Only a transition to Disconnected re-raises the activation event; other status
 			// changes are ignored.
-			if (b.CurrentStatus == ConnectionStatus.Disconnected)
+			if (e.CurrentStatus == ConnectionStatus.Disconnected)
 			{
 				DataLogsViewActivated(this, EventArgs.Empty);
 			}
