@@ -12,7 +12,7 @@ namespace WelmeBex.Mobile.Applications.LoggableItems
 		private readonly Func<Func<PID, double?>, double?> compute;
 
 		public LoggableItem(PID pid, double maximumValue)
-			: this(pid.Name, pid.Unit, maximumValue, pid, new[] { pid }, value => value(pid))
+			: this(pid.Name, pid.Unit, maximumValue, pid, new[] { pid }, latestValue => latestValue(pid))
 		{
 		}
 
@@ -69,10 +69,10 @@ namespace WelmeBex.Mobile.Applications.LoggableItems
 		/// </summary>
 		public static readonly LoggableItem FuelEconomy = new LoggableItem("Fuel Economy", "L/100km", 30, PIDs.MassAirFlow,
 			new[] { PIDs.MassAirFlow, PIDs.VehicleSpeed },
-			value =>
+			latestValue =>
 			{
-				var maf = value(PIDs.MassAirFlow);
-				var speed = value(PIDs.VehicleSpeed);
+				var maf = latestValue(PIDs.MassAirFlow);
+				var speed = latestValue(PIDs.VehicleSpeed);
 				if (maf == null || speed == null || speed.Value <= 0) return null;
 				return maf.Value / 14.7 / 740 * 3600 / speed.Value * 100;
 			});
