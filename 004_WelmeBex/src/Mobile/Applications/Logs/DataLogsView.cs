@@ -42,13 +42,13 @@ namespace WelmeBex.Mobile.Applications.Logs
 			
 			// Each recorded log becomes one row in a single section placed after the per-vehicle
 			// roots; no logs leaves that section empty.
-			var file = CSVLogging.GetRecordedDataLogs();
+			var files = CSVLogging.GetRecordedDataLogs();
 			
 			var sec = new Section(Strings.RecordedDataLogs);
 			sec.Add(new DataLogHeaderElement());
 			recordedLogs = sec;
 			
-			foreach (var f in file)
+			foreach (var f in files)
 			{
 				DataLogElement el = new DataLogElement(f);
 				sec.Add(el);
@@ -92,11 +92,11 @@ namespace WelmeBex.Mobile.Applications.Logs
 		{
 			var index = Array.IndexOf(CSVLogging.targetVehicleVINs, vehicle.VIN);
 			if (index < 0 || index >= roots.Length) return;
-			var instance = new BeginRecordingController(vehicle);
-			instance.GenerateRoot(roots[index]);
+			var recordingController = new BeginRecordingController(vehicle);
+			recordingController.GenerateRoot(roots[index]);
 			// A change of units rebuilds the root on the main thread, because the event may arrive
 			// from another thread and table elements are UI objects.
-			instance.UnitsOfMeasureChanged += (a, b) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
+			recordingController.UnitsOfMeasureChanged += (sender, e) => InvokeOnMainThread(new Action(() => createRoot(vehicle)));
 		}
 		
 		
@@ -104,16 +104,16 @@ namespace WelmeBex.Mobile.Applications.Logs
 		/// Re-registers for configuration changes of the new active vehicle so createRoot follows
 		/// whichever vehicle is active.
 		/// </summary>
-		private void activeVehicleChanged(object a, VehicleEventArgs b)
+		private void activeVehicleChanged(object sender, VehicleEventArgs e)
 		{
 			instance.ActiveVehicle.RegisterVehicleConfigurationChanged(createRoot);
 		}
 		
-		private void connectionStateChanged(object a,ConnectionStateEventArgs b)
+		private void connectionStateChanged(object sender,ConnectionStateEventArgs e)
 		{
 			// Only a transition to Disconnected re-raises the activation event; other status
 			// changes are ignored.
-			if (b.CurrentStatus == ConnectionStatus.Disconnected)
+			if (e.CurrentStatus == ConnectionStatus.Disconnected)
 			{
 				DataLogsViewActivated(this, EventArgs.Empty);
 			}
