@@ -103,7 +103,7 @@ namespace WelmeBex.Mobile.Applications
 
                 // Each item's PIDs are all it needs (Fuel Economy: air flow and speed), and the
                 // dictionary keeps each PID only once; two RPM gauges, for example, give one RPM entry.
-                DashboardItems.SelectMany(totem => totem.LoggableItem.RequiredPIDs)
+                DashboardItems.SelectMany(item => item.LoggableItem.RequiredPIDs)
                               .ToList()
                               .ForEach(pid =>
                               {
@@ -133,8 +133,8 @@ namespace WelmeBex.Mobile.Applications
 
                 // Only items whose LoggableItem is a SensorLoggableItem count. The first item
                 // found for each measuring device is kept, and only the device keys are returned.
-                DashboardItems.Where(totem => totem.LoggableItem as SensorLoggableItem != null).
-                               Select(totem => totem.LoggableItem as SensorLoggableItem).
+                DashboardItems.Where(item => item.LoggableItem as SensorLoggableItem != null).
+                               Select(item => item.LoggableItem as SensorLoggableItem).
                                ToList().ForEach(
                                    sensor=>
                                    {
