@@ -38,23 +38,23 @@ namespace WelmeBex.Mobile.Applications.Settings
                 // The pending count is read once per appearance; zero shows "Nothing to sync".
                 var unsynchedFileCount = new DropboxDataSync().UnsynchedChangesCount;
 
-                var f = new Section("Cloud Sync Settings");
+                var section = new Section("Cloud Sync Settings");
 
-                var l = new StyledAppearanceElement(UITableViewCellStyle.Value1,  "DropBox Paired to", App.DropboxSession.UserId, UITableViewCellAccessory.None);
-                f.Add(l);
+                var pairedElement = new StyledAppearanceElement(UITableViewCellStyle.Value1,  "DropBox Paired to", App.DropboxSession.UserId, UITableViewCellAccessory.None);
+                section.Add(pairedElement);
 
                 var syncedElement = new StyledAppearanceElement(UITableViewCellStyle.Value1, "Dropbox Sync", unsynchedFileCount > 0 ? unsynchedFileCount.ToString() : "Nothing to sync", UITableViewCellAccessory.None);
-                f.Add(syncedElement);
+                section.Add(syncedElement);
 
 				var unlinkDropboxElement = new StyledAppearanceElement(UITableViewCellStyle.Default, "Unlink Dropbox Account", attributes: new StyledAppearanceTextAttributes(CommonUIColors.DefaultTextColor, null, UITextAlignment.Center))
                 {
                     Tapped = HandleUnlinkButtonClicked
                 };
-                f.Add(unlinkDropboxElement);
+                section.Add(unlinkDropboxElement);
 
 
                 var root = new RootElement(NSBundle.MainBundle.LocalizedString("DropBox Sync", null));
-                root.Add(f);
+                root.Add(section);
 
                 Root = root;
             }
