@@ -330,10 +330,10 @@ namespace WelmeBex.Mobile.Applications
 					if (OBD2Device.Current.State != ConnectionStatus.Disconnected)
 					{
 						
-						var ContinueEmailAction = UIAlertAction.Create(Strings.Cancel, UIAlertActionStyle.Cancel, null);
+						var CancelAction = UIAlertAction.Create(Strings.Cancel, UIAlertActionStyle.Cancel, null);
 						var ContinueItemAction = UIAlertAction.Create(Strings.Continue, UIAlertActionStyle.Destructive, (obj) => reconnect());
 						var ContinueAlertController = UIAlertController.Create(Strings.Warning_Disconnect, Strings.Warning_Lost_Data, UIAlertControllerStyle.Alert);
-						ContinueAlertController.AddAction(ContinueEmailAction);
+						ContinueAlertController.AddAction(CancelAction);
 						ContinueAlertController.AddAction(ContinueItemAction);
 						
 						UIApplication.SharedApplication.KeyWindow.RootViewController.PresentViewController(ContinueAlertController, true, null);
@@ -348,9 +348,9 @@ namespace WelmeBex.Mobile.Applications
 					
 					var helpElement = (HighlightStyledImageStringElement)((Section)Root[3])[0];
 					helpElement.Clicked += (sender, e) => showHelp();
-					var img = ((Section)Root[3])[1] as HighlightStyledImageStringElement;
+					var configurationElement = ((Section)Root[3])[1] as HighlightStyledImageStringElement;
 					// Opening configuration always disconnects first, the same way reconnect does.
-					img.Clicked += (sender, e) =>
+					configurationElement.Clicked += (sender, e) =>
 					{
 						if (OBD2Device.Current.State != ConnectionStatus.Disconnected)
 						{
