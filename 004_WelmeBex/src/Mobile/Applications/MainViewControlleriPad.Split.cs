@@ -62,7 +62,7 @@ namespace WelmeBex.Mobile.Applications
 			internal void ShowDefaultScreen()
 			{
 				var view = View;
-				var logsElement = (Element)((Section)Root[1])[0];
+				var logsElement = Root[1][0];
 				logsElement.Selected(this, TableView, logsElement.IndexPath);
 			}
 		}

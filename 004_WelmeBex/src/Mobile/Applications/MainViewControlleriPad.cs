@@ -141,7 +141,7 @@ namespace WelmeBex.Mobile.Applications
 				{
 					if (sec is Section)
 					{
-						foreach (var el in (Section)sec)
+						foreach (var el in sec)
 						{
 							ICustomDecoratable d = el as ICustomDecoratable;
 							if (d != null) d.Decoration = Decoration.None;
@@ -152,7 +152,7 @@ namespace WelmeBex.Mobile.Applications
 				}
 				// Section 1 row 0 is the data logs entry; the index casts below depend on this
 				// layout.
-				var logsElement = (HighlightStyledImageStringElement)((Section)Root[1])[0];
+				var logsElement = (HighlightStyledImageStringElement)Root[1][0];
 				logsElement.Clicked += (sender, e) => 
 				{
 					var dvc = new DataLogsView();
@@ -179,7 +179,7 @@ namespace WelmeBex.Mobile.Applications
 					                        	setActiveController(new UIRootedNavigationController(activeController));
 					                        });
 				};
-				var quickLogElement = (HighlightStyledImageStringElement)((Section)Root[1])[1];
+				var quickLogElement = (HighlightStyledImageStringElement)Root[1][1];
 				quickLogElement.Clicked += (sender, e) =>
 				{
 					var dvc = new QuickLogView();
@@ -202,7 +202,7 @@ namespace WelmeBex.Mobile.Applications
 					                        	setActiveController(nav);
 					                        });
 				};
-				var dashboardElement = (HighlightStyledImageStringElement)((Section)Root[1])[2];
+				var dashboardElement = (HighlightStyledImageStringElement)Root[1][2];
 				dashboardElement.PreviewMode = true;
 				dashboardElement.Clicked += (sender, e) => 
 				{
@@ -224,7 +224,7 @@ namespace WelmeBex.Mobile.Applications
 					                        	setActiveController(new UIRootedNavigationController(activeController));
 					                        });
 				};
-				var monitorElement = (HighlightStyledImageStringElement)((Section)Root[1])[3];
+				var monitorElement = (HighlightStyledImageStringElement)Root[1][3];
 				monitorElement.Clicked += (sender, e) => 
 				{
 					var dvc = new Monitors_View();
@@ -244,7 +244,7 @@ namespace WelmeBex.Mobile.Applications
 					                        	setActiveController(new UIRootedNavigationController(activeController));
 					                        });
 				};
-				var troubleCodesElement = (HighlightStyledImageStringElement)((Section)Root[1])[4];
+				var troubleCodesElement = (HighlightStyledImageStringElement)Root[1][4];
 				troubleCodesElement.Clicked += (sender, e) =>
 				{
 					var dvc = new TroubleCodesView();
@@ -265,7 +265,7 @@ namespace WelmeBex.Mobile.Applications
 					                        	setActiveController(new UIRootedNavigationController(activeController));
 					                        });
 				};
-				var whitePaperElement = (HighlightStyledImageStringElement)((Section)Root[1])[5];
+				var whitePaperElement = (HighlightStyledImageStringElement)Root[1][5];
 				whitePaperElement.Clicked += (sender, e) =>
 				{
 					var dvc = new VehicleInformationView();
@@ -287,7 +287,7 @@ namespace WelmeBex.Mobile.Applications
 					                        });
 				};
 				
-				var directoryView1 = (HighlightStyledImageStringElement)((Section)Root[2])[0];
+				var directoryView1 = (HighlightStyledImageStringElement)Root[2][0];
 				directoryView1.PreviewMode = true;
 				directoryView1.Clicked += (sender, e) =>
 				{
@@ -303,7 +303,7 @@ namespace WelmeBex.Mobile.Applications
 					
 				};
 				
-				var connectButtonElement = (StyledStringElement)((Section)Root[0])[0];
+				var connectButtonElement = (StyledStringElement)Root[0][0];
 				connectButtonElement.Selected += (sender, e) =>
 				{
 					
@@ -346,9 +346,9 @@ namespace WelmeBex.Mobile.Applications
 				
 				{
 					
-					var helpElement = (HighlightStyledImageStringElement)((Section)Root[3])[0];
+					var helpElement = (HighlightStyledImageStringElement)Root[3][0];
 					helpElement.Clicked += (sender, e) => showHelp();
-					var configurationElement = ((Section)Root[3])[1] as HighlightStyledImageStringElement;
+					var configurationElement = Root[3][1] as HighlightStyledImageStringElement;
 					// Opening configuration always disconnects first, the same way reconnect does.
 					configurationElement.Clicked += (sender, e) =>
 					{
@@ -389,7 +389,7 @@ namespace WelmeBex.Mobile.Applications
 			{
 				base.ViewDidAppear(animated);
 				
-				((Root[1] as Section)[0] as HighlightStyledImageStringElement).Active = true;
+				(Root[1][0] as HighlightStyledImageStringElement).Active = true;
 			}
 			
 			public override void ViewWillLayoutSubviews()
@@ -484,7 +484,7 @@ namespace WelmeBex.Mobile.Applications
 			public void SetConnectionState(ConnectionStatus connectionStatus)
 			{
 				// The connect row names the state; the bar button turns green once connected.
-				var connectElement = (StyledStringElement)((Section)Root[0])[0];
+				var connectElement = (StyledStringElement)Root[0][0];
 				connectElement.Caption = connectionStatus == ConnectionStatus.Connected ? Strings.Connected :
 					connectionStatus == ConnectionStatus.Connecting ? Strings.Connecting : Strings.Connect;
 				connectButton.SetConnectedState(connectionStatus == ConnectionStatus.Connected);
@@ -510,22 +510,22 @@ namespace WelmeBex.Mobile.Applications
 			
 			private void highlightDataLogsElement()
 			{
-				((Root[1] as Section)[0] as HighlightStyledImageStringElement).Active = true;
+				(Root[1][0] as HighlightStyledImageStringElement).Active = true;
 			}
 			
 			private void unhighlightDataLogsElement()
 			{
-				((Root[1] as Section)[0] as HighlightStyledImageStringElement).Active = false;
+				(Root[1][0] as HighlightStyledImageStringElement).Active = false;
 			}
 			
 			private void highlightMonitorElement()
 			{
-				((Root[1] as Section)[3] as HighlightStyledImageStringElement).Active = true;
+				(Root[1][3] as HighlightStyledImageStringElement).Active = true;
 			}
 			
 			private void unhighlightMonitorElement()
 			{
-				((Root[1] as Section)[3] as HighlightStyledImageStringElement).Active = false;
+				(Root[1][3] as HighlightStyledImageStringElement).Active = false;
 			}
 			
 			private void queueHighlightMonitorElement()
@@ -535,17 +535,17 @@ namespace WelmeBex.Mobile.Applications
 			
 			private void highlightMonitorElementOnMainThread()
 			{
-				((Root[1] as Section)[3] as HighlightStyledImageStringElement).Active = true;
+				(Root[1][3] as HighlightStyledImageStringElement).Active = true;
 			}
 			
 			private void unhighlightMonitorElementOnMainThread()
 			{
-				((Root[1] as Section)[3] as HighlightStyledImageStringElement).Active = false;
+				(Root[1][3] as HighlightStyledImageStringElement).Active = false;
 			}
 			
 			private void showExtraElement()
 			{
-				(Root[4] as Section)[2].Visible = true;
+				Root[4][2].Visible = true;
 				ReloadComplete();
 			}
 			
