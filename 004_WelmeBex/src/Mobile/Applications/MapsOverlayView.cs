@@ -10,11 +10,7 @@ using WelmeBex.Utilities;
 using WelmeBex.Utilities.Logging;
 using System.Drawing;
 using UIKit;
-using RectangleF = CoreGraphics.CGRect;
-using FrameView = CoreGraphics.CGRect;
-using ScreenView = UIKit.UIView;
 using UIBarButtonItem = UIKit.UIBarButtonItem;
-using CLLocation = CoreLocation.CLLocation;
 
 
 namespace WelmeBex.Mobile.Applications

@@ -12,7 +12,6 @@ using CoreGraphics;
 using WelmeBex.QuartzGauges;
 using CoreAnimation;
 using Foundation;
-using FrameView = System.Drawing.Rectangle;
 
 namespace WelmeBex.Mobile.Applications.Gauges.Designer
 {
