@@ -46,7 +46,7 @@ namespace WelmeBex.Mobile.Applications.Gauges.Designer
 			};
 			// The subview count is read once before the loop; views added during the walk are not
 			// visited.
-			for (int i = 0, len = (int)view.Subviews.Length; i < len; i++)
+			for (int i = 0, len = view.Subviews.Length; i < len; i++)
 			{
 				RecurseRemoveGaugeView(view.Subviews[i]);
 			}
