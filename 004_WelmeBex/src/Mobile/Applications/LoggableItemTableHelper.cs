@@ -47,12 +47,12 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		private class SubviewSection : Section
 		{
-			public SubviewSection(LoggableItemSubviewTableHelper tableHelper)
+			public SubviewSection(LoggableItemTableHelper tableHelper)
 			{
 				TableHelper = tableHelper;
 			}
 
-			public LoggableItemSubviewTableHelper TableHelper { get; private set; }
+			public LoggableItemTableHelper TableHelper { get; private set; }
 		}
 		/// <summary>
 		/// Radio row tied to one loggable item.
