@@ -181,13 +181,13 @@ namespace WelmeBex.Mobile.Applications
       RadioSelectionGroup rsg = new RadioSelectionGroup(-1);
       rsg.Elements.AddRange(radioElements);
       dvc.Root.Group = rsg;
-      string pp = AppPreferences.DiagnosticReport_PreferredReportProfile;
+      string preferredProfile = AppPreferences.DiagnosticReport_PreferredReportProfile;
       Section s = new Section("Previous Reports", "Please select a previous report");
       // Every row matching the preferred profile selects itself and sets the footer, so with
       // several matches the last one wins.
       for (int i = 0; i < radioElements.Count; ++i)
       {
-        if (radioElements[i].VehicleDataItem.ProfileName == pp)
+        if (radioElements[i].VehicleDataItem.ProfileName == preferredProfile)
         {
           rsg.Selected = i;
           dvc.Root.Group = rsg;
