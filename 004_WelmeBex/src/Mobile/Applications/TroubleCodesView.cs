@@ -13,7 +13,6 @@ using WelmeBex.Mobile.Applications.Constants;
 using WelmeBex.Mobile.Applications.Controllers;
 using WelmeBex.Mobile.Applications.Extensions;
 using WelmeBex.OBD2.Commands.Codes;
-using ModuleDictionaryEntry = MonoTouch.Dialog.Section;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -113,7 +112,7 @@ namespace WelmeBex.Mobile.Applications
 
 		private class CodeModulesOptionsHelper
 		{
-			public readonly ModuleDictionaryEntry Modules = new ModuleDictionaryEntry("Modules") { new EnhancedModuleBooleanElement(CodeModule.Standard) };
+			public readonly Section Modules = new Section("Modules") { new EnhancedModuleBooleanElement(CodeModule.Standard) };
 
 			public IEnumerable<CodeModule> ChosenModules => Modules.Elements.OfType<EnhancedModuleBooleanElement>().Where(e => e.Value).Select(e => e.CodeModule);
 
