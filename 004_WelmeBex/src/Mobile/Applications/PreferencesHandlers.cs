@@ -1,5 +1,3 @@
-// The pages call the preference store Prefs as well.
-global using Prefs = WelmeBex.Mobile.Applications.Preferences;
 using MonoTouch.Dialog;
 using UIKit;
 using WelmeBex.Device;

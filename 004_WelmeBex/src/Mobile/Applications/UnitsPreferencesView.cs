@@ -25,7 +25,7 @@ namespace WelmeBex.Mobile.Applications
       // The stored unit system (US when unset) is turned into a radio index before the page
       // appears.
       selectUnitRadioGroupIndex(
-        Prefs.GetEnumPreference<UnitSystem>(AppPreferences.Defaults_UnitSystemPreference, UnitSystem.US));
+        Preferences.GetEnumPreference<UnitSystem>(AppPreferences.Defaults_UnitSystemPreference, UnitSystem.US));
       base.ViewDidAppear(animated);
     }
 
