@@ -42,11 +42,11 @@ namespace WelmeBex.Mobile.Applications
 		/// </summary>
 		private class SubviewSection : Section
 		{
-			public SubviewSection(MultipleLoggableItemSubviewTableHelper tableHelper)
+			public SubviewSection(MultipleLoggableItemTableHelper tableHelper)
 			{
 				TableHelper = tableHelper;
 			}
-			public MultipleLoggableItemSubviewTableHelper TableHelper { get; private set; }
+			public MultipleLoggableItemTableHelper TableHelper { get; private set; }
 		}
 		/// <summary>
 		/// Switch row tied to one loggable item; several may be on at once.
