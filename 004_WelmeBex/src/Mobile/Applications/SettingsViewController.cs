@@ -9,7 +9,7 @@ using WelmeBex.Mobile.Applications.Dictionary;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.BluetoothLE;
-using CommunicationTypes = WelmeBex.OBD2.InterfaceCommunicationType;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -86,14 +86,14 @@ namespace WelmeBex.Mobile.Applications
 
             switch (e.NewInterfaceCommunicationType)
             {
-                case CommunicationTypes.Bluetooth:
+                case InterfaceCommunicationType.Bluetooth:
                     // The interface reopens the last remembered BLE peripheral. Unlike the other
                     // cases, it is not connected here.
                     CBVehicleInterface bluetoothInterface = new CBVehicleInterface(ApplicationMain.SettingsManager.Current.LastBluetoothLEPeripheralID);
                     this.MainPopover.CurrentVehicleInterface = bluetoothInterface;
                     break;
 
-                case CommunicationTypes.ExternalAccessory:
+                case InterfaceCommunicationType.ExternalAccessory:
                     ExternalAccessoryVehicleInterface eaInterface = new ExternalAccessoryVehicleInterface();
                     this.MainPopover.CurrentVehicleInterface = eaInterface;
 
@@ -102,7 +102,7 @@ namespace WelmeBex.Mobile.Applications
                         eaInterface.Connect();
                     break;
 
-                case CommunicationTypes.TcpIp:
+                case InterfaceCommunicationType.TcpIp:
                     var authenticationValidator = new OBDTcpIpAuthentication.OBDTcpIpAuthenticationValidator();
                     TcpIpVehicleInterface tcpIpVehicleInterface = new TcpIpVehicleInterface(authenticationValidator);
                     this.MainPopover.CurrentVehicleInterface = tcpIpVehicleInterface;
@@ -112,7 +112,7 @@ namespace WelmeBex.Mobile.Applications
                         tcpIpVehicleInterface.Connect();
                     break;
 
-                case CommunicationTypes.Vinli:
+                case InterfaceCommunicationType.Vinli:
                     JaldeVelVehicleInterface vinliInterface = new JaldeVelVehicleInterface();
                     this.MainPopover.CurrentVehicleInterface = vinliInterface;
 
