@@ -252,10 +252,10 @@ namespace WelmeBex.Mobile.Applications
 
                     // Buttons are matched by title, not index, because the option list varies.
                     // These strings must stay identical to the titles added above.
-                    if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == "Files")
+                    if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == "Files")
                         this.displayImportOptions();
                     
-                    else if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == "Dropbox") 
+                    else if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == "Dropbox") 
                         this.displayImportDropboxFileChooser();
                     
                     // else ignore cancel
@@ -313,7 +313,7 @@ namespace WelmeBex.Mobile.Applications
 
 				alertView.Clicked += (sc, ev) => {
 				
-					if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == fileSystemFolder) {
+					if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == fileSystemFolder) {
 						// The empty check is a precondition for doSettingsImport, which indexes
 						// files[0] without checking.
 						if (settingsFilesIn(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder).Length == 0) {
@@ -328,7 +328,7 @@ namespace WelmeBex.Mobile.Applications
                             this.showMessage("Settings", ex.GetBaseException().Message);
 						}
 					}
-					else if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == dropboxFolder) {
+					else if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == dropboxFolder) {
 						if (ApplicationMain.MobileCloudManager.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, SettingsFileExtensions).Length == 0) {
                             this.showMessage("Settings", "No files in Dropbox folder");
 							return;
@@ -390,7 +390,7 @@ namespace WelmeBex.Mobile.Applications
 				alertView.Clicked += (sc, ev) => {
 
 					// Any button other than OK, including Cancel, leaves the settings untouched.
-					if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) != "OK") {
+					if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) != "OK") {
                         return;
                     }
 
