@@ -352,8 +352,8 @@ namespace WelmeBex.Mobile.Applications
             /// The options of the import; Done imports the file with them.
             /// </summary>
             private void displayAdditionalImportOptions(string file) {
-                var alert = new AdditionalImportOptionsHelper(ApplicationMain.SettingsManager.Current.CurrentSettingsImportOptions);
-                UIViewController viewController = this.createDialogController(alert.RootSection, () => {
+                var optionsHelper = new AdditionalImportOptionsHelper(ApplicationMain.SettingsManager.Current.CurrentSettingsImportOptions);
+                UIViewController viewController = this.createDialogController(optionsHelper.RootSection, () => {
 					try {
 						ApplicationMain.SettingsManager.Current.ImportSiteSettingsFrom(file);
                         // The callback runs only after a successful import, so the UI refresh
@@ -433,8 +433,8 @@ namespace WelmeBex.Mobile.Applications
 
 			private void displayExportOptions() {
 
-                var alert = new SettingsItemTableHelper();
-                var viewController = this.createDialogController(alert.RootSection, () => this.doExport(SettingsManager.Settings.All));
+                var itemTableHelper = new SettingsItemTableHelper();
+                var viewController = this.createDialogController(itemTableHelper.RootSection, () => this.doExport(SettingsManager.Settings.All));
 
                 this.viewController.PresentViewController(viewController, true, null);
             }
