@@ -281,7 +281,7 @@ namespace WelmeBex.Mobile.Applications
                             return;
 
                         try {
-                            var importOptions = ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(fileToImport);
+                            ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(fileToImport);
                             this.displayAdditionalImportOptions(fileToImport);
                         }
                         catch (Exception ex) {

@@ -186,9 +186,8 @@ namespace WelmeBex.Mobile.Applications
                         signalMutexSafe();
                     }
                 };
-            // Constructing the session wires the manager and observer. The variable itself is not
-            // used afterwards.
-            VinliSession VinliScanTool = new VinliSession(deviceManager,deviceObserver); //needed for initialization
+            // Constructing the session wires the manager and observer.
+            new VinliSession(deviceManager,deviceObserver); //needed for initialization
         }
 
         private void signalMutexSafe()
