@@ -22,13 +22,13 @@ namespace WelmeBex.Mobile.Applications
 			var section = new Section();
 			foreach (var pid in supported.Where(p => p >= 0x14 && p <= 0x1B || p >= 0x24 && p <= 0x2B))
 			{
-				byte[] d;
-				try { d = DiagnosticAnswers.Data(OBD2Device.Current.Query(string.Format("01{0:X2}", pid)), 1, pid, 2); }
+				byte[] data;
+				try { data = DiagnosticAnswers.Data(OBD2Device.Current.Query(string.Format("01{0:X2}", pid)), 1, pid, 2); }
 				catch (ObdAnswerException) { continue; }
 				var i = (pid & 0x0F) - 4;
 				section.Add(new StyledStringElement(Strings.OxygenSensor(i / perBank + 1, i % perBank + 1), pid >= 0x24
-					? Strings.EquivalenceRatio((d[0] * 256 + d[1]) / 32768.0, (d[2] * 256 + d[3]) / 8192.0)
-					: Strings.OxygenSensorVoltage(d[0] / 200.0, d[1] == 0xFF ? (double?)null : (d[1] - 128) * 100 / 128.0)));
+					? Strings.EquivalenceRatio((data[0] * 256 + data[1]) / 32768.0, (data[2] * 256 + data[3]) / 8192.0)
+					: Strings.OxygenSensorVoltage(data[0] / 200.0, data[1] == 0xFF ? (double?)null : (data[1] - 128) * 100 / 128.0)));
 			}
 			if (section.Count == 0) section.Add(new StyledStringElement(Strings.NotReported));
 			return new[] { section };

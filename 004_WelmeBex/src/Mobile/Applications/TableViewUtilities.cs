@@ -20,16 +20,16 @@ namespace WelmeBex.Mobile.Applications
 				base.LoadView();
 				
 				// 48 by 44 points keeps the button at the usual minimum tap size.
-				var b = new UIButton_WithHitArea(new CGRect(0, 0, 48, 44));
-				b.SetTitle("Done_", UIControlState.Normal);
-				b.SetTitleColor(Theme.CurrentThemeIsDark ? UIColor.FromRGB(0xaf, 0xad, 0xff) : UIColor.FromRGB(0x32, 0x6d, 0xff), UIControlState.Normal);
+				var doneButton = new UIButton_WithHitArea(new CGRect(0, 0, 48, 44));
+				doneButton.SetTitle("Done_", UIControlState.Normal);
+				doneButton.SetTitleColor(Theme.CurrentThemeIsDark ? UIColor.FromRGB(0xaf, 0xad, 0xff) : UIColor.FromRGB(0x32, 0x6d, 0xff), UIControlState.Normal);
 				// The focused state uses the light-theme blue at half alpha, whatever the current
 				// theme.
-				b.SetTitleColor(UIColor.FromRGB(0x32, 0x6d, 0xff).ColorWithAlpha(.5f), UIControlState.Focused);
-				b.TouchUpInside += DoneButton_Clicked;
+				doneButton.SetTitleColor(UIColor.FromRGB(0x32, 0x6d, 0xff).ColorWithAlpha(.5f), UIControlState.Focused);
+				doneButton.TouchUpInside += DoneButton_Clicked;
 				
 				
-				this.Toolbar.Items = new[] { new UIBarButtonItem(b) };
+				this.Toolbar.Items = new[] { new UIBarButtonItem(doneButton) };
 			}
 			
 			private void DoneButton_Clicked(object sender, EventArgs e)

@@ -95,11 +95,11 @@ namespace WelmeBex.Mobile.Applications
             set
             {
                 // The new and old values are captured before the field is overwritten.
-                var newValue = new BoolChangedEventArgs(value, isInForeground);
+                var eventArgs = new BoolChangedEventArgs(value, isInForeground);
                 isInForeground = value;
                 // Handlers are raised on a thread-pool thread, so they must marshal to the main
                 // thread before touching UIKit.
-                Task.Run(() => OnIsInForegroundValueChanged(newValue));
+                Task.Run(() => OnIsInForegroundValueChanged(eventArgs));
             }
         }
 
