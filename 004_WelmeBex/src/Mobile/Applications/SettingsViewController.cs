@@ -9,7 +9,7 @@ using WelmeBex.Mobile.Applications.Dictionary;
 using WelmeBex.Mobile.Applications.Utilities;
 using WelmeBex.Mobile.Applications.Components;
 using WelmeBex.Mobile.Applications.BluetoothLE;
-using CommunicationTypes = WelmeBex.OBD2.InterfaceCommunicationType;
+using WelmeBex.OBD2;
 
 namespace WelmeBex.Mobile.Applications
 {
@@ -86,14 +86,14 @@ namespace WelmeBex.Mobile.Applications
 
             switch (e.NewInterfaceCommunicationType)
             {
-                case CommunicationTypes.Bluetooth:
+                case InterfaceCommunicationType.Bluetooth:
                     // The interface reopens the last remembered BLE peripheral. Unlike the other
                     // cases, it is not connected here.
                     CBVehicleInterface bluetoothInterface = new CBVehicleInterface(ApplicationMain.SettingsManager.Current.LastBluetoothLEPeripheralID);
                     this.MainPopover.CurrentVehicleInterface = bluetoothInterface;
                     break;
 
-                case CommunicationTypes.ExternalAccessory:
+                case InterfaceCommunicationType.ExternalAccessory:
                     ExternalAccessoryVehicleInterface eaInterface = new ExternalAccessoryVehicleInterface();
                     this.MainPopover.CurrentVehicleInterface = eaInterface;
 
@@ -102,7 +102,7 @@ namespace WelmeBex.Mobile.Applications
                         eaInterface.Connect();
                     break;
 
-                case CommunicationTypes.TcpIp:
+                case InterfaceCommunicationType.TcpIp:
                     var authenticationValidator = new OBDTcpIpAuthentication.OBDTcpIpAuthenticationValidator();
                     TcpIpVehicleInterface tcpIpVehicleInterface = new TcpIpVehicleInterface(authenticationValidator);
                     this.MainPopover.CurrentVehicleInterface = tcpIpVehicleInterface;
@@ -112,7 +112,7 @@ namespace WelmeBex.Mobile.Applications
                         tcpIpVehicleInterface.Connect();
                     break;
 
-                case CommunicationTypes.Vinli:
+                case InterfaceCommunicationType.Vinli:
                     JaldeVelVehicleInterface vinliInterface = new JaldeVelVehicleInterface();
                     this.MainPopover.CurrentVehicleInterface = vinliInterface;
 
@@ -252,10 +252,10 @@ namespace WelmeBex.Mobile.Applications
 
                     // Buttons are matched by title, not index, because the option list varies.
                     // These strings must stay identical to the titles added above.
-                    if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == "Files")
+                    if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == "Files")
                         this.displayImportOptions();
                     
-                    else if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == "Dropbox") 
+                    else if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == "Dropbox") 
                         this.displayImportDropboxFileChooser();
                     
                     // else ignore cancel
@@ -281,7 +281,7 @@ namespace WelmeBex.Mobile.Applications
                             return;
 
                         try {
-                            var importOptions = ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(fileToImport);
+                            ApplicationMain.SettingsManager.Current.GetSettingsImportOptionsFor(fileToImport);
                             this.displayAdditionalImportOptions(fileToImport);
                         }
                         catch (Exception ex) {
@@ -313,7 +313,7 @@ namespace WelmeBex.Mobile.Applications
 
 				alertView.Clicked += (sc, ev) => {
 				
-					if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == fileSystemFolder) {
+					if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == fileSystemFolder) {
 						// The empty check is a precondition for doSettingsImport, which indexes
 						// files[0] without checking.
 						if (settingsFilesIn(ApplicationMain.SettingsManager.Current.CurrentSettingsImportFolder).Length == 0) {
@@ -328,7 +328,7 @@ namespace WelmeBex.Mobile.Applications
                             this.showMessage("Settings", ex.GetBaseException().Message);
 						}
 					}
-					else if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) == dropboxFolder) {
+					else if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) == dropboxFolder) {
 						if (ApplicationMain.MobileCloudManager.GetFiles(ApplicationMain.SettingsManager.Current.CurrentSettingsDropboxImportFolder, SettingsFileExtensions).Length == 0) {
                             this.showMessage("Settings", "No files in Dropbox folder");
 							return;
@@ -352,8 +352,8 @@ namespace WelmeBex.Mobile.Applications
             /// The options of the import; Done imports the file with them.
             /// </summary>
             private void displayAdditionalImportOptions(string file) {
-                var alert = new AdditionalImportOptionsHelper(ApplicationMain.SettingsManager.Current.CurrentSettingsImportOptions);
-                UIViewController viewController = this.createDialogController(alert.RootSection, () => {
+                var optionsHelper = new AdditionalImportOptionsHelper(ApplicationMain.SettingsManager.Current.CurrentSettingsImportOptions);
+                UIViewController viewController = this.createDialogController(optionsHelper.RootSection, () => {
 					try {
 						ApplicationMain.SettingsManager.Current.ImportSiteSettingsFrom(file);
                         // The callback runs only after a successful import, so the UI refresh
@@ -390,7 +390,7 @@ namespace WelmeBex.Mobile.Applications
 				alertView.Clicked += (sc, ev) => {
 
 					// Any button other than OK, including Cancel, leaves the settings untouched.
-					if (((UIAlertView)sc).ButtonTitle((int)ev.ButtonIndex) != "OK") {
+					if (((UIAlertView)sc).ButtonTitle(ev.ButtonIndex) != "OK") {
                         return;
                     }
 
@@ -433,8 +433,8 @@ namespace WelmeBex.Mobile.Applications
 
 			private void displayExportOptions() {
 
-                var alert = new SettingsItemTableHelper();
-                var viewController = this.createDialogController(alert.RootSection, () => this.doExport(SettingsManager.Settings.All));
+                var itemTableHelper = new SettingsItemTableHelper();
+                var viewController = this.createDialogController(itemTableHelper.RootSection, () => this.doExport(SettingsManager.Settings.All));
 
                 this.viewController.PresentViewController(viewController, true, null);
             }
