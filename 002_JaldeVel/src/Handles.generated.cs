@@ -7,11 +7,11 @@ namespace JaldeVel
 	// The class and selector handles that the members in JaldeVel.cs send with.
 	partial class VLSession
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLSessionManager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr GetSessionForUserWithId_Handle = Selector.GetHandle ("getSessionForUserWithId:completion:");
 		static readonly IntPtr HandleCustomURL_Handle = Selector.GetHandle ("handleCustomURL:");
 		static readonly IntPtr LoginWithCompletionOnCancel_Handle = Selector.GetHandle ("loginWithCompletion:onCancel:");
@@ -20,11 +20,11 @@ namespace JaldeVel
 	}
 	partial class VLSnapshot
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLSnapshotPager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selInitHandle = Selector.GetHandle ("init");
 		static readonly IntPtr selInitWithDictionaryFields_Handle = Selector.GetHandle ("initWithDictionary:fields:");
 		static readonly IntPtr selInitWithDictionaryServiceFields_Handle = Selector.GetHandle ("initWithDictionary:service:fields:");
@@ -32,7 +32,7 @@ namespace JaldeVel
 	}
 	partial class VLSubscription
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selSetAppData_Handle = Selector.GetHandle ("setAppData:");
 		static readonly IntPtr selSetEventType_Handle = Selector.GetHandle ("setEventType:");
 		static readonly IntPtr selSetObjectRef_Handle = Selector.GetHandle ("setObjectRef:");
@@ -40,18 +40,18 @@ namespace JaldeVel
 	}
 	partial class VLSubscriptionPager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selInitHandle = Selector.GetHandle ("init");
 		static readonly IntPtr selInitWithDictionary_Handle = Selector.GetHandle ("initWithDictionary:");
 		static readonly IntPtr selInitWithDictionaryService_Handle = Selector.GetHandle ("initWithDictionary:service:");
 	}
 	partial class VLTelemetryMessage
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLTelemetryMessagePager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selInitHandle = Selector.GetHandle ("init");
 		static readonly IntPtr selInitWithDictionary_Handle = Selector.GetHandle ("initWithDictionary:");
 		static readonly IntPtr selInitWithDictionaryService_Handle = Selector.GetHandle ("initWithDictionary:service:");
@@ -59,7 +59,7 @@ namespace JaldeVel
 	}
 	partial class VLTimeSeries
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selSetOrder_Handle = Selector.GetHandle ("setOrder:");
 		static readonly IntPtr selSetLimit_Handle = Selector.GetHandle ("setLimit:");
 		static readonly IntPtr selSetSince_Handle = Selector.GetHandle ("setSince:");
@@ -68,11 +68,11 @@ namespace JaldeVel
 	}
 	partial class VLTrip
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLTripPager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selInitHandle = Selector.GetHandle ("init");
 		static readonly IntPtr selInitWithDictionary_Handle = Selector.GetHandle ("initWithDictionary:");
 		static readonly IntPtr selInitWithDictionaryService_Handle = Selector.GetHandle ("initWithDictionary:service:");
@@ -80,26 +80,24 @@ namespace JaldeVel
 	}
 	partial class VLUnitLocalizer
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selSetLocalizedUnitWithUnitString_UnitStr = Selector.GetHandle ("setLocalizedUnitWithUnitString:");
-		static IntPtr class_ptr { get { return NativeHandle; } }
 	}
 	partial class VLUrlParser
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selSetClientId_Handle = Selector.GetHandle ("setClientId:");
 		static readonly IntPtr selSetRedirectUri_Handle = Selector.GetHandle ("setRedirectUri:");
 	}
 	partial class VLUser
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr EncodeToHandle = Selector.GetHandle ("encodeWithCoder:");
 	}
 	partial class VLUserCache
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selClearUsersCacheHandle = Selector.GetHandle ("clearUsersCache");
-		static IntPtr class_ptr { get { return NativeHandle; } }
 		static readonly IntPtr selDeleteUserWithIdHandle = Selector.GetHandle ("deleteUserWithId:");
 		static readonly IntPtr selSetAccessToken_Handle = Selector.GetHandle ("setAccessToken:");
 		static readonly IntPtr selSetDevices_Handle = Selector.GetHandle ("setDevices:");
@@ -108,22 +106,22 @@ namespace JaldeVel
 	}
 	partial class VLUserSettings
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLVehicle
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 	partial class VLVehiclePager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selInitHandle = Selector.GetHandle ("init");
 		static readonly IntPtr selInitWithDictionary_Handle = Selector.GetHandle ("initWithDictionary:");
 		static readonly IntPtr selInitWithDictionaryService_Handle = Selector.GetHandle ("initWithDictionary:service:");
 	}
 	partial class VNLDevice
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selClearCollisionHandle = Selector.GetHandle ("clearCollision");
 		static readonly IntPtr selSetDeviceMetaData_Handle = Selector.GetHandle ("setDeviceMetaData:");
 		static readonly IntPtr selSetDiagnosticTroubleCodePollingInterval_Handle = Selector.GetHandle ("setDiagnosticTroubleCodePollingInterval:");
@@ -132,7 +130,7 @@ namespace JaldeVel
 	}
 	partial class VNLDeviceManager
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 		static readonly IntPtr selClearDeviceCacheHandle = Selector.GetHandle ("clearDeviceCache");
 		static readonly IntPtr selClearDeviceCrashHandle = Selector.GetHandle ("clearDeviceCrash");
 		static readonly IntPtr selClearDeviceTroubleCodesHandle = Selector.GetHandle ("clearDeviceTroubleCodes");
@@ -148,6 +146,6 @@ namespace JaldeVel
 	}
 	partial class VNLDeviceMetaData
 	{
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 }

@@ -11,7 +11,7 @@ namespace JaldeVel
 	{
 		static VLSession ()
 		{
-			NativeHandle = Class.GetHandle ("VLSession");
+			class_ptr = Class.GetHandle ("VLSession");
 		}
 	}
 	// @interface VLSessionManager : NSObject
@@ -20,7 +20,7 @@ namespace JaldeVel
 	{
 		static VLSessionManager ()
 		{
-			NativeHandle = Class.GetHandle ("VLSessionManager");
+			class_ptr = Class.GetHandle ("VLSessionManager");
 		}
 		[Export ("getSessionForUserWithId:completion:")]
 		public unsafe void GetSessionForUserWithId (string userId, [BlockProxy (typeof (Trampolines.NIDAuthenticationCompletion))]AuthenticationCompletion onCompletion)
@@ -108,7 +108,7 @@ namespace JaldeVel
 	{
 		static VLSnapshot ()
 		{
-			NativeHandle = Class.GetHandle ("VLSnapshot");
+			class_ptr = Class.GetHandle ("VLSnapshot");
 		}
 	}
 	// @interface VLSnapshotPager : VLChronoPager
@@ -117,7 +117,7 @@ namespace JaldeVel
 	{
 		static VLSnapshotPager ()
 		{
-			NativeHandle = Class.GetHandle ("VLSnapshotPager");
+			class_ptr = Class.GetHandle ("VLSnapshotPager");
 		}
 		[Export ("init")]
 		public VLSnapshotPager ()
@@ -199,7 +199,7 @@ namespace JaldeVel
 	{
 		static VLSubscription ()
 		{
-			NativeHandle = Class.GetHandle ("VLSubscription");
+			class_ptr = Class.GetHandle ("VLSubscription");
 		}
 		/// <summary>
 		/// Assign semantics mean the native object does not retain the dictionary; the managed
@@ -250,7 +250,7 @@ namespace JaldeVel
 	{
 		static VLSubscriptionPager ()
 		{
-			NativeHandle = Class.GetHandle ("VLSubscriptionPager");
+			class_ptr = Class.GetHandle ("VLSubscriptionPager");
 		}
 		[Export ("init")]
 		public VLSubscriptionPager ()
@@ -298,7 +298,7 @@ namespace JaldeVel
 	{
 		static VLTelemetryMessage ()
 		{
-			NativeHandle = Class.GetHandle ("VLTelemetryMessage");
+			class_ptr = Class.GetHandle ("VLTelemetryMessage");
 		}
 	}
 	// @interface VLTelemetryMessagePager : VLChronoPager
@@ -307,7 +307,7 @@ namespace JaldeVel
 	{
 		static VLTelemetryMessagePager ()
 		{
-			NativeHandle = Class.GetHandle ("VLTelemetryMessagePager");
+			class_ptr = Class.GetHandle ("VLTelemetryMessagePager");
 		}
 		[Export ("init")]
 		public VLTelemetryMessagePager ()
@@ -372,7 +372,7 @@ namespace JaldeVel
 	{
 		static VLTimeSeries ()
 		{
-			NativeHandle = Class.GetHandle ("VLTimeSeries");
+			class_ptr = Class.GetHandle ("VLTimeSeries");
 		}
 		/// <summary>
 		/// Sends the same kind of integer value as the SortOrder setter below but through a
@@ -420,7 +420,7 @@ namespace JaldeVel
 	{
 		static VLTrip ()
 		{
-			NativeHandle = Class.GetHandle ("VLTrip");
+			class_ptr = Class.GetHandle ("VLTrip");
 		}
 	}
 	// @interface VLTripPager : VLChronoPager
@@ -429,7 +429,7 @@ namespace JaldeVel
 	{
 		static VLTripPager ()
 		{
-			NativeHandle = Class.GetHandle ("VLTripPager");
+			class_ptr = Class.GetHandle ("VLTripPager");
 		}
 		[Export ("init")]
 		public VLTripPager ()
@@ -495,7 +495,7 @@ namespace JaldeVel
 	{
 		static VLUnitLocalizer ()
 		{
-			NativeHandle = Class.GetHandle ("VLUnitLocalizer");
+			class_ptr = Class.GetHandle ("VLUnitLocalizer");
 		}
 		/// <summary>
 		/// A static call on the class pointer; the unit string applies class-wide rather than to an
@@ -515,7 +515,7 @@ namespace JaldeVel
 	{
 		static VLUrlParser ()
 		{
-			NativeHandle = Class.GetHandle ("VLUrlParser");
+			class_ptr = Class.GetHandle ("VLUrlParser");
 		}
 		public string ClientId {
 			[Export ("setClientId:", ArgumentSemantic.Strong)]
@@ -539,7 +539,7 @@ namespace JaldeVel
 	{
 		static VLUser ()
 		{
-			NativeHandle = Class.GetHandle ("VLUser");
+			class_ptr = Class.GetHandle ("VLUser");
 		}
 		/// <summary>
 		/// Part of INSCoding; a null coder is sent as a nil handle.
@@ -556,7 +556,7 @@ namespace JaldeVel
 	{
 		static VLUserCache ()
 		{
-			NativeHandle = Class.GetHandle ("VLUserCache");
+			class_ptr = Class.GetHandle ("VLUserCache");
 		}
 		/// <summary>
 		/// Static and class-wide: clears every cached user, not only the one this instance
@@ -620,7 +620,7 @@ namespace JaldeVel
 	{
 		static VLUserSettings ()
 		{
-			NativeHandle = Class.GetHandle ("VLUserSettings");
+			class_ptr = Class.GetHandle ("VLUserSettings");
 		}
 	}
 	[Register("VLVehicle", true)]
@@ -628,7 +628,7 @@ namespace JaldeVel
 	{
 		static VLVehicle ()
 		{
-			NativeHandle = Class.GetHandle ("VLVehicle");
+			class_ptr = Class.GetHandle ("VLVehicle");
 		}
 	}
 	// @interface VLVehiclePager : VLOffsetPager
@@ -637,7 +637,7 @@ namespace JaldeVel
 	{
 		static VLVehiclePager ()
 		{
-			NativeHandle = Class.GetHandle ("VLVehiclePager");
+			class_ptr = Class.GetHandle ("VLVehiclePager");
 		}
 		[Export ("init")]
 		public VLVehiclePager ()
@@ -683,7 +683,7 @@ namespace JaldeVel
 	{
 		static VNLDevice ()
 		{
-			NativeHandle = Class.GetHandle ("VNLDevice");
+			class_ptr = Class.GetHandle ("VNLDevice");
 		}
 		[Export ("clearCollision")]
 		public void ClearCollision ()
@@ -730,7 +730,7 @@ namespace JaldeVel
 	{
 		static VNLDeviceManager ()
 		{
-			NativeHandle = Class.GetHandle ("VNLDeviceManager");
+			class_ptr = Class.GetHandle ("VNLDeviceManager");
 		}
 		[Export ("clearDeviceCache")]
 		public void ClearDeviceCache ()
@@ -836,7 +836,7 @@ namespace JaldeVel
 	{
 		static VNLDeviceMetaData ()
 		{
-			NativeHandle = Class.GetHandle ("VNLDeviceMetaData");
+			class_ptr = Class.GetHandle ("VNLDeviceMetaData");
 		}
 	}
 }

@@ -135,8 +135,6 @@ namespace JaldeVel
 
 	partial class VNLDeviceManager
 	{
-		static IntPtr class_ptr { get { return NativeHandle; } }
-
 		[Export ("initializeWithClientId:")]
 		public static void InitializeWithClientId (string clientId)
 		{

@@ -1698,8 +1698,8 @@ namespace JaldeVel {
 		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static VLService ()
 		{
-			NativeHandle = Class.GetHandle ("VLService");
+			class_ptr = Class.GetHandle ("VLService");
 		}
-		static IntPtr NativeHandle;
+		static IntPtr class_ptr;
 	}
 }
