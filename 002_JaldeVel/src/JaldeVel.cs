@@ -772,9 +772,7 @@ namespace JaldeVel
 		public VNLDeviceObserving DeviceObserver {
 			[Export ("setDeviceObserver:", ArgumentSemantic.Weak)]
 			set {
-				// The cast to NSObject is needed to reach the handle of the protocol-typed
-				// observer.
-				Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetDeviceObserver_Handle, value == null ? IntPtr.Zero : ((NSObject) value).Handle);
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetDeviceObserver_Handle, value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 		/// <summary>
