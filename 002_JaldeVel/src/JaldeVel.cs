@@ -594,8 +594,7 @@ namespace JaldeVel
 			set {
 				// Unlike the string setters, no temporary native object is created here, so
 				// nothing needs releasing.
-				var __value = value == null ? IntPtr.Zero : value.Handle;
-				Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetDevices_Handle, __value);
+				Messaging.void_objc_msgSend_IntPtr (this.Handle, selSetDevices_Handle, value == null ? IntPtr.Zero : value.Handle);
 			}
 		}
 		public string UserId {
